@@ -1,0 +1,124 @@
+using System;
+using System.Threading;
+using System.Runtime.CompilerServices;
+
+namespace PrineRo.Common.Actors
+{
+    /// <summary>
+    /// Same mailbox but with up to MAX_EXECUTORS workers running at once, with _status counting
+    /// active workers.
+    /// </summary>
+    public sealed class SelfMultExeLockFreeDoubleQueue<TValue>
+        where TValue : class
+    {
+        private readonly MPSCQueue<TValue> _normalQueue;
+        private readonly MPSCQueue<TValue> _priorityQueue;
+        private readonly Action<TValue> _valueHandler;
+        private readonly Action<TValue> _priorityValueHandler;
+        /// <summary>
+        /// STOPPED sits far above MAX_EXECUTORS, so counts and the stopped state never overlap.
+        /// </summary>
+        private const int STOPPED = 1000;
+        private const int MAX_EXECUTORS = 5;
+        private const int IDLE = 0;
+        private volatile int _status;
+        private ITaskDispatcher _dispatcher;
+
+        public SelfMultExeLockFreeDoubleQueue(
+            ITaskDispatcher dispatcher,
+            Action<TValue> valueHandler,
+            Action<TValue> priorityValueHandler)
+        {
+            _dispatcher = dispatcher;
+            _normalQueue = new MPSCQueue<TValue>();
+            _priorityQueue = new MPSCQueue<TValue>();
+            _status = IDLE;
+            _valueHandler = valueHandler;
+            _priorityValueHandler = priorityValueHandler;
+        }
+
+        public void Add(TValue action)
+        {
+            Enqueue(action, _normalQueue);
+        }
+
+        public void AddPriority(TValue action)
+        {
+            Enqueue(action, _priorityQueue);
+        }
+
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        private void Enqueue(TValue action, MPSCQueue<TValue> queue)
+        {
+            if (_status == STOPPED)
+            {
+                return;
+            }
+            queue.Enqueue(action);
+
+            // Each add claims a worker slot; past the limit the slot is given back unless the
+            // queue is stopped.
+            var increment = Interlocked.Increment(ref _status);
+            if (increment <= MAX_EXECUTORS)
+            {
+                _dispatcher
+                    .Dispatch(Exe);
+            }
+            else if (increment < STOPPED)
+            {
+                Interlocked.Decrement(ref _status);
+            }
+        }
+
+        public void Stop()
+        {
+            _status = STOPPED;
+            while (_normalQueue.Dequeue() != null) ;
+            while (_priorityQueue.Dequeue() != null) ;
+        }
+
+        private void Exe()
+        {
+            while (true)
+            {
+                // Several workers call Dequeue here concurrently on queues meant for one consumer
+                // at a time.
+                if ((_normalQueue.HasItems() ||
+                     _priorityQueue.HasItems()
+                    ) &&
+                    _status < STOPPED)
+                {
+                    var nPriority = _priorityQueue.Dequeue();
+                    if (nPriority != null)
+                    {
+                        _priorityValueHandler(nPriority);
+                        continue;
+                    }
+                    var value = _normalQueue.Dequeue();
+                    if (value != null)
+                    {
+                        _valueHandler(value);
+                    }
+                    continue;
+                }
+
+                if (_status >= STOPPED)
+                {
+                    return;
+                }
+                if (_normalQueue.HasItems())
+                {
+                    if (_status < STOPPED)
+                    {
+                        continue;
+                    }
+
+                    return;
+                }
+                break;
+            }
+            // Releases this worker's slot once both queues look empty.
+            Interlocked.Decrement(ref _status);
+        }
+    }
+}

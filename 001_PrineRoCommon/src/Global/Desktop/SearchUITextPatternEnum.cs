@@ -1,0 +1,12 @@
+namespace PrineRo.Common.Global.Desktop
+{
+    /// <summary>
+    /// Chooses whether a text search looks at the title, the children, or both.
+    /// </summary>
+    public enum SearchUITextPatternEnum
+    {
+        Title,
+        Childs,
+        TitleAndChilds
+    }
+}

@@ -1,0 +1,22 @@
+namespace PrineRo.Common.Helpers
+{
+    public static class NumberHelper
+    {
+        public static double Round(double source, int multipleOf, bool awayFromSource = false)
+        {
+            var rest = source % multipleOf;
+
+            if (rest == 0)
+            {
+                return source;
+            }
+
+            if (!awayFromSource)
+            {
+                return source - rest;
+            }
+
+            return source + (multipleOf - rest);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using PrineRo.Entities.Environments;
+
+namespace PrineRo.DB.SQLite.Mappers.Environment
+{
+	internal class EnvironmentBrowserStackMapper : EnvironmentSpecificMapper<EnvironmentBrowserStack>
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using System.Drawing;
+using PrineRo.Models.BusinessModels.Environments;
+
+namespace PrineRo.Models.Abstractions
+{
+    /// <summary>
+    /// A screen whose frames leave out the mouse cursor.
+    /// </summary>
+    public interface IEnvironmentScreenWithoutCursor:PrineRo.Common.Abstractions.IEnvironmentScreen
+    {
+        Bitmap Frame { get; }
+   
+    }
+}

@@ -1,0 +1,13 @@
+namespace PrineRo.Models.Constants
+{
+	/// <summary>
+	/// Capture shape: a rectangle or a point, each either plain or with an offset.
+	/// </summary>
+	public enum CaptureTypeEnum
+	{
+		Rectangle = 0,
+		RectangleOffset = 1,
+		Point = 2,
+		PointOffset = 3
+	}
+}

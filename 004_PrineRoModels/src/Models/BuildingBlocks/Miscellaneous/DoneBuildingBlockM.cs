@@ -1,0 +1,47 @@
+using PrineRo.Models.Constants;
+using PrineRo.Models.Models.Abstractions;
+using PrineRo.Models.Models.Abstractions.BuildingBlocks;
+using PrineRo.Models.Models.FlowProperties;
+using PrineRo.Models.Models.FlowProperties.BlockFlowProperties;
+using System.Collections.Generic;
+
+namespace PrineRo.Models.Models.BuildingBlocks.Miscellaneous
+{
+	/// <summary>
+	/// End-of-flow block: its header gets only an input connector, and its text block has no
+	/// textbox.
+	/// </summary>
+	public sealed class DoneBuildingBlockM : BuildingBlockBase, IBuildingBlockM
+	{
+		private List<string> searchBy;
+
+		protected override void OnInitialize()
+		{
+			Title = "Done";
+			AddFlowProperties(
+				new HeaderFlowProperty(this, ConnectorDirectionEnum.Input),
+				new TypeTextBlockFlowProperty(this, textbox: false)
+			);
+		}
+
+		public override IEnumerable<string> SearchBy
+		{
+			get
+			{
+				// "End" and "Stop" are shared with Pass and Fail, so those searches list all
+				// three.
+				return searchBy ?? (searchBy = new List<string>()
+				{
+					Title,
+					"End",
+					"Stop"
+				});
+			}
+		}
+
+		public override IBuildingBlockM Copy(System.DateTime time)
+		{
+			return this.CopyBB<DoneBuildingBlockM>(time);
+		}
+	}
+}

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows.Input;
+using Calvanix.Common.Extensions;
+using Calvanix.Common.Helpers;
+using Newtonsoft.Json.Linq;
+
+namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
+{
+    /// <summary>
+    /// Rewrites hotkey tokens inside tokenized text so each key name becomes its converted,
+    /// upper-cased form; text outside "%%" tokens is kept as is.
+    /// </summary>
+    internal class FlowchartUpgradeWorkerV202 : FlowchartUpgradeWorkerBase, IUpgradeWorker
+    {
+        public FlowchartUpgradeWorkerV202()
+        {
+            Version = new Version(2, 02);
+        }
+
+        #region IUpgradeWorker Implementation
+
+        public Version Version { get; }
+
+        public void Upgrade(JToken rootToken)
+        {
+            UpateTypeTextPropertis(rootToken);
+        }
+
+        #endregion
+
+        #region Private Methods
+
+        private void UpateTypeTextPropertis(JToken rootToken)
+        {
+            foreach (var property in GetTypeTextFlowProperties(rootToken))
+            {
+                var texValToken = property["EditorValue"];
+
+                if (texValToken != null)
+                {
+                    var value = (texValToken["Value"] as JValue)?.Value.ToString();
+
+                    if (!string.IsNullOrEmpty(value))
+                    {
+                        // Splits the text into runs, where "%%...%%" segments come out as their
+                        // own tokens next to plain text.
+                        var tokens = value.SplitTokens("%%");
+
+                        if (tokens.Any())
+                        {
+                            var v2Length = "%%".Length;
+
+                            var str = new StringBuilder();
+                            foreach (var token in tokens)
+                            {
+                                // Needs more than four characters so there is at least one
+                                // character between the two "%%" markers; "%%%%" is copied through
+                                // unchanged.
+                                if (token.Length > 4 && token.SurroundedBy("%%", StringComparison.OrdinalIgnoreCase))
+                                {
+                                    var v2Token = new StringBuilder("%%");
+
+                                    // Strips both markers: "%%Ctrl+A%%" (length 10) gives
+                                    // "Ctrl+A", from index 2 with length 10 - 4 = 6.
+                                    var tempStr = token.Substring(v2Length, token.Length - (v2Length * 2));
+
+                                    foreach (var partialHotKey in tempStr.Split(new[] { "+" }, StringSplitOptions.None))
+                                    {
+                                        // Only names that parse as a Key are converted; anything
+                                        // else, including an empty part from "++", is copied
+                                        // verbatim.
+                                        if (Enum.TryParse(partialHotKey, true, out Key key))
+                                        {
+                                            var k = Helpers.KeyboardKeyHelper.Convert(key);
+
+                                            // A recognised key that converts to null is dropped,
+                                            // but its "+" separator is still appended.
+                                            if (k != null)
+                                            {
+                                                v2Token.Append(k.ToString().ToUpper());
+                                            }
+                                        }
+                                        else
+                                        {
+                                            v2Token.Append(partialHotKey);
+                                        }
+
+                                        v2Token.Append("+");
+                                    }
+                                    var length = "+".Length;
+                                    // Removes the trailing "+" added after the last part; Split
+                                    // always yields at least one part, so there is always one to
+                                    // remove.
+                                    v2Token.Remove(v2Token.Length - length, length);
+
+                                    v2Token.Append("%%");
+
+                                    str.Append(v2Token);
+                                }
+                                else 
+                                {
+                                    str.Append(token);
+                                }
+                            }
+
+                            ((JValue)texValToken["Value"]).Value = str.ToString();
+                        }
+                    }
+                }
+            }
+        }
+
+        private IEnumerable<JToken> GetTypeTextFlowProperties(JToken rootToken)
+        {
+            return GetTokenObjectByPropertyValue(rootToken, "$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.TokenizedTextFlowProperty, PrineRo.Models", true);
+        }
+
+        #endregion
+    }
+}

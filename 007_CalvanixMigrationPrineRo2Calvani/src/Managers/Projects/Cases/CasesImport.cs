@@ -1,0 +1,53 @@
+using PrineRo.Models.Models.Cases;
+using System;
+using System.Collections.Concurrent;
+using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors;
+using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.VariableUpdater;
+using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
+using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks;
+using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Tasks;
+using PrineRo.Common.Extensions;
+using PrineRo.DB.Manager;
+using PrineRo.DB.Manager.Interfaces.UnitsOfWork;
+using PrineRo.DB.Manager.Tables;
+using PrineRo.DB.Manager.UnitsOfWork;
+using PrineRo.Entities;
+using PrineRo.Entities.Cases;
+using PrineRo.Entities.Comparers;
+using PrineRo.Entities.Enums;
+using PrineRo.Entities.Images;
+using PrineRo.Logic.Extensions;
+using PrineRo.Models.Converters.Entity;
+using PrineRo.Models.Converters.Model;
+using PrineRo.Models.Factories;
+using PrineRo.Models.Mapper;
+using PrineRo.Models.Mapper.Model;
+using PrineRo.Models.Models.Assets;
+using PrineRo.Models.Models.BuildingBlocks.Json;
+using PrineRo.Models.Models.Flow;
+using PrineRo.Models.Utils;
+using Calvanix.Models.Handlers.Json.Wrapper;
+using Calvanix.Models.Models.BlockCategories;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases
+{
+    using Entities = Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
+
+    /// <summary>
+    /// Imports a case from the exported JSON as a flow.
+    /// </summary>
+    internal static class CasesImport
+    {
+        public static ProjectImportData GetImportData(JObject jObject, Guid parentId, EnumAssetHierarchyType parentType, CaseM model, string jsonPath, ProjectImportQueue projectImportQueue)
+        {
+            // The title is adjusted from the JSON path before the build, and no word substitutions
+            // are applied here.
+            model.Title = TitleHelper.Get(model.Title, jsonPath);
+            // Cases use the shared FlowInfo, Flowchart and Metadata queues of the import queue.
+            return FlowchartImport.BuildData(model.Flowchart, parentId, parentType, projectImportQueue.FlowInfo.Item1, projectImportQueue.Flowchart.Item1,
+                projectImportQueue.Metadata.Item1, b => b.Build(model), projectImportQueue);
+        }
+    }
+}

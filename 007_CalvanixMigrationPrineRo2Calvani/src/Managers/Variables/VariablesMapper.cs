@@ -1,0 +1,35 @@
+using System;
+using System.Text;
+using PrineRo.DB.Connection.Entities.Variables;
+using PrineRo.DB.Entities.Variables;
+using PrineRo.DB.Manager.UnitsOfWork;
+using PrineRo.Entities.LValues;
+using PrineRo.Entities.Variables;
+using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors;
+using PrineRo.Models.Models.LDataTypes;
+using PrineRo.Models.Models.Variables;
+
+namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Variables
+{
+    internal static class VariablesMapper
+    {
+        #region Internal Methods
+
+        /// <summary>
+        /// The converted value entity supplies its Id and type, so the variable points at a value
+        /// that must be inserted with it.
+        /// </summary>
+        internal static (PermanentVariable variable, LValueEntity value) Map(string name, LSignal value)
+        {
+            var val = LSignalEntityConverter.Convert(value);
+            return (new PermanentVariable
+            {
+                Name = name,
+                ValueType = val.valueType,
+                ValueId = val.entity.Id
+            }, val.entity);
+        }
+
+        #endregion Internal Methods
+    }
+}

@@ -1,0 +1,30 @@
+using PrineRo.DB.Manager.Interfaces.EntityManagers;
+using PrineRo.DB.Manager.Managers.Base;
+using PrineRo.DB.SQLite;
+
+namespace PrineRo.DB.Manager.Managers.EntityManagers
+{
+    /// <summary>
+    /// Manager class to perform vacuum operations.
+    /// </summary>
+    internal class VacuumManager : BaseDBManager, IVacuumManager
+    {
+        /// <summary>
+        /// Runs SQLite VACUUM, which rebuilds the database file to reclaim free pages.
+        /// </summary>
+        private const string VacuumCommand = "Vacuum;";
+        public VacuumManager(Base.DB.IDBSession session) : base(session)
+        {
+        }
+
+        /// <summary>
+        /// Vacuum database.
+        /// </summary>
+        public void Vacuum()
+        {
+            // Passes the session transaction through; SQLite refuses VACUUM inside an open
+            // transaction, so callers must run it with none.
+            Session.Query.Execute(Session.Connection, VacuumCommand, null, Session.Transaction);
+        }
+    }
+}
