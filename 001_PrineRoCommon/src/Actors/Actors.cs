@@ -3,7 +3,6 @@ using System.Net.Sockets;
 using System.Threading.Tasks;
 using PrineRo.Common.BusinessEntites;
 using PrineRo.Common.Constants;
-using PrineRo.Common.Utils;
 using NLog;
 
 

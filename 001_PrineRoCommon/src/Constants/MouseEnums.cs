@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Calvanix.Common.Components;
 
 namespace PrineRo.Common.Constants
 {

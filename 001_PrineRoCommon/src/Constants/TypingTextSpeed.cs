@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Calvanix.Common.Components;
+using PrineRo.Common.Components;
 
 namespace PrineRo.Common.Constants
 {

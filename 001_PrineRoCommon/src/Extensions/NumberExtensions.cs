@@ -70,5 +70,19 @@ namespace PrineRo.Common.Extensions
             // Both limits are inclusive, so 10 is in range for 0 to 10.
             return (minLimit <= numberToCheck) && (numberToCheck <= maxLimit);
         }
+
+        /// <summary>
+        /// Seconds as a wait timeout: milliseconds cut to 0..int.MaxValue, so waits never get an
+        /// invalid or overflowed value.
+        /// </summary>
+        public static int FromSecondsToMillisecondsForWaitSafe(this int seconds)
+        {
+            return (int)Math.Min(Math.Max(seconds * 1000L, 0), int.MaxValue);
+        }
+
+        public static TimeSpan FromSecondsForWaitSafe(this int seconds)
+        {
+            return TimeSpan.FromMilliseconds(seconds.FromSecondsToMillisecondsForWaitSafe());
+        }
     }
 }

@@ -11,6 +11,7 @@ using MailKit.Net.Smtp;
 using MailKit.Security;
 using MimeKit;
 using PreferencesSmtp = PrineRo.Common.Global.Preferences.PreferencesSmtp;
+using SmtpClient = MailKit.Net.Smtp.SmtpClient;
 
 namespace PrineRo.Common.Helpers
 {

@@ -5,6 +5,8 @@ namespace PrineRo.Common.Helpers
 {
     public static class NameHelper
     {
+        public const string CopySuffix = " - Copy";
+
         public static string GetOriginalFieldName(List<string> availableFields, string fieldName = "Field ")
         {
             var fieldNameWithoutSpaces = fieldName.Replace(" ", "");
@@ -18,7 +20,7 @@ namespace PrineRo.Common.Helpers
                 }
 
                 int.TryParse(
-                    value: availableField.Replace(fieldNameWithoutSpaces, "").Replace(" ", ""),
+                    s: availableField.Replace(fieldNameWithoutSpaces, "").Replace(" ", ""),
                     result: out var availableFieldIndex);
 
                 lastIndex = Math.Max(availableFieldIndex, lastIndex);
@@ -43,6 +45,15 @@ namespace PrineRo.Common.Helpers
             }
 
             return name;
+        }
+
+        /// <summary>
+        /// GetOriginalName against the given titles, compared ignoring case as asset titles are.
+        /// </summary>
+        public static string GetOriginalTitle(IEnumerable<string> titles, string sourceName, string suffix)
+        {
+            var existing = new HashSet<string>(titles ?? new string[0], StringComparer.OrdinalIgnoreCase);
+            return GetOriginalName(existing.Contains, sourceName, suffix);
         }
 
         public static string GetConflictedName(string fileName, int index)

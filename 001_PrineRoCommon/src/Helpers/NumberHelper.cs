@@ -18,5 +18,13 @@ namespace PrineRo.Common.Helpers
 
             return source + (multipleOf - rest);
         }
+
+        /// <summary>
+        /// Positive or negative infinity becomes 0; other values are returned unchanged.
+        /// </summary>
+        public static double SkipInfinity(this double value)
+        {
+            return double.IsInfinity(value) ? 0d : value;
+        }
     }
 }

@@ -76,6 +76,14 @@ namespace PrineRo.Common.Helpers
                 return "DSN=" + connectionString;
         }
 
+        /// <summary>
+        /// A DSN name (as ODBC's SQLValidDSN checks it): at most 32 characters, none of []{}(),;?*=!@\.
+        /// </summary>
+        private static bool IsValidOdbcDSN(string dsn)
+        {
+            return dsn.NotIsNullOrWhiteSpace() && dsn.Length <= 32 && dsn.IndexOfAny("[]{}(),;?*=!@\\".ToCharArray()) < 0;
+        }
+
         public static bool IsExcelSupportedFormat(this string extension)
         {
             if (extension.IsNullOrWhiteSpace())

@@ -10,12 +10,10 @@ using OpenQA.Selenium.Remote;
 using OpenQA.Selenium.Support.UI;
 using PrineRo.Common.BusinessEntities;
 using PrineRo.Common.Extensions;
-using PrineRo.Common.Helpers.AutomationId;
 using PrineRo.Common.Abstractions;
 using PrineRo.Common.Abstractions.MobileWeb;
 using PrineRo.Common.Constants;
 using PrineRo.Models.Models.Web.XPath;
-using PrineRo.Common.Extensions.Web;
 
 namespace PrineRo.Common.Global.Web.Selenium
 {

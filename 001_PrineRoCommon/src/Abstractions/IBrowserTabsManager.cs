@@ -1,0 +1,9 @@
+namespace PrineRo.Common.Abstractions
+{
+    /// <summary>
+    /// Manages the tabs of a browser under a web inspector.
+    /// </summary>
+    public interface IBrowserTabsManager
+    {
+    }
+}
