@@ -8,6 +8,7 @@ namespace PrineRo.Common.BusinessEntites
     {
         Default,
         ABBYY,
+        NotSet = Default,
 
     }
 }

@@ -10,6 +10,9 @@ namespace PrineRo.Common.Constants
         NoProxy,
         AutoDetect,
         ProxyAutoConfigure,
-        Manual
+        Manual,
+        None = NoProxy,
+        Auto = AutoDetect,
+        System = ProxyAutoConfigure
     }   
 }

@@ -2,8 +2,8 @@ using System;
 
 using Akka.Actor;
 
-using Calvanix.Common.BusinessEntites;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.BusinessEntities;
+using PrineRo.Common.Global.Logging;
 
 using PrineRo.Logic.DaldeRo.Server.Messages;
 using PrineRo.Logic.DaldeRo.Shared;
@@ -66,7 +66,9 @@ namespace PrineRo.OSX.Adapter.Daemon
                 case IInputMessage m when _state == State.Started:
                     ToUserApp(m);
                     break;
-                case AgentFailMessage m when _state == State.Started:
+                // A fail of the current child counts while it starts too, so repeated start
+                // failures reach the consecutive-failure limit.
+                case AgentFailMessage m when _state != State.Broken && Sender == _userApp:
                     Fail(m);
                     break;
                 case SetResolutionMessage m when _state == State.Started:

@@ -3,7 +3,7 @@ using System.Diagnostics;
 
 using Akka.Actor;
 
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 
 using PrineRo.Logic.DaldeRo.Shared;
 using PrineRo.Logic.DaldeRo.Shared.Messages.Client;

@@ -7,18 +7,14 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 
-using Calvanix.Common.BusinessEntites;
-using Calvanix.Common.Exceptions;
-using Calvanix.Common.Global;
-using Calvanix.Common.Global.Logging;
-using Calvanix.Common.Helpers;
-using Calvanix.Models.Abstractions;
-using Calvanix.Models.BusinessModels.Abstractions;
-
-using PrineRo.Entities.Abstraction.DesktopUI;
-using PrineRo.Entities.Abstraction.DesktopUI.Runtime;
-using PrineRo.Entities.Abstraction.UIElements;
-using PrineRo.Entities.Environments;
+using PrineRo.Common.Exceptions;
+using PrineRo.Common.Global;
+using PrineRo.Common.Global.Logging;
+using PrineRo.Common.Global.Web;
+using PrineRo.Common.Helpers;
+using PrineRo.Common.Abstractions;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Abstractions.DesktopUI.Runtime;
 
 namespace PrineRo.OSX.Adapter.Infrastructure
 {
@@ -43,7 +39,7 @@ namespace PrineRo.OSX.Adapter.Infrastructure
         {
         }
 
-        public Calvanix.Common.BusinessEntites.Display GetDisplay(int index)
+        public PrineRo.Common.BusinessEntites.Display GetDisplay(int index)
         {
             var devices = InteropHelper.GetDisplayDevices();
             if (!devices.Any())
@@ -62,13 +58,10 @@ namespace PrineRo.OSX.Adapter.Infrastructure
             // with 1280x800 gives a rectangle from x 1920 to 3200.
             var bounds = new Rectangle(device.Position, device.Resolution.ToSize());
 
-            return new Calvanix.Common.BusinessEntites.Display(device.Position, device.Resolution, bounds, device.DPI);
+            return new PrineRo.Common.BusinessEntites.Display(device.Position, device.Resolution, bounds, device.DPI);
         }
 
-        /// <summary>
-        /// Never assigned, so it keeps the enum's default value.
-        /// </summary>
-        public SystemType SystemType { get; }
+        public SystemType SystemType { get; } = SystemType.OSX;
 
         public int GetParentPID(int processId)
         {
@@ -80,17 +73,17 @@ namespace PrineRo.OSX.Adapter.Infrastructure
             throw new NotSupportedException();
         }
 
-        public void MinimizeMainWindow(BrowserName browserType, Process process, CancellationToken token)
+        public void MinimizeMainWindow(BrowserType browserType, Process process)
         {
             InteropHelper.HideApp(process.Id);
         }
 
-        public void MaximizeMainWindow(BrowserName browserType, Process process, CancellationToken token)
+        public void MaximizeMainWindow(BrowserType browserType, Process process)
         {
             InteropHelper.MaximizeApp(process.Id);
         }
 
-        public void RestoreMainWindow(BrowserName browserType, Process process, CancellationToken token)
+        public void RestoreMainWindow(BrowserType browserType, Process process)
         {
             InteropHelper.ShowApp(process.Id);
         }
@@ -179,7 +172,7 @@ namespace PrineRo.OSX.Adapter.Infrastructure
             InteropHelper.ShowApp(process.Id);
         }
 
-        public bool SetForegroundWindow(IntPtr process)
+        public IntPtr SetForegroundWindow(IntPtr process)
         {
             throw new NotSupportedException();
         }
@@ -204,14 +197,13 @@ namespace PrineRo.OSX.Adapter.Infrastructure
             throw new NotSupportedException();
         }
 
-        public Rectangle GetWindowCanvasRectangle(IntPtr windowHandle, CancellationToken token,
-                                                  BrowserName browserType = BrowserName.Unknown)
+        public Rectangle GetWindowCanvasRectangle(IntPtr windowHandle, BrowserType browserType = BrowserType.NotDefined)
         {
             // Always an empty rectangle on this platform.
             return new Rectangle(0, 0, 0, 0);
         }
 
-        public void SetWindowPosition(BrowserName browserType, Process process, Point position, CancellationToken token)
+        public void SetWindowPosition(BrowserType browserType, Process process, Point position)
         {
         }
 
@@ -271,7 +263,7 @@ namespace PrineRo.OSX.Adapter.Infrastructure
             return ExcelHelper.CreateExcelFile(path);
         }
 
-        public List<IntPtr> GetRootWindowsOfProcess(int processId, CancellationToken token)
+        public List<IntPtr> GetRootWindowsOfProcess(int processId)
         {
             throw new NotSupportedException();
         }

@@ -3,7 +3,7 @@ using System.Linq;
 
 using Akka.Actor;
 
-using Calvanix.Common.BusinessEntites;
+using PrineRo.Common.BusinessEntities;
 
 using PrineRo.Logic.DaldeRo.Shared;
 using PrineRo.OSX.Adapter.Infrastructure.Exceptions;

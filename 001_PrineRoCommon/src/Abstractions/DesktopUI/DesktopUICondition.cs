@@ -27,5 +27,7 @@ namespace PrineRo.Common.Abstractions.DesktopUI
         /// </summary>
         [Description("Descended No.")]
         DescendedN,      
+        [Description("And")]
+        And,
     }
 }

@@ -7,6 +7,8 @@ namespace PrineRo.Common.Global.Desktop
     {
         Title,
         Childs,
-        TitleAndChilds
+        TitleAndChilds,
+        Children = Childs,
+        TitleAndChildren = TitleAndChilds
     }
 }

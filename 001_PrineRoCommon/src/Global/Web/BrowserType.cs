@@ -66,6 +66,8 @@ namespace PrineRo.Common.Global.Web
 
         [IsAvailable(false)]
         [IsCaptureAvailable(false)]
-        iPad
+        iPad,
+        GoogleChrome = Chrome,
+        MicrosoftEdge = Edge
     }
 }

@@ -7,6 +7,9 @@ namespace PrineRo.Common.Global.Web
     {
         ByValue,
         ByIndex,
-        ByText
+        ByText,
+        Value = ByValue,
+        Index = ByIndex,
+        Text = ByText
     }
 }

@@ -8,6 +8,9 @@ namespace PrineRo.Common.Global.Web
         GoToUrl,
         GoBack,
         GoForward,
-        RefreshPage
+        RefreshPage,
+        Back = GoBack,
+        Forward = GoForward,
+        Refresh = RefreshPage
     }
 }

@@ -1,6 +1,6 @@
 using System;
 
-using Calvanix.Common.BusinessEntites;
+using PrineRo.Common.BusinessEntities;
 
 namespace PrineRo.OSX.Adapter.Infrastructure.Exceptions
 {

@@ -1,0 +1,9 @@
+using PrineRo.Logic.DaldeRo.Shared;
+
+namespace PrineRo.Logic.DaldeRo.Server
+{
+    public interface IFeaturesDetector
+    {
+        SupportedFeatures Detect();
+    }
+}

@@ -1,0 +1,16 @@
+namespace PrineRo.Logic.DaldeRo.Shared
+{
+    public enum MessageCode
+    {
+        OcrAbbyyErrorOccurred,
+        OcrAbbyyMissingEngine,
+        OcrAbbyyNotLicensed,
+        OcrFindResult,
+        OcrGetNumberResult,
+        OcrGetTextResult,
+        MarkDevice,
+        SetResolution,
+        Error,
+        ScreensConfiguration
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineRo.Logic.DaldeRo.Shared.Messages
+{
+    public interface IOcrResultMessage
+    {
+    }
+}
