@@ -8,6 +8,7 @@ namespace PrineRo.Common.BusinessEntites
     {
         Default,
         ABBYY,
+        NewEngine,
         NotSet = Default,
 
     }

@@ -318,9 +318,15 @@ namespace PrineRo.Common.Constants
         [Id( UIAConstants.UIA_RangeValuePatternId )]
         [Description( "Get Range" )]
         [GroupDescription( "Range Value" )]
-        RangeValuePattern_GetRange = 330
+        RangeValuePattern_GetRange = 330,
         
         #endregion
+
+        SetValue = ValuePattern_SetValue,
+        Range = RangeValuePattern_SetValue,
+        Expand = ExpandCollapsePattern_Expand,
+        Collapse = ExpandCollapsePattern_Collapse,
+        Toggle = TogglePattern_Toggle
 
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace PrineRo.Common.Constants
 {
     public static class GlobalConstants
@@ -11,6 +13,16 @@ namespace PrineRo.Common.Constants
         public const string VARIABLE_TOKEN_WRAP = "##";
         public const string UNDELETABLE_TOKEN_WRAP = "@@";
         public const string WILDCARD_TOKEN_WRAP = "&&";
+
+        /// <summary>
+        /// Id of the root folder of every asset tree; the root has no parent.
+        /// </summary>
+        public static readonly Guid RootFolderId = new Guid("00000000-0000-0000-0000-000000000001");
+
+        /// <summary>
+        /// Password hash stored for an agent without a password: the hash of the empty text.
+        /// </summary>
+        public static readonly Guid AgentUnsafePasswordHash = Calvanix.Common.Helpers.Crypto.GetHashCode(string.Empty);
 
         public static readonly string ActivationRegistryKey = @"SOFTWARE\PRINERO\Activation";
 

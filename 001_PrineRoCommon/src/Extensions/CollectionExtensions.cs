@@ -7,6 +7,26 @@ namespace PrineRo.Common.Extensions
     public static class CollectionExtensions
     {
         /// <summary>
+        /// Keeps the first item of each key, in source order.
+        /// </summary>
+        public static IEnumerable<T> DistinctBy<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector)
+        {
+            var seen = new HashSet<TKey>();
+            foreach (var item in source)
+            {
+                if (seen.Add(keySelector(item)))
+                {
+                    yield return item;
+                }
+            }
+        }
+
+        public static bool NotIsNullOrEmpty<T>(this IEnumerable<T> source)
+        {
+            return source != null && source.Any();
+        }
+
+        /// <summary>
         /// An empty source gives TimeSpan.Zero. A total past TimeSpan's range throws
         /// OverflowException.
         /// </summary>

@@ -4,6 +4,22 @@ namespace PrineRo.Common.Extensions
 {
     public static class DateTimeExtensions
     {
+        /// <summary>
+        /// Reads the value as UTC whatever its Kind and gives it a zero offset.
+        /// </summary>
+        public static DateTimeOffset UtcDateTimeAsUtcOffset(this DateTime dateTime)
+        {
+            return new DateTimeOffset(DateTime.SpecifyKind(dateTime, DateTimeKind.Utc), TimeSpan.Zero);
+        }
+
+        /// <summary>
+        /// Midnight at the start of the same day, in the same Kind.
+        /// </summary>
+        public static DateTime GetDateZeroTime(this DateTime dateTime)
+        {
+            return dateTime.Date;
+        }
+
         public static long? ToUTCTicks(this DateTime? dateTime)
         {
             if (!dateTime.HasValue)

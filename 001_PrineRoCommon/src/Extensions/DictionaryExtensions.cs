@@ -9,6 +9,38 @@ namespace PrineRo.Common.Extensions
 {
     public static class DictionaryExtensions
     {
+        public static TValue GetOrElse<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue orElse)
+        {
+            return dictionary.TryGetValue(key, out var value) ? value : orElse;
+        }
+
+        /// <summary>
+        /// The value stored under the key, or the default when there is none.
+        /// </summary>
+        public static TValue TryGetValue<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key)
+        {
+            return dictionary.GetOrElse(key, default(TValue));
+        }
+
+        /// <summary>
+        /// The values stored under those keys that are present, in key order.
+        /// </summary>
+        public static List<TValue> TryFindValues<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, IEnumerable<TKey> keys)
+        {
+            return keys.Where(dictionary.ContainsKey).Select(key => dictionary[key]).ToList();
+        }
+
+        /// <summary>
+        /// Adds the pairs whose keys are not present yet; existing values are kept.
+        /// </summary>
+        public static void TryAddRange<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, IEnumerable<KeyValuePair<TKey, TValue>> pairs)
+        {
+            foreach (var pair in pairs)
+            {
+                dictionary.TryAdd(pair.Key, pair.Value, false);
+            }
+        }
+
         /// <summary>
         /// Wraps the dictionary without copying it, so later changes to it show through.
         /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Calvanix.Common.Helpers;
+using PrineRo.Common.Helpers;
 using PrineRo.Entities.Audit;
 using PrineRo.Entities.Audit.Enums;
 
@@ -11,7 +11,7 @@ namespace PrineRo.Entities.EditorMessages
     /// Base for the party that made a change; each subclass turns itself into an audit log entry
     /// through its own factory method.
     /// </summary>
-    public abstract class BaseMessageOwnerInfo
+    public abstract class AuthorizedMessageContext
     {
 
         #region ENUMSblock

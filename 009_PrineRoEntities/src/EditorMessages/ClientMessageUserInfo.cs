@@ -1,5 +1,5 @@
 using System;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using PrineRo.Entities.Audit;
 using PrineRo.Entities.Audit.Enums;
 using PrineRo.Entities.Audit.Helpers;
@@ -7,7 +7,7 @@ using PrineRo.Entities.Licensing;
 
 namespace PrineRo.Entities.EditorMessages
 {
-    public class ClientMessageUserInfo : BaseMessageOwnerInfo
+    public class ClientMessageUserInfo : AuthorizedMessageContext
     {
         public ClientMessageUserInfo()
         {

@@ -6,7 +6,7 @@ using PrineRo.Entities.Audit.Helpers;
 
 namespace PrineRo.Entities.EditorMessages
 {    
-    public class ControllerMessageInfo : BaseMessageOwnerInfo
+    public class ControllerMessageInfo : AuthorizedMessageContext
     {
         /// <summary>
         /// Lazy gives one thread-safe shared instance; EditorId is settable on it and so shared by

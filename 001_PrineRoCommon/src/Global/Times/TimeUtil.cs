@@ -1,0 +1,12 @@
+using System;
+
+namespace PrineRo.Common.Global.Times
+{
+    public static class TimeUtil
+    {
+        public static DateTime NowUtc()
+        {
+            return DateTime.UtcNow;
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using PrineRo.Entities.BusinessEntities;
+using PrineRo.Entities.Enums;
+
+namespace PrineRo.Entities
+{
+    public interface IAssetEntity : IBaseAsset
+    {
+        string Title { get; set; }
+
+        string Description { get; set; }
+    }
+
+    public interface IAssetTypedEntity : IAssetEntity
+    {
+        EnumAssetHierarchyType Type { get; set; }
+    }
+
+    public interface IBaseAssetHierarchy : IAssetEntity, ISortOrderItem
+    {
+        Guid? ParentId { get; set; }
+    }
+
+    public interface IAssetHierarchy : IBaseAssetHierarchy, IAssetTypedEntity
+    {
+        DapperDateTimeOffset DateCreation { get; set; }
+
+        DapperDateTimeOffset DateModify { get; set; }
+    }
+
+    public interface IMetadataAssetHierarchy : IAssetHierarchy
+    {
+        Guid MetadataId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.Cases
+{
+    public class CaseHierarchy : BaseAsset
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.CustomBlocks
+{
+    public class CustomBlockHierarchy : BaseAsset
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.Dashboards
+{
+    public class DashboardHierarchyItemMetadata : HierarchyItemMetadata
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrineRo.Entities.Abstraction.Filters;
+
+namespace PrineRo.Entities.Dashboards
+{
+    public class WidgetEnvironmentHierarchyFilter : HierarchyFilter
+    {
+    }
+}

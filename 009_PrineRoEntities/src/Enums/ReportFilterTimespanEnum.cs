@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.Enums
+{
+    public enum ReportFilterTimespanEnum
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.Environments
+{
+    public class EnvironmentSauceLab : WebEnvironmentInfo
+    {
+    }
+}

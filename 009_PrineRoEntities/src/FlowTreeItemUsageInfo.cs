@@ -1,0 +1,6 @@
+namespace PrineRo.Entities
+{
+    public class FlowTreeItemUsageInfo : BaseAsset
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace PrineRo.Entities
+{
+    public enum FlowchartType
+    {
+        Flow = 0,
+        Task = Flow,
+        Subflow = 1,
+        BusinessComponent = 2
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace PrineRo.Entities
+{
+    public interface IBaseAsset
+    {
+        Guid Id { get; set; }
+    }
+}

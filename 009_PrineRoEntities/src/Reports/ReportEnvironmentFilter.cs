@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.Reports
+{
+    public class ReportEnvironmentFilter : ReportAssetFilter
+    {
+    }
+}

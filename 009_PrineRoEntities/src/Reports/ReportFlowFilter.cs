@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.Reports
+{
+    public class ReportFlowFilter : ReportAssetFilter
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrineRo.Entities.Schedules
+{
+    public enum RunScheduleRepeatEnum
+    {
+        None,
+        Interval,
+        AfterPreviousFinishes
+    }
+}

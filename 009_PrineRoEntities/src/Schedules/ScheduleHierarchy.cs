@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.Schedules
+{
+    public class ScheduleHierarchy : BaseHierarchyItem
+    {
+    }
+}

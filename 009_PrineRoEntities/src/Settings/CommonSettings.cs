@@ -1,0 +1,9 @@
+namespace PrineRo.Entities.Settings
+{
+    public class CommonSettings : BaseSettingsAsset
+    {
+        public bool AreDefaultDashboardsCreated { get; set; }
+
+        public bool AreDefaultReportsCreated { get; set; }
+    }
+}

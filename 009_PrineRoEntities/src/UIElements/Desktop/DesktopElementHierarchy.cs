@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.UIElements.Desktop
+{
+    public class DesktopElementHierarchy : BaseAsset
+    {
+    }
+}

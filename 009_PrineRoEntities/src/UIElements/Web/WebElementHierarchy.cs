@@ -1,0 +1,6 @@
+namespace PrineRo.Entities.UIElements.Web
+{
+    public class WebElementHierarchy : BaseAsset
+    {
+    }
+}

@@ -1,0 +1,15 @@
+namespace PrineRo.Entities.Users.ActiveDirectory.Roles
+{
+    public class ActiveDirectoryGroupRole : BaseActiveDirectoryRoleOwner
+    {
+        public ActiveDirectoryGroupRole()
+        {
+        }
+
+        public ActiveDirectoryGroupRole(ActiveDirectoryGroupShortInfo group)
+        {
+            Id = group.Id;
+            Role = group.Role;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace PrineRo.Entities.Users.ActiveDirectory.Roles
+{
+    public class ActiveDirectoryUserRole : BaseActiveDirectoryRoleOwner
+    {
+        public ActiveDirectoryUserRole()
+        {
+        }
+
+        public ActiveDirectoryUserRole(ActiveDirectoryUserShortInfo user)
+        {
+            Id = user.Id;
+            Role = user.Role;
+        }
+    }
+}
