@@ -7,6 +7,15 @@ namespace PrineRo.Entities
     /// </summary>
     public class BaseAsset : IBaseAsset
     {
+        /// <summary>
+        /// A new record gets its own Id at once, so other records can point at it before it is
+        /// stored.
+        /// </summary>
+        public BaseAsset()
+        {
+            Id = Guid.NewGuid();
+        }
+
         public Guid Id { get; set; }
     }
 }

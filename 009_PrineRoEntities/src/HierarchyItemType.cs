@@ -9,6 +9,6 @@ namespace PrineRo.Entities
     {
         EnvironmentInfo = EnumAssetHierarchyType.Environment,
         Schedule = EnumAssetHierarchyType.Schedule,
-        SchedulePackage = 18
+        SchedulePackage = EnumAssetHierarchyType.Schedule
     }
 }

@@ -52,6 +52,14 @@ namespace PrineRo.Entities.LValues
         public Guid CollectionId { get; set; }
     }
 
+    public class LWebCollectionItemEntity : LCollectionItemEntity
+    {
+    }
+
+    public class LDesktopCollectionItemEntity : LCollectionItemEntity
+    {
+    }
+
     public class LImageCollectionItemEntity : LCollectionItemEntity
     {
         public double ClickPositionX { get; set; }

@@ -24,4 +24,20 @@ namespace PrineRo.Entities.RevisionHistory
     {
         public int BlockCount { get; set; }
     }
+
+    public class FlowRevisionLogInfoItem : BaseFlowRevisionLogInfoItem
+    {
+    }
+
+    public class SubFlowRevisionLogInfoItem : BaseFlowRevisionLogInfoItem
+    {
+    }
+
+    public class WebElementRevisionLogInfoItem : BaseRevisionLogInfoItem
+    {
+    }
+
+    public class DesktopElementRevisionLogInfoItem : BaseRevisionLogInfoItem
+    {
+    }
 }

@@ -55,7 +55,7 @@ namespace Calvanix.Common.Helpers
             return text != null && GetHashCode(text) == hash;
         }
 
-        private static byte[] Transform(byte[] data, bool encrypt)
+        internal static byte[] Transform(byte[] data, bool encrypt)
         {
             using (var aes = Aes.Create())
             using (var ms = new MemoryStream())

@@ -17,7 +17,7 @@ namespace PrineRo.Entities.UIElements.Strategy
 
         public void SetStrategyObject(IStrategy strategy)
         {
-            StrategySource = strategy == null ? null : Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(strategy, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto }));
+            StrategySource = strategy == null ? null : Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(strategy, typeof(IStrategy), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto }));
         }
     }
 }

@@ -1,0 +1,10 @@
+namespace Calvanix.Common.Global.Exceptions
+{
+    public class InvalidPasswordException : PrineRoException
+    {
+        public InvalidPasswordException(string message)
+            : base(message)
+        {
+        }
+    }
+}
