@@ -1,6 +1,6 @@
 using Dapper;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
 using PrineRo.Base.DB;
 using PrineRo.DB.SQLite.Dapper;
 using PrineRo.Entities;
@@ -138,7 +138,12 @@ string.Format("{0}Insert into DBUpdate Values('{1}', {2}, '{3:yyyy-MM-dd HH:mm:s
 
         public IDbConnection CreateConnection()
         {
-            return InnerCreateConnection(innerConnectionString);
+            var connection = InnerCreateConnection(innerConnectionString);
+            // The provider sends the foreign keys pragma only when the keyword differs from its
+            // default (on), while the system SQLite starts with them off.
+            if (IsEnableForeignKeys)
+                connection.StateChange += (sender, e) => { if (e.CurrentState == ConnectionState.Open) connection.Execute("PRAGMA foreign_keys = ON;"); };
+            return connection;
         }
 
         private SQLiteConnection InnerCreateConnection(string connectionString)

@@ -1,5 +1,5 @@
-using Calvanix.Common.Global.Logging;
-using Calvanix.Models.Models.AutomationRuns;
+using PrineRo.Common.Global.Logging;
+using PrineRo.Models.Models.AutomationRuns;
 using PrineRo.Entities.AutomationRuns;
 using Newtonsoft.Json.Linq;
 using System;

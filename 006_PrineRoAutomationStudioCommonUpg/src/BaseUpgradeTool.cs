@@ -1,4 +1,4 @@
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using Calvanix.Common.Helpers;
+using PrineRo.Common.Helpers;
 using PrineRo.AutomationStudio.Common.UpgradeTools.EnvironmentWorkers;
 using Newtonsoft.Json.Linq;
 using System;

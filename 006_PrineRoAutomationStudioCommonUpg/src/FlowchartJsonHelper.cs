@@ -1,4 +1,4 @@
-using Calvanix.Models.Models.LDataTypes;
+using PrineRo.Models.Models.LDataTypes;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

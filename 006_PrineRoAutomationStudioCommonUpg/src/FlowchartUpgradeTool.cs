@@ -1,6 +1,6 @@
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Helpers;
-using Calvanix.Models.Versioning;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Helpers;
+using PrineRo.Models.Versioning;
 using PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using PrineRo.AutomationStudio.Common.UpgradeTools;
 using PrineRo.Models.Models.AutomationRuns;
 using Newtonsoft.Json.Linq;

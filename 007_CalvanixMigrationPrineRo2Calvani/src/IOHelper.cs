@@ -11,9 +11,8 @@ using PrineRo.Models.Models.Environments;
 using PrineRo.Models.Models.Report;
 using PrineRo.Models.Models.RunSchedules;
 
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
-using Calvanix.Common.Helpers;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
 
 
 namespace Calvanix.Migration.PrineRo2Calvanix
@@ -181,7 +180,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
         {
             string serialzedAsset = JsonHelper.Serialize(asset);
 
-            Calvanix.Common.Helpers.DiskHelper.Write(serialzedAsset, filepath);
+            PrineRo.Common.Helpers.DiskHelper.Write(serialzedAsset, filepath);
         }
 
 

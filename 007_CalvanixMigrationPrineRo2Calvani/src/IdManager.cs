@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 
 namespace Calvanix.Migration.PrineRo2Calvanix
 {
@@ -141,7 +141,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
             // id wins.
             if(!currentDictionary.TryGetValue(oldId, out var guid))
             {
-                isAdd = currentDictionary.TryAddOrReplace(oldId, newId);
+                isAdd = currentDictionary.TryAdd(oldId, newId);
             }
             return (currentDictionary[oldId], isAdd);
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Migration.PrineRo2Calvanix.Entities;
 using PrineRo.AutomationStudio.Common.UpgradeTools;
 using PrineRo.Entities.Enums;
@@ -54,7 +54,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
             if (isUpgrade)
                 Upgrade(type, jsonPath);
 
-            string json = File.ReadAllText(jsonPath);
+            string json = System.IO.File.ReadAllText(jsonPath);
             return PrepareAsset(json, type, projectId, jsonMapTypes);
         }
 

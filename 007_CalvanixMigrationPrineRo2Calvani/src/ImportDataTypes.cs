@@ -1,6 +1,7 @@
 using System;
 using PrineRo.Models.Models.Assets;
 using PrineRo.Models.Models.Cases;
+using PrineRo.Models.Models.DataFiles;
 using DesktopElementM = PrineRo.Models.Models.DesktopUI.Elements.DesktopElementM;
 using PrineRo.Models.Models.Web.Elements;
 using PrineRo.Models.Models.BuildingBlocks.Module;

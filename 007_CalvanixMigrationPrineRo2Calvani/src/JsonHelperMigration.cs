@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using PrineRo.Logic.Helpers.JsonConverters;
 using Newtonsoft.Json;
 
 namespace Calvanix.Migration.PrineRo2Calvanix

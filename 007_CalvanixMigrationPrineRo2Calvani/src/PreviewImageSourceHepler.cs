@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using Calvanix.Common.Global.Logging;
-using Calvanix.Common.Helpers;
+using PrineRo.Common.Global.Logging;
+using PrineRo.Common.Helpers;
 using PrineRo.Entities.Images;
 
 namespace Calvanix.Migration.PrineRo2Calvanix

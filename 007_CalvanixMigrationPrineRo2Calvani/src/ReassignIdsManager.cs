@@ -1,5 +1,5 @@
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Helpers;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Helpers;
 using PrineRo.Common.Global.Logging;
 using Calvanix.Migration.PrineRo2Calvanix.Extensions;
 using Newtonsoft.Json.Linq;
@@ -402,7 +402,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
 
             // A manager that could not be added is disposed, and the one stored in Managers is
             // returned, so a project never has two managers.
-            if (!Managers.TryAddOrReplace(projectId, newManager, false))
+            if (!Managers.TryAdd(projectId, newManager, false))
             {
                 newManager.Dispose();
             }
@@ -441,10 +441,10 @@ namespace Calvanix.Migration.PrineRo2Calvanix
                         ImportDataTypes.SchedulerType, b =>
                         {
                             var usedIdList = b.GetCaseIds();
-                            var fileUsedIdList = b.GetVariationIds().Concat(b.GetEnvironmentIds());
+                            var fileUsedIdList = b.GetVariationIds().Concat(b.GetEnvironmentIds()).Concat(b.GetProjectIds());
 
-                            // Case ids are resolved across all files of the project; variation and
-                            // environment ids are resolved without a project.
+                            // Case ids are resolved across all files of the project; variation,
+                            // environment and project ids are resolved without a project.
                             return (new JToken[0], usedIdList.ToArray(), fileUsedIdList.ToArray(), new (JToken, JToken[])[0]);
                         }
                     },

@@ -1,4 +1,4 @@
-using Calvanix.Common.Exceptions;
+using PrineRo.Common.Exceptions;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Managers;

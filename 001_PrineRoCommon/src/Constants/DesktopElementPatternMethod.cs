@@ -322,10 +322,31 @@ namespace PrineRo.Common.Constants
         
         #endregion
 
+        [Id( UIAConstants.UIA_ValuePatternId )]
+        [Description( "Set Value" )]
+        [GroupDescription( "Value" )]
+        [Arguments( AutomationPatternMethodArgument.String, "Value" )]
         SetValue = ValuePattern_SetValue,
+
+        [Id( UIAConstants.UIA_MultipleViewPatternId )]
+        [Description( "Set Range Value" )]
+        [GroupDescription( "Range Value" )]
+        [Arguments( AutomationPatternMethodArgument.Double, "Value" )]
         Range = RangeValuePattern_SetValue,
+
+        [Id( UIAConstants.UIA_ExpandCollapsePatternId )]
+        [Description( "Expand" )]
+        [GroupDescription( "Expand/Collapse" )]
         Expand = ExpandCollapsePattern_Expand,
+
+        [Id( UIAConstants.UIA_ExpandCollapsePatternId )]
+        [Description( "Collapse" )]
+        [GroupDescription( "Expand/Collapse" )]
         Collapse = ExpandCollapsePattern_Collapse,
+
+        [Id( UIAConstants.UIA_TogglePatternId )]
+        [Description( "Toggle" )]
+        [GroupDescription( "Toggle" )]
         Toggle = TogglePattern_Toggle
 
     }

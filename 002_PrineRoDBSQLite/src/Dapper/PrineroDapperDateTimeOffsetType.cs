@@ -3,7 +3,7 @@ using System.Data;
 using System.Globalization;
 using Dapper;
 using PrineRo.Entities.BusinessEntities;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 
 namespace PrineRo.DB.SQLite.Dapper
 {

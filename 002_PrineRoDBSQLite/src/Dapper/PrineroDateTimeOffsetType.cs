@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Globalization;
 using Dapper;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 
 namespace PrineRo.DB.SQLite.Dapper
 {

@@ -1,8 +1,8 @@
 using System;
 using Akka.Actor;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Migration;
-using Calvanix.Models.Constants;
+using PrineRo.Models.Constants;
 using PrineRo.AutomationStudio.Common.Helpers;
 using PrineRo.Base.DB;
 

@@ -1,5 +1,4 @@
 using System.Drawing;
-using PrineRo.Models.BusinessModels.Environments;
 
 namespace PrineRo.Models.Abstractions
 {

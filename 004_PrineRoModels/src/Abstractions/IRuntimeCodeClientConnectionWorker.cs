@@ -2,7 +2,6 @@ using PrineRo.Common.Extensions;
 using PrineRo.Common.Global.Preferences;
 using PrineRo.Common.Global.Web;
 using PrineRo.Common.Helpers;
-using PrineRo.Common.Interaction;
 using PrineRo.Models.Abstractions;
 using PrineRo.Models.Models.Code;
 using PrineRo.Models.Models.Web;

@@ -62,6 +62,9 @@ namespace PrineRo.Models.Constants
         Pass = 11,
         Fail = 12,
         Group = 13,
-        Done = 19
+        Done = 19,
+        Modules = 25,
+        ValueInputBuildingBlocks = 26,
+        ValueOutputBuildingBlocks = 27
 	}	
 }

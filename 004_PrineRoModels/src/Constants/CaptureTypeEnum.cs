@@ -8,6 +8,9 @@ namespace PrineRo.Models.Constants
 		Rectangle = 0,
 		RectangleOffset = 1,
 		Point = 2,
-		PointOffset = 3
+		PointOffset = 3,
+		Size = 4,
+		Offset = 5,
+		ResultSize = 6
 	}
 }

@@ -37,6 +37,20 @@ namespace PrineRo.Models.Constants
 		[Description("Checking connection...")]
 		Checking,
 		[Description("Controller version is not correct.")]
-		IncorrectVersion
+		IncorrectVersion,
+		[Description("Migrating settings")]
+		MigrateSettings,
+		[Description("Migrating flows")]
+		MigrateFlows,
+		[Description("Migrating environments")]
+		MigrateEnvironments,
+		[Description("Migrating schedules")]
+		MigrateScheduler,
+		[Description("Migrating dashboards")]
+		MigrateDashboards,
+		[Description("Migrating reports")]
+		MigrateReports,
+		[Description("Migrating variables")]
+		MigrateVariables
 	}
 }

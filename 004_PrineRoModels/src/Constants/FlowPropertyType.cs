@@ -8,6 +8,7 @@ namespace PrineRo.Models.Constants
 		Unasigned,
 		Value,
 		Execution,
-		ValueExecution
+		ValueExecution,
+		ParameterBound
 	}
 }

@@ -5,7 +5,7 @@ using PrineRo.Common.Constants;
 using PrineRo.Common.Extensions;
 using PrineRo.Common.Global.Preferences;
 using PrineRo.Entities.Enums;
-using PrineRo.Entities.Web;
+using PrineRo.Entities.Settings;
 using PrineRo.Models.Constants;
 using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.BuildingBlocks.Code;
@@ -23,7 +23,11 @@ using PrineRo.Models.Models.BuildingBlocks.SetValue;
 using PrineRo.Models.Models.BuildingBlocks.Variables;
 using PrineRo.Models.Models.BuildingBlocks.Web;
 using PrineRo.Models.Models.Cases;
+using PrineRo.Models.Models.DataFiles;
 using PrineRo.Models.Models.Dashboard.Enums;
+using AggregationStatusEnum = PrineRo.Models.Models.Dashboard.Enums.AggregationStatusEnum;
+using EnvironmentConnectionType = PrineRo.Models.Constants.EnvironmentConnectionType;
+using WebCaseProxyType = PrineRo.Entities.Enums.WebCaseProxyType;
 
 namespace PrineRo.Models.Extensions
 {
@@ -561,7 +565,7 @@ namespace PrineRo.Models.Extensions
         /// <summary>
         /// The model must not be null; its ProxyType is converted before being passed on.
         /// </summary>
-        public static WebProxy ToProxy(this WebCaseProxy model)
+        public static WebProxy ToProxy(this WebCaseProxySettings model)
         {
             return new WebProxy(model.ProxyType.ToProxy(), model.ProxyAutoConfigUrl, model.HttpProxy, model.SslProxy);
         }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using PrineRo.Common.Extensions;
+using PrineRo.Entities.Schedules;
 using PrineRo.Models.Models.RunSchedules;
 
 namespace PrineRo.Models.Extensions

@@ -8,7 +8,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 
-namespace PrineRo.Models.Models
+namespace PrineRo.Models.Models.Cases
 {
     /// <summary>
     /// One end of a link between building blocks; each link is stored on both ends as the peer's

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Models.Models.Web.Platform;
+using PrineRo.Models.Models.Web.Platform;
 using PrineRo.Entities.Enums;
 using Newtonsoft.Json.Linq;
 
@@ -52,10 +52,10 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.EnvironmentWorkers
                 return;
             }
             // An unparsable connection type leaves the enum's default value, which is not upgraded
-            // unless that default is RemoteSauceLabs.
+            // unless that default is SauceLabs.
             Enum.TryParse(environmentConnectionTypeToken.ToString(), out EnvironmentConnectionType environmentConnectionType);
             
-            if (environmentConnectionType == EnvironmentConnectionType.RemoteSauceLabs)
+            if (environmentConnectionType == EnvironmentConnectionType.SauceLabs)
             {
                 var webPlatform = rootToken["SeleniumPlatform"];
                 if (webPlatform == null)

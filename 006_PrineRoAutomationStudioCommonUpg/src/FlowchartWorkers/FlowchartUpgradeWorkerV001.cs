@@ -1,6 +1,4 @@
 using System;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Models;
 using Newtonsoft.Json.Linq;
 
 namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using Newtonsoft.Json.Linq;
 
 namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Helpers;
+using PrineRo.Common.Helpers;
 using Newtonsoft.Json.Linq;
 
 namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Calvanix.Common.Extensions;
 using Newtonsoft.Json.Linq;
 
 namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers

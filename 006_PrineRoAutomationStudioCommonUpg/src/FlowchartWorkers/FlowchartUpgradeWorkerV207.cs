@@ -1,4 +1,4 @@
-using Calvanix.Models.Constants;
+using PrineRo.Models.Constants;
 using Newtonsoft.Json.Linq;
 
 namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Models.Constants;
+using PrineRo.Models.Constants;
 using Newtonsoft.Json.Linq;
 
 namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers

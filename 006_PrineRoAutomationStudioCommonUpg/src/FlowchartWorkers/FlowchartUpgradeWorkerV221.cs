@@ -1,5 +1,5 @@
-using Calvanix.Common.Extensions;
-using Calvanix.Models.Models.FlowProperties.Keys;
+using PrineRo.Common.Extensions;
+using PrineRo.Models.Models.FlowProperties.Keys;
 using Newtonsoft.Json.Linq;
 
 using System;

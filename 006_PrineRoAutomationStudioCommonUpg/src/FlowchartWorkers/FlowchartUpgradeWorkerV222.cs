@@ -1,5 +1,4 @@
-using Calvanix.Common.Extensions;
-using Calvanix.Models.Models.FlowProperties.Keys;
+using PrineRo.Models.Models.FlowProperties.Keys;
 using Newtonsoft.Json.Linq;
 
 using System;

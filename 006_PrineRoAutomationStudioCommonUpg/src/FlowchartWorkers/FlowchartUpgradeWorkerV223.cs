@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using PrineRo.Logic.UpgradeTools;
 
 using Newtonsoft.Json.Linq;
 

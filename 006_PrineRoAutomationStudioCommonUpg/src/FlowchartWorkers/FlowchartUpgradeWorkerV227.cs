@@ -1,4 +1,4 @@
-using Calvanix.Models.Models.FlowProperties.Keys;
+using PrineRo.Models.Models.FlowProperties.Keys;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

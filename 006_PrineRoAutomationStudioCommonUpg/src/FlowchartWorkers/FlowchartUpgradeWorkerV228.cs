@@ -1,5 +1,4 @@
-using Calvanix.Models.Models.FlowProperties.DataTypeFlowProperties;
-using Calvanix.Models.Models.FlowProperties.Keys;
+using PrineRo.Models.Models.FlowProperties.Keys;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -168,14 +167,14 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
     {
       // Both lookups search the whole token, not just its flow properties, and take the first
       // match. A step with no case-sensitivity property, or with no run mode yet, is skipped.
-      var isCaseSensitivity = GetProperty(rootToken, isCaseSensitivityFlowPropertyType, Calvanix.Models.Models.FlowProperties.Keys.BooleanFlowPropertyKeys.IsCaseSensitivity.Key);
+      var isCaseSensitivity = GetProperty(rootToken, isCaseSensitivityFlowPropertyType, BooleanFlowPropertyKeys.IsCaseSensitivity.Key);
 
       if (isCaseSensitivity == null)
       {
         return;
       }
 
-      var ocrRunMode = GetProperty(rootToken, ocrRunModeFlowPropertyType, Calvanix.Models.Models.FlowProperties.Keys.DictionaryFlowPropertyKeys.OcrRunMode.Key) as JObject;
+      var ocrRunMode = GetProperty(rootToken, ocrRunModeFlowPropertyType, DictionaryFlowPropertyKeys.OcrRunMode.Key) as JObject;
 
       if (ocrRunMode == null)
       {

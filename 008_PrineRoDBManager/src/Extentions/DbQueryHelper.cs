@@ -1,4 +1,4 @@
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 
 namespace PrineRo.DB.Manager.Extentions
 {

@@ -1,5 +1,5 @@
 using System;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Microsoft.Win32;
 
 namespace PrineRo.DB.Manager.Helpers

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using PrineRo.AutomationStudio.Common.ExportImport;
 using PrineRo.AutomationStudio.Common.Helpers;
 using PrineRo.DB.Manager.UnitsOfWork;

@@ -1,7 +1,8 @@
+using PrineRo.Common.Helpers;
 using System;
 using System.Linq;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Common.Helpers;
 using Microsoft.Win32;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Concurrent;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Models.Models.Activation;
 
 namespace PrineRo.DB.Manager.Helpers

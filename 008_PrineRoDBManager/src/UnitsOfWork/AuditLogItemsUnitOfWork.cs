@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
+using PrineRo.Common.Global.Times;
 using Calvanix.Common.Global;
-using Calvanix.Common.Global.Times;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.UnitsOfWork.Licensing;
 using PrineRo.Entities.Audit;

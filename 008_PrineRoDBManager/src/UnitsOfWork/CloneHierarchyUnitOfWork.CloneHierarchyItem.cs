@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using Calvanix.Common.Helpers;
 using PrineRo.AutomationStudio.Common.BusinessEntities.RevisionHistory;
 using PrineRo.AutomationStudio.Common.Communication.Messages.Assets.Requests;

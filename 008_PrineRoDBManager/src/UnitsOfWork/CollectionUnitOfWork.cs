@@ -1,3 +1,4 @@
+using PrineRo.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,8 +10,7 @@ using PrineRo.Entities.Helpers;
 using PrineRo.Entities.LValues;
 using PrineRo.DB.Manager.Helpers;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
-using PrineRo.Entities.NodesInfo;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using Calvanix.Common.Helpers;
 using PrineRo.DB.Manager.UnitsOfWork.RevisionHistory;
 using PrineRo.Entities.BusinessEntities;

@@ -4,14 +4,13 @@ using System.Collections.Generic;
 using System.Linq;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Models;
-using PrineRo.DB.Manager.UnitsOfWork.Interfaces.Tasks;
 using PrineRo.Entities;
 using PrineRo.Entities.Audit.Enums;
 using PrineRo.Entities.Audit.Helpers;
 using PrineRo.Entities.Dashboards;
 using PrineRo.Entities.Enums;
 using PrineRo.Entities.Helpers;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using DBWorkContext = PrineRo.Base.DB.IDBWorkContext;
 using DBSession = PrineRo.Base.DB.IDBSession;
 

@@ -2,7 +2,6 @@ using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Helpers;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Managers.Base;
-using PrineRo.DB.Manager.Managers.Entities;
 using PrineRo.DB.Manager.UnitsOfWork.RevisionHistory;
 using PrineRo.Entities;
 using PrineRo.Entities.Audit.Enums;
@@ -121,9 +120,9 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 return;
             IBuildingBlockEntityManager buildingBlockManager = DBContainer.GetManager<IBuildingBlockEntityManager>(context.DBSession);
             List<Guid> buildingBlockIds = usageProperties.Select(e => e.ParentBuildingBlockId).Distinct().ToList();
-            // Only building blocks of type BusinessComponent have their structure properties
+            // Only sub-flow building blocks have their structure properties
             // removed; other blocks lose just the usage properties deleted above.
-            List<Guid> businessComponentIds = buildingBlockManager.Get(buildingBlockIds).Where(e => e.Type == FlowchartType.BusinessComponent).Select(e => e.Id).ToList();
+            List<Guid> businessComponentIds = buildingBlockManager.Get(buildingBlockIds).Where(e => e.Type == BuildingBlockEnum.SubFlow).Select(e => e.Id).ToList();
             if (!businessComponentIds.Any())
                 return;
             List<FlowPropertyInfo> blockProperties = DBContainer.GetManager<IFlowpropertyEntityManager>(context.DBSession).GetByBlockIds(businessComponentIds);

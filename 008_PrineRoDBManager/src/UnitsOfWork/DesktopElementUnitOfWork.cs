@@ -1,3 +1,4 @@
+using PrineRo.Common.Constants;
 using Calvanix.Common.Constants;
 using System;
 using System.Collections.Generic;

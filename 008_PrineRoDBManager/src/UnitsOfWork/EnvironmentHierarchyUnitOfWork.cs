@@ -11,7 +11,7 @@ using PrineRo.Entities.BusinessEntities;
 using PrineRo.Entities.Environments;
 using PrineRo.Entities.Enums;
 using PrineRo.Entities.Helpers;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 
 namespace PrineRo.DB.Manager.UnitsOfWork
 {

@@ -1,7 +1,8 @@
+using PrineRo.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using Calvanix.Common.Helpers;
 using PrineRo.AutomationStudio.Common;
 using PrineRo.AutomationStudio.Common.Constants;

@@ -17,7 +17,7 @@ using PrineRo.Entities.Enums;
 using PrineRo.Entities.Helpers;
 using PrineRo.Entities.LValues;
 
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using Calvanix.Models.Models.UsingConfirmation;
 
 #endregion

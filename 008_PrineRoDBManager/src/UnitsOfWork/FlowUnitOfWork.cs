@@ -1,8 +1,9 @@
+using PrineRo.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Models.Models.Cases;
 using Calvanix.Models.BusinessModels.FlowchartBuilder.Convertors;
+using Calvanix.Models.Models.Cases;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Exceptions;
 using PrineRo.DB.Manager.Helpers;
@@ -16,7 +17,7 @@ using PrineRo.Entities.Helpers;
 using Calvanix.Common.Helpers;
 using PrineRo.Entities.Audit.Enums;
 using PrineRo.Entities.RevisionHistory;
-using Calvanix.Common.Exceptions;
+using PrineRo.Common.Exceptions;
 
 namespace PrineRo.DB.Manager.UnitsOfWork
 {

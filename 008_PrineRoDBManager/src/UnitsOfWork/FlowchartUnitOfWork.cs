@@ -1,3 +1,4 @@
+using Calvanix.Common.Constants;
 using PrineRo.AutomationStudio.Common.Constants;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Exceptions;
@@ -124,7 +125,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 
             context.RevisionInfo.AddAffected(Entities.RevisionHistory.RevisionHistoryInfoType.Flowchart, entity.Id);
 
-            var subflowBlocks = entity.BuildingBlocks.Where(e => e.Type == BuildingBlockType.Subflow).ToList();
+            var subflowBlocks = entity.BuildingBlocks.Where(e => e.Type == BuildingBlockEnum.Subflow).ToList();
             // Every subflow block must be allowed in this flowchart before anything is deleted. A
             // single refusal throws and leaves the stored blocks and properties untouched.
             // TemplateId.Value throws if a subflow block has no template id.
@@ -279,7 +280,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
             return flowcharts
                 .Where(e => e.BuildingBlocks != null)
                 .SelectMany(e => e.BuildingBlocks)
-                .Where(e => e.Type == BuildingBlockType.Subflow)
+                .Where(e => e.Type == BuildingBlockEnum.Subflow)
                 .Select(e => e.TemplateId.Value)
                 .Distinct()
                 .ToList();

@@ -1,9 +1,10 @@
+using PrineRo.Common.Helpers;
+using PrineRo.Common.Constants;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using PrineRo.AutomationStudio.Common.ExportImport;
-using PrineRo.AutomationStudio.Common.Global;
 using PrineRo.Base.DB;
 using PrineRo.Common;
 using PrineRo.DB.Manager.Helpers;
@@ -20,8 +21,8 @@ using PrineRo.Entities.Images;
 using PrineRo.Entities.UIElements.Desktop;
 using PrineRo.Entities.UIElements.Web;
 using Calvanix.Common.Constants;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Common.Helpers;
 
 namespace PrineRo.DB.Manager.UnitsOfWork

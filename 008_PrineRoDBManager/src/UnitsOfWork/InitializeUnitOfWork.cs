@@ -1,3 +1,5 @@
+using PrineRo.Common.Helpers;
+using PrineRo.Common.Constants;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -6,11 +8,10 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Calvanix.Common.Constants;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Common.Helpers;
 using Calvanix.Models.Abstractions.Preferences;
-using Calvanix.Models.Enums;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Managers;
 using PrineRo.DB.Manager.UnitsOfWork.Licensing;
@@ -290,7 +291,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork {
         }
 
         private static void InitializeLicenseStorage() {
-            Helpers.RegeditLicensesStorage.LoadLicenses();
+            PrineRo.DB.Manager.Helpers.RegeditLicensesStorage.LoadLicenses();
         }
 
         private static void InitializeDBFolder() {

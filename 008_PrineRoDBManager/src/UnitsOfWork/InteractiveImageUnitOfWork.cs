@@ -1,3 +1,4 @@
+using PrineRo.Common.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -5,7 +6,6 @@ using Calvanix.Common.Constants;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Helpers;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
-using PrineRo.DB.Manager.Interfaces.EntityManagers.HistoryEntityManager;
 using PrineRo.DB.Manager.Managers.Base;
 using PrineRo.DB.Manager.UnitsOfWork.RevisionHistory;
 using PrineRo.Entities;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PrineRo.Base.DB;
 using Calvanix.Common.Constants;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.Entities;
 using PrineRo.Entities.LValues;

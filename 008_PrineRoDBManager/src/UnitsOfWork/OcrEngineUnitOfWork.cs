@@ -1,4 +1,4 @@
-using Calvanix.Common.BusinessEntites;
+using PrineRo.Common.BusinessEntites;
 using PrineRo.AutomationStudio.Common.Constants;
 using PrineRo.Base.DB;
 using PrineRo.Common.Helpers;

@@ -1,5 +1,7 @@
+using PrineRo.Common.Helpers;
+using PrineRo.Common.Constants;
 using Calvanix.Common.Constants;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Common.Helpers;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Helpers;
@@ -324,7 +326,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 				List<ReportHierarchy> siblings = reportHierarchyEntityManager.GetByParentId(hierarchy.ParentId.Value);
 				// On a clash with a sibling title, compared without regard to case, a name is
 				// generated that no sibling uses. The metadata below takes the adjusted title.
-				if (siblings.CheckTitleExists(hierarchy.Title))
+				if (AssetNameHelper.CheckTitleExists(siblings, hierarchy.Title))
 				{
 					hierarchy.Title = NameHelper.GetOriginalName((string name) => siblings.Any((ReportHierarchy e) => name.Equals(e.Title, StringComparison.OrdinalIgnoreCase)), hierarchy.Title, "");
 				}

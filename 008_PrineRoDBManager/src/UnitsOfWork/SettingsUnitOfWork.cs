@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-using Calvanix.Common.BusinessEntites;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.BusinessEntites;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Models.Abstractions.Preferences;
 
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Managers;
-using PrineRo.DB.Manager.Models.AssetExportImport;
 using PrineRo.Entities;
 using PrineRo.Entities.Audit.Enums;
 using PrineRo.Entities.Enums;

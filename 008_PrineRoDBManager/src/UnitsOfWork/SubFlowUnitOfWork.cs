@@ -1,3 +1,4 @@
+using PrineRo.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,12 +19,12 @@ using PrineRo.Entities.Helpers;
 using PrineRo.Entities.LValues;
 using PrineRo.Entities.RevisionHistory;
 using Calvanix.Common.Constants;
-using Calvanix.Common.DeepCloner;
-using Calvanix.Common.Extensions;
+using Force.DeepCloner;
+using PrineRo.Common.Extensions;
 using Calvanix.Common.Helpers;
 using Calvanix.Models.BusinessModels.FlowchartBuilder.Convertors;
 using Calvanix.Models.Models.Cases;
-using Calvanix.Models.Models.FlowProperties.Keys;
+using PrineRo.Models.Models.FlowProperties.Keys;
 
 
 namespace PrineRo.DB.Manager.UnitsOfWork

@@ -5,7 +5,6 @@ using System.Linq;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Models;
-using PrineRo.DB.Manager.UnitsOfWork.API;
 using PrineRo.DB.Manager.UnitsOfWork.AutomationRuns;
 using PrineRo.DB.Manager.UnitsOfWork.Licensing;
 using PrineRo.DB.Manager.UnitsOfWork.RevisionHistory;
@@ -329,7 +328,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 					break;
 
 				case LicenseTokenInfo e:
-					return TokenUnitOfWork.DeleteLicenseToken(e, context) as NotificationModel<T>;
+					return TokenUnitOfWork.DeleteLicenseToken(e, context, (count, editor) => EnvironmentUnitOfWork.UpdateAllAgentsAfterLicenseDeleted(context, count)) as NotificationModel<T>;
 
 				case ScheduleHierarchy e:
 					return ScheduleUnitOfWork.Delete(e, context) as NotificationModel<T>;
@@ -424,7 +423,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 			else if (t == screenshotRunItemKeyframe)
 				return ScreenshotAutomationRunItemKeyframeUnitOfWork.Get(id) as T;
 			else if (t == environmentApiInfo)
-				return ApiUnitOfWork.GetEnvironmentApiInfo(id) as T;
+				return ApiUnitOfWork.GetEnvironmentApiInfo(id, true) as T;
 			else if (environment.IsAssignableFrom(t))
 				return EnvironmentUnitOfWork.Get<T>(id);
 			else if (t == imageCollection)
@@ -498,11 +497,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 			else if (t == webElementInfo)
 				return WebElementUnitOfWork.Get<T>();
 			else if (t == auditLog)
-				return AuditLogItemsUnitOfWork.Get() as IEnumerable<T>;
+				return AuditLogItemsUnitOfWork.Get(null) as IEnumerable<T>;
 			else if (t == scheduleApiInfo)
 				return GetScheduleApiInfos<T>();
 			else if (t == environmentApiInfo)
-				return ApiUnitOfWork.GetAllEnvironmentApiInfos() as T[];
+				return ApiUnitOfWork.GetAllEnvironmentApiInfos(true) as T[];
 			else
 				return CommonUnitOfWork.Get<T>();
 		}
@@ -522,7 +521,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 			else if (t == imageCollection)
 				return CollectionUnitOfWork.Get<ImageCollectionInfo, ImageCollectionNestingItem>(ids).OfType<T>();
 			else if (t == environmentApiInfo)
-				return ApiUnitOfWork.GetEnvironmentApiInfos(ids).OfType<T>();
+				return ApiUnitOfWork.GetEnvironmentApiInfos(ids, true).OfType<T>();
 			else if (environment.IsAssignableFrom(t))
 				return EnvironmentUnitOfWork.Get<T>(ids);
 			else if (t == automationRun)
@@ -663,13 +662,12 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 
 			if (t == flowInfo)
 			{
-				// forUpdate is false because this path only produces a preview and does not
-				// restore anything.
-				return RevisionHistoryRestoreFlowchartUnitOfWork.GetRestoredFlowRevisionFullInfoSnapshot<FlowInfoRevision>(session, assetId, timestamp, forUpdate: false);
+				// This path only produces a preview and does not restore anything.
+				return RevisionHistoryRestoreFlowchartUnitOfWork.GetRestoredFlowRevisionFullInfoSnapshot<FlowInfoRevision>(session, assetId, timestamp);
 			}
 			else if (t == subFlowInfo)
 			{
-				return RevisionHistoryRestoreFlowchartUnitOfWork.GetRestoredFlowRevisionFullInfoSnapshot<SubFlowRevision>(session, assetId, timestamp, forUpdate: false);
+				return RevisionHistoryRestoreFlowchartUnitOfWork.GetRestoredFlowRevisionFullInfoSnapshot<SubFlowRevision>(session, assetId, timestamp);
 			}
 			else if (t == webElementInfo)
 			{

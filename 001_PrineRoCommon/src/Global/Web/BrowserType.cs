@@ -67,7 +67,12 @@ namespace PrineRo.Common.Global.Web
         [IsAvailable(false)]
         [IsCaptureAvailable(false)]
         iPad,
+        [ProcessName("chrome")]
+        [BrowserNameCapability("chrome")]
         GoogleChrome = Chrome,
+        [Description("Microsoft Edge")]
+        [ProcessName("MicrosoftEdgeCP")]
+        [BrowserNameCapability("MicrosoftEdge")]
         MicrosoftEdge = Edge
     }
 }

@@ -53,7 +53,7 @@ namespace PrineRo.DB.SQLite.Mappers.Base
 			// The check looks for " WHERE " with surrounding spaces, so a WHERE written at a line
 			// break is not detected, and a second WHERE is then appended.
 			whereBuilder.Append(sql.Contains(" WHERE ") ? " AND " : " WHERE ");
-			whereBuilder.AppendFormat($"{tableName}.{nameof(BaseAsset.IsDeleted)} = 0");
+			whereBuilder.AppendFormat($"{tableName}.{nameof(SoftDeletableAsset.IsDeleted)} = 0");
 			// This check runs after the WHERE fragment is built. A subclass returning blank SQL
 			// falls back to a plain select, and that fallback already ends in ';'.
 			if (string.IsNullOrWhiteSpace(sql))

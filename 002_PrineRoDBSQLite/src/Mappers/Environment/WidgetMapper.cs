@@ -24,7 +24,7 @@ namespace PrineRo.DB.SQLite.Mappers.Environment
 			var previousSiblingId = typeof(DashboardWidgetSortOrder).Name ?? "";
 			// The query already ends in a WHERE clause, so callers can only append AND conditions
 			// to it.
-			return $"SELECT *, {previousSiblingId}.PreviousSiblingId FROM {typeof(Widget).Name} LEFT JOIN {previousSiblingId} ON {typeof(Widget).Name}.Id={previousSiblingId}.Id WHERE {typeof(Widget).Name}.{nameof(BaseAsset.IsDeleted)} = 0";
+			return $"SELECT *, {previousSiblingId}.PreviousSiblingId FROM {typeof(Widget).Name} LEFT JOIN {previousSiblingId} ON {typeof(Widget).Name}.Id={previousSiblingId}.Id WHERE {typeof(Widget).Name}.{nameof(Widget.IsDeleted)} = 0";
 		}
 
 		public override string GetSelectOneQuery()

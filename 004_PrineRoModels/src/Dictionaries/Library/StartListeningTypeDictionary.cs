@@ -28,10 +28,10 @@ namespace PrineRo.Models.Dictionaries.Library
             {
                 { KeyUp, new LEnum<SynchronizedInputType>(SynchronizedInputType.KeyUp)},
                 { KeyDown, new LEnum<SynchronizedInputType>(SynchronizedInputType.KeyDown)},
-                { LeftMouseUp, new LEnum<SynchronizedInputType>(SynchronizedInputType.LeftMouseUp)},
-                { LeftMouseDown, new LEnum<SynchronizedInputType>(SynchronizedInputType.LeftMouseDown)},
-                { RightMouseUp, new LEnum<SynchronizedInputType>(SynchronizedInputType.RightMouseUp)},
-                { RightMouseDown, new LEnum<SynchronizedInputType>(SynchronizedInputType.RightMouseDown)}
+                { LeftMouseUp, new LEnum<SynchronizedInputType>(SynchronizedInputType.MouseLeftButtonUp)},
+                { LeftMouseDown, new LEnum<SynchronizedInputType>(SynchronizedInputType.MouseLeftButtonDown)},
+                { RightMouseUp, new LEnum<SynchronizedInputType>(SynchronizedInputType.MouseRightButtonUp)},
+                { RightMouseDown, new LEnum<SynchronizedInputType>(SynchronizedInputType.MouseRightButtonDown)}
             });
     }
 }

@@ -57,7 +57,7 @@ namespace PrineRo.Models.Helpers.Desktop
             var checkRootCondition = type != null
                                      && (string.Equals(bbName, "ShellExperienceHost",
                                              StringComparison.OrdinalIgnoreCase) ||
-                                         !Equals(type, ControlTypeEnum.ToolTipControlTypeId));
+                                         !Equals(type, ControlTypeEnum.ToolTip));
 
             return checkRootCondition;
         }

@@ -121,7 +121,7 @@ namespace PrineRo.Models.Models.DesktopUI
     {
     }
 
-    public class DesktopStrategy : IDesktopStrategy
+    public class DesktopStrategy : IDesktopStrategy, PrineRo.Entities.UIElements.Strategy.IStrategy
     {
         public List<IDesktopStrategyCondition> Conditions { get; set; }
         public IDesktopStrategyCondition RootCondition { get; set; }

@@ -1,12 +1,8 @@
 using Newtonsoft.Json;
 using PrineRo.Common.Constants;
-using PrineRo.Common.Commands;
 using PrineRo.Common.Extensions;
 using PrineRo.Common.Helpers;
-using PrineRo.Common.Constants.DesktopUI;
 using PrineRo.Common.Abstractions.DesktopUI;
-using PrineRo.Common.Models.DesktopUI;
-using PrineRo.Models.Models.DesktopUI.ElementPropertyConditions;
 using PrineRo.Models.Extensions;
 using System.Collections.Generic;
 using PrineRo.Models.Exceptions;

@@ -24,6 +24,14 @@ namespace PrineRo.Models.Models.LDataTypes
 
         }
 
+        /// <summary>
+        /// Orders by source code text.
+        /// </summary>
+        public int CompareTo(LCodeCSharp other)
+        {
+            return string.Compare(other.Value?.Body?.SourceCode, Value?.Body?.SourceCode, StringComparison.Ordinal);
+        }
+
         #endregion Methods
     }
 }

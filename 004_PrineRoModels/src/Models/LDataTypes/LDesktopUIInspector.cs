@@ -47,6 +47,11 @@ namespace PrineRo.Models.Models.LDataTypes
             return CompareTo(valueAsUIInspector);
         }
 
+        public int CompareTo(LDesktopUIInspector other)
+        {
+            return other.Value.CompareTo(Value);
+        }
+
         #endregion Methods
     }
 }

@@ -52,6 +52,11 @@ namespace PrineRo.Models.Models.LDataTypes
             return CompareTo(valueLEnum);
         }
 
+        public int CompareTo(LEnum<T> other)
+        {
+            return other.Value.CompareTo(Value);
+        }
+
         /// <summary>
         /// Uses the enum's description when it is not blank, otherwise its name. T must be an enum
         /// at runtime, or the cast to Enum throws InvalidCastException.

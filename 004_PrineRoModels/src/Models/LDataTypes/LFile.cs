@@ -72,6 +72,11 @@ namespace PrineRo.Models.Models.LDataTypes
             return CompareTo(valueAsLFile);
         }
 
+        public int CompareTo(LFile other)
+        {
+            return other.Value.CompareTo(Value);
+        }
+
         #endregion Methods
     }
 }

@@ -113,6 +113,11 @@ namespace PrineRo.Models.Models.LDataTypes
             return CompareTo(valueAsLList);
         }
 
+        public int CompareTo(LImageCollection other)
+        {
+            return other.CollectionId.CompareTo(CollectionId);
+        }
+
         #endregion
 
         #endregion Methods

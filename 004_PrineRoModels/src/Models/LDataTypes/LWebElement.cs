@@ -50,6 +50,11 @@ namespace PrineRo.Models.Models.LDataTypes
             return CompareTo(valueAsLWebElement);
         }
 
+        public int CompareTo(LWebElement other)
+        {
+            return other.Value.Id.CompareTo(Value.Id);
+        }
+
         #endregion Methods
     }
 }

@@ -50,6 +50,11 @@ namespace PrineRo.Models.Models.LDataTypes
             return CompareTo(valueAsLWebInspector);
         }
 
+        public int CompareTo(LWebInspector other)
+        {
+            return other.Value.CompareTo(Value);
+        }
+
         #endregion Methods
     }
 }

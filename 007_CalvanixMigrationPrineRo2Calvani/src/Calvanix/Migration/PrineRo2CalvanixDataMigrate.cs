@@ -4,7 +4,7 @@ using System.IO;
 using PrineRo.Common.Global.Logging;
 using Calvanix.Migration.PrineRo2Calvanix;
 using Calvanix.Migration.PrineRo2Calvanix.Entities;
-using Calvanix.Models.Constants;
+using PrineRo.Models.Constants;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager;
 using PrineRo.DB.Manager.Exceptions;

@@ -8,7 +8,7 @@ using PrineRo.DB.Manager;
 using PrineRo.Entities.AutomationRuns;
 using PrineRo.Models.Models.AutomationRuns;
 using PrineRo.Logic.Helpers;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Newtonsoft.Json.Linq;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.AutomationRuns

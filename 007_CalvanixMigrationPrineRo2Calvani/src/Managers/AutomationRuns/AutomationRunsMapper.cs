@@ -2,8 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 
-using Calvanix.Common.Extensions;
-using Calvanix.Migration.PrineRo2Calvanix.Entities.ImportData;
+using PrineRo.Common.Extensions;
 using Calvanix.Models.Models;
 
 using PrineRo.Entities;

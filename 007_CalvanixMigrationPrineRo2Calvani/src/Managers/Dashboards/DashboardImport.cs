@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using Calvanix.Migration.PrineRo2Calvanix.Entities;
 
 using PrineRo.Base.DB;
+using PrineRo.DB.Manager.Managers;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities.Dashboards;
 using PrineRo.Models;
 using PrineRo.Models.Models.Assets;
 using PrineRo.Models.Models.Dashboard;
-using PrineRo.Models.Models.Widgets;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Dashboards
 {
@@ -36,7 +36,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Dashboards
         /// </summary>
         public static void Insert(IDBWorkContext context, DashboardHierarchyItem hierarchyItem, List<WidgetFullInfo> widgets)
         {
-            DashboardHierarchyItemUnitOfWork.Insert(hierarchyItem, context);
+            DashboardHierarchyItemUnitOfWork.Insert(hierarchyItem, (DBWorkContext)context);
             widgets?.ForEach(w => WidgetUnitOfWork.Insert(w, context));
         }
     }

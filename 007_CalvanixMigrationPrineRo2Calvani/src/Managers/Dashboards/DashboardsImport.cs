@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Common.Global.Logging;
-using Calvanix.Migration.PrineRo2Calvanix.Mappings;
+using PrineRo.Common.Global.Logging;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager;
 using PrineRo.DB.Manager.Exceptions;

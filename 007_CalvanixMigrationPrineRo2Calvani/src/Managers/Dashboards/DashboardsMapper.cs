@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Common.Constants;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Constants;
+using PrineRo.Common.Extensions;
 using PrineRo.Entities.BusinessEntities;
 using PrineRo.Entities.Dashboards;
 using PrineRo.Entities.Enums;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Calvanix.Migration.PrineRo2Calvanix.Entities.ImportData;
 using Calvanix.Migration.PrineRo2Calvanix.Managers;
 
 using PrineRo.Base.DB;

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Migration.PrineRo2Calvanix.Entities;
-using Calvanix.Migration.PrineRo2Calvanix.Entities.ImportData;
 
 using PrineRo.DB.Manager;
 using PrineRo.DB.Manager.Managers;
@@ -14,8 +13,6 @@ using PrineRo.Entities.EditorMessages;
 using PrineRo.Models.Models;
 using PrineRo.Models.Models.Environments;
 using PrineRo.Models.Models.Assets;
-using PrineRo.Models.Models.AssetImport;
-using PrineRo.Entities.Import;
 using PrineRo.DB.Manager.Exceptions;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Environments
@@ -102,7 +99,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Environments
             return (
                 EnvironmentImport.GetImportData(environmentM),
                 environmentM,
-                importData.baseAsset
+                importData.Item3
             );
         }
     }

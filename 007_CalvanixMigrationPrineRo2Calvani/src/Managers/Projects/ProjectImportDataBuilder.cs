@@ -33,7 +33,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                     return ProjectImport.GetImportData(
                         jsonImportData.ParentId,
                         jsonImportData.ParentHierarchyType,
-                        jsonImportData.Model,
+                        (PrineRo.Models.Models.Cases.ProjectM)jsonImportData.Model,
                         jsonImportData.JsonPath,
                         projectImportQueue);
                 }
@@ -45,7 +45,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                     return FolderImport.GetImportData(
                         jsonImportData.ParentId,
                         jsonImportData.ParentHierarchyType,
-                        jsonImportData.Model,
+                        (PrineRo.Models.Models.Assets.FolderM)jsonImportData.Model,
                         jsonImportData.JsonPath,
                         projectImportQueue);
                 }
@@ -62,7 +62,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                         jsonImportData.JObject,
                         jsonImportData.ParentId,
                         jsonImportData.ParentHierarchyType,
-                        jsonImportData.Model,
+                        (PrineRo.Models.Models.DesktopUI.Elements.DesktopElementM)jsonImportData.Model,
                         projectImportQueue);
                 }
             },
@@ -75,7 +75,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                         jsonImportData.JObject,
                         jsonImportData.ParentId,
                         jsonImportData.ParentHierarchyType,
-                        jsonImportData.Model,
+                        (PrineRo.Models.Models.Web.Elements.WebElementM)jsonImportData.Model,
                         projectImportQueue);
                 }
             },
@@ -89,7 +89,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                         jsonImportData.JsonPath,
                         jsonImportData.ParentId,
                         jsonImportData.ParentHierarchyType,
-                        jsonImportData.Model,
+                        (PrineRo.Models.Models.Cases.InteractiveImageM)jsonImportData.Model,
                         projectImportQueue);
                 }
             },
@@ -101,7 +101,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                         jsonImportData.JsonPath,
                         jsonImportData.ParentId,
                         jsonImportData.ParentHierarchyType,
-                        jsonImportData.Model,
+                        (PrineRo.Models.Models.DataFiles.DataFileM)jsonImportData.Model,
                         projectImportQueue);
                 }
             },
@@ -116,7 +116,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                         jsonImportData.JObject,
                         jsonImportData.ParentId,
                         jsonImportData.ParentHierarchyType,
-                        jsonImportData.Model,
+                        (PrineRo.Models.Models.BuildingBlocks.Module.CustomBuildingBlockM)jsonImportData.Model,
                         jsonImportData.JsonPath,
                         projectImportQueue);
                 }
@@ -129,7 +129,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                         jsonImportData.JObject,
                         jsonImportData.ParentId,
                         jsonImportData.ParentHierarchyType,
-                        jsonImportData.Model,
+                        (PrineRo.Models.Models.Cases.CaseM)jsonImportData.Model,
                         jsonImportData.JsonPath,
                         projectImportQueue);
                 }

@@ -24,7 +24,6 @@ using PrineRo.Entities.UIElements.Web;
 using PrineRo.Entities.CustomBlocks;
 using PrineRo.Entities.Cases;
 using PrineRo.AutomationStudio.Common.Extensions;
-using Calvanix.Common.Extensions;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
 {
@@ -260,11 +259,11 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
 
         private static void InsertAuditLog(IDBWorkContext context)
         {
-            if (context.AuditLogItems != null && context.AuditLogItems.List.Any())
+            if (context.AuditLogItems != null && context.AuditLogItems.Any())
             {
                 PrineRo.DB.Manager.UnitsOfWork.AuditLogItemsUnitOfWork.Insert(
                     AddMigrationDetailsToAuditLog(
-                        context.AuditLogItems.List.ToList()));
+                        context.AuditLogItems.ToList()));
                 // Clearing keeps a context that is reused for the next batch from writing the same
                 // audit entries again.
                 context.AuditLogItems.Clear();
@@ -298,9 +297,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                 foreach (var idManager in ReassignIdsManager.GetManagers())
                 {
                     var oldId = idManager.TryGetOldId(b.Id);
-                    if (oldId.Result)
+                    if (oldId.isGet)
                     {
-                        return oldId.OldId.ToString();
+                        return oldId.oldId.ToString();
                     }
                 }
 
@@ -409,7 +408,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
             var assets = new List<object>();
             for (var i = 0; i < count; i++)
             {
-                if (queue.TryDequeue(out var asset))
+                if (queue.TryDequeue(out dynamic asset))
                 {
                     assets.Add(asset);
                 }

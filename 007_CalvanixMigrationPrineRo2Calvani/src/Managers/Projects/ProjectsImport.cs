@@ -1,13 +1,10 @@
 using Calvanix;
-using Calvanix.Common.Constants;
+using PrineRo.Common.Constants;
 using PrineRo.Common.Extensions;
 using PrineRo.Logic.Helpers;
-using Calvanix.Common.Global.Logging;
-using Calvanix.Common.Utilities;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Migration.PrineRo2Calvanix.Entities;
 using Calvanix.Migration.PrineRo2Calvanix.Extensions;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Common;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Common.JSonPaths;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
 using Newtonsoft.Json.Linq;
 using System;
@@ -17,7 +14,7 @@ using System.IO;
 using System.Linq;
 using System.Resources;
 using System.Threading.Tasks;
-using static Calvanix.Common.Global.Logging.AppLogger;
+using static PrineRo.Common.Global.Logging.AppLogger;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
 {
@@ -239,7 +236,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
             {
                 // The effective sort order is the model's own SortOrder plus the caller's offset.
                 // For example, a model at 3 with an offset of 0 gives 3.
-                hierarchy = new ProjectMap(jsonImportData.Model.Id, projectImportData.Hierarchy.Id, projectImportData.Hierarchy.Title, type, jsonImportData.ParentId, projectId, jsonImportData.Model.SortOrder + sortorder);
+                hierarchy = new ProjectMap(((PrineRo.Models.Models.Assets.AssetM)jsonImportData.Model).Id, projectImportData.Hierarchy.Id, projectImportData.Hierarchy.Title, type, jsonImportData.ParentId, projectId, ((PrineRo.Models.Models.Assets.AssetM)jsonImportData.Model).SortOrder + sortorder);
             }
             else
             {
@@ -279,7 +276,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                     var folderJson = systemFiles?.FirstOrDefault(b => b.EndsWith("folder.ltf"));
                     var folderHierarchyItem = buildImportDataFunc.Invoke(ImportDataTypes.FolderType, Guid.Empty, parentId, parentType, folderJson ?? projectPath, sortorder, projectImportQueue);
 
-                    LoadProjectsImportData(folderJson ?? projectPath, folderHierarchyItem.Id, parentType, sortorder, projectImportQueue, buildImportDataFunc);
+                    LoadProjectsImportData(projectPath, folderHierarchyItem.Id, parentType, sortorder, projectImportQueue, buildImportDataFunc);
                 }
             }
         }

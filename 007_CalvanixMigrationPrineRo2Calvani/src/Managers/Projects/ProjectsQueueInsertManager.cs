@@ -22,10 +22,10 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
             this.isWaitEmpty = isWaitEmpty;
             this.projectImportQueue = projectImportQueue;
             this.StartExecute();
-            this.StartInsert();
             mainDBsession = DBContainer.Get<IMainDBSession>();
             mediaDBsession = DBContainer.Get<IMediaDBSession>();
             revisionDBSession = DBContainer.Get<IRevisionHistoryDBSession>();
+            this.StartInsert();
         }
 
 

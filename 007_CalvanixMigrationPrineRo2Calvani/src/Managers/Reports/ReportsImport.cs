@@ -8,7 +8,7 @@ using PrineRo.DB.Manager.Managers;
 using PrineRo.Entities.EditorMessages;
 using PrineRo.Entities.Reports;
 using PrineRo.Models.Models.Report;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Migration.PrineRo2Calvanix.Entities;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Reports

@@ -1,15 +1,11 @@
 using System.Collections.Generic;
-using PrineRo.AutomationVersioning.DTO;
-using PrineRo.Common.Serialization;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities;
 using PrineRo.Models.Models.RunSchedules;
-using Calvanix.Common.Constants;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Constants;
+using PrineRo.Common.Extensions;
 using Calvanix.Migration.PrineRo2Calvanix.Entities;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Dashboards;
-using PrineRo.Ext.Entities.Komponent;
-using PrineRo.Ext.Entities.Projects.Cases;
 using PrineRo.Entities.Schedules;
 using PrineRo.Base.DB;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases;

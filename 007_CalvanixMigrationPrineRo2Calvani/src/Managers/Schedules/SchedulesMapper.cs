@@ -9,18 +9,13 @@ using PrineRo.Entities.Enums;
 using PrineRo.Entities.Schedules;
 using PrineRo.Models.Models.Assets;
 using PrineRo.Models.Models.Environments;
-using PrineRo.Models.Models.Folders;
 using PrineRo.Models.Models.RunSchedules;
-using PrineRo.Models.Models.Scripts;
-using Calvanix.Common.Entities.Licence;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Migration.PrineRo2Calvanix.Entities;
 using PrineRo.Entities;
-using PrineRo.Entities.Folders;
-using PrineRo.Entities.Projects;
+using PrineRo.Common.Constants;
 using PrineRo.Entities.Reports;
-using PrineRo.Entities.Scripts;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Schedules
 {

@@ -1,15 +1,9 @@
 using PrineRo.AutomationController.Global.Preferences;
-using PrineRo.AutomationStudio.Globals;
-using PrineRo.AutomationStudio.Helpers;
-using PrineRo.AutomationStudio.XmlSerializers;
 using PrineRo.AutomationStudio.XmlSerializers.Preferences;
 using PrineRo.Base.DB;
-using PrineRo.Common.Files;
-using PrineRo.Common.IO;
 using PrineRo.DB.Manager;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities.Settings;
-using Calvanix.Common.Constants;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Settings

@@ -1,12 +1,7 @@
 using System;
 using PrineRo.AutomationController.Global.Preferences;
-using PrineRo.AutomationStudio.Globals;
-using PrineRo.AutomationStudio.Helpers;
-using PrineRo.AutomationStudio.XmlSerializers;
 using PrineRo.AutomationStudio.XmlSerializers.Preferences;
 using PrineRo.Common.Extensions;
-using PrineRo.Common.Files;
-using PrineRo.Common.IO;
 using PrineRo.Entities.Settings;
 using PreferencesData = PrineRo.AutomationController.Global.Preferences.PreferencesData;
 

@@ -1,18 +1,11 @@
 using System.Collections.Generic;
-using PrineRo.AutomationStudio.Helpers;
-using PrineRo.AutomationStudio.XmlSerializers;
 using PrineRo.Base.DB;
-using PrineRo.Common.Serialization;
-using PrineRo.DB.Connection.Entities.Variables;
-using PrineRo.DB.Entities.Variables;
 using PrineRo.DB.Manager;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities.LValues;
 using PrineRo.Entities.Variables;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects;
-using PrineRo.Models.Api.Interfaces.Cases;
 using PrineRo.Models.Models.LDataTypes;
-using PrineRo.Models.Models.Variables;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Variables
 {

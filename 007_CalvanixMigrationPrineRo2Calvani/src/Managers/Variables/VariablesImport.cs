@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using PrineRo.AutomationStudio.Globals;
-using PrineRo.AutomationStudio.Helpers;
-using PrineRo.AutomationStudio.XmlSerializers;
-using PrineRo.AutomationStudio.XmlSerializers.Model.Variables;
 using PrineRo.Base.DB;
-using PrineRo.Common.Files;
-using PrineRo.Common.IO;
 using PrineRo.DB.Manager;
 using PrineRo.DB.Manager.Exceptions;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities.Variables;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Variables
 {
@@ -61,7 +55,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Variables
         {
             // Keys of the dictionary become variable names, each value the stored signal.
             var model = JsonHelperMigration.Deserialize(File.ReadAllText(jsonPath), typeof(Dictionary<string,
-                PrineRo.Models.Models.LDataTypes.LSignal>)) as Dictionary<string, PrineRo.Models.Models.LDataTypes.LSignal>;
+                PrineRo.Models.Models.LDataTypes.LSignal>), null) as Dictionary<string, PrineRo.Models.Models.LDataTypes.LSignal>;
             if(model == null)
             {
                 return (null, null);

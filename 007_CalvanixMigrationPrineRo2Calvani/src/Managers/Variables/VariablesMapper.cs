@@ -1,13 +1,10 @@
 using System;
 using System.Text;
-using PrineRo.DB.Connection.Entities.Variables;
-using PrineRo.DB.Entities.Variables;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities.LValues;
 using PrineRo.Entities.Variables;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors;
 using PrineRo.Models.Models.LDataTypes;
-using PrineRo.Models.Models.Variables;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Variables
 {
@@ -25,9 +22,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Variables
             return (new PermanentVariable
             {
                 Name = name,
-                ValueType = val.valueType,
-                ValueId = val.entity.Id
-            }, val.entity);
+                ValueType = val.LType,
+                ValueId = val.Value.Id
+            }, val.Value);
         }
 
         #endregion Internal Methods

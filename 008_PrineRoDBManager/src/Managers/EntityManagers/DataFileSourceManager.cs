@@ -8,7 +8,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class DataFileSourceManager : BaseDBEntityManager<DataFileSource>
     {
-        public DataFileSourceManager(Base.DB.IMediaDBSession session) : base(session)
+        public DataFileSourceManager(PrineRo.Base.DB.IMediaDBSession session) : base(session)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class DesktopElementManager : BaseDBSoftDeletableEntityManager<DesktopElementInfo>
     {
-        public DesktopElementManager(Base.DB.IMainDBSession session) : base(session)
+        public DesktopElementManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
     }

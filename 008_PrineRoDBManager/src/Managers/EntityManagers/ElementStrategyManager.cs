@@ -31,7 +31,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
 
         protected abstract string ElementInfoTable { get; }
         protected virtual string ElementInfoId => nameof(Entities.BaseAsset.Id);
-        protected virtual string ElementSelectedStrategyId => nameof(IStrategyHolder.SelectedStrategyId);
+        protected virtual string ElementSelectedStrategyId => nameof(IStrategyOwnerAsset<T>.SelectedStrategyId);
 
         protected virtual string DeleteRangeByElementIdTemplate =>
             $@"DELETE FROM [{ElementStrategyTable}] WHERE [{ElementStrategyElementId}] IN (@Range);";

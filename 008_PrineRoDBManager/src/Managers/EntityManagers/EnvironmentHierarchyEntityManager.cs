@@ -17,7 +17,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     {
         private static string hierarchyTable = nameof(EnvironmentHierarchy);
         private static string metadataTable = nameof(EnvironmentHierarchyItemMetadata);
-        private static string titleName = nameof(BaseHierarchyMetadata.Title);
+        private static string titleName = nameof(EnvironmentHierarchyItemMetadata.Title);
         private static string hierarchyItemParentId = nameof(BaseHierarchyItem.ParentId);
         private static string metadataIdName = nameof(BaseHierarchyItem.MetadataId);
 
@@ -75,7 +75,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
             // NULL.
             var query = $"SELECT metadata.{idPropertyName}, metadata.{titleName}, info.{nameof(AssetTitleInfo.IsDeleted)} FROM {metadataTable} as metadata\r\n" +
                         $"LEFT JOIN {nameof(EnvironmentInfo)} as info ON metadata.{idPropertyName} = info.{idPropertyName}\r\n" +
-                        $"WHERE metadata.{nameof(EnvironmentHierarchyMetadata.Type)} = {(int) HierarchyItemType.EnvironmentInfo}";
+                        $"WHERE metadata.{nameof(EnvironmentHierarchyItemMetadata.Type)} = {(int) HierarchyItemType.EnvironmentInfo}";
 
             var items = Session.Query.Get<AssetTitleInfo>(Session.Connection, query);
             return items?.ToList();

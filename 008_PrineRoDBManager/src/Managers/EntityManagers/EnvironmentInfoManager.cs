@@ -6,6 +6,7 @@ using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Managers.Base;
 using PrineRo.Entities.Enums;
 using PrineRo.Entities.Environments;
+using PrineRo.Entities.Schedules;
 
 namespace PrineRo.DB.Manager.Managers.EntityManagers
 {

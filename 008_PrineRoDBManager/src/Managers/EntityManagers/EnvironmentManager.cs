@@ -9,7 +9,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class EnvironmentManager<T> : BaseDBSoftDeletableEntityManager<T> where T : EnvironmentInfo, new()
     {
-        public EnvironmentManager(Base.DB.IMainDBSession session) : base(session)
+        public EnvironmentManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
 
@@ -17,17 +17,17 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         {
             // The explicit type argument makes the base write to the EnvironmentInfo table rather
             // than one named for T.
-            Insert<EnvironmentInfo>(entity);
+            Session.Query.Insert<EnvironmentInfo>(Session.Connection, Session.Transaction, entity);
         }
 
         public override void Delete(T entity)
         {
-            Delete<EnvironmentInfo>(entity);
+            Session.Query.Delete<EnvironmentInfo>(Session.Connection, Session.Transaction, entity);
         }
 
         public override void Update(T entity)
         {
-            Update<EnvironmentInfo>(entity);
+            Session.Query.Update<EnvironmentInfo>(Session.Connection, Session.Transaction, entity);
         }
     }
 

@@ -5,6 +5,7 @@ using PrineRo.DB.Manager.Managers.Base;
 using PrineRo.DB.SQLite;
 using PrineRo.Entities;
 using PrineRo.Entities.Enums;
+using PrineRo.Entities.Cases;
 using System;
 using System.Collections.Generic;
 using System.Linq;

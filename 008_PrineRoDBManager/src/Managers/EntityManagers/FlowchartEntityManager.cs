@@ -7,6 +7,7 @@ using PrineRo.DB.Manager.Managers.Base;
 using PrineRo.Entities;
 using PrineRo.Entities.Cases;
 using PrineRo.Entities.LValues;
+using PrineRo.Entities.CustomBlocks;
 using Calvanix.Models.Models.UsingConfirmation;
 
 namespace PrineRo.DB.Manager.Managers.EntityManagers

@@ -48,5 +48,6 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
 		
 		private string collectionNestingItem = nameof(ImageCollectionNestingItem);
 		private static readonly string imageCollectionNestingItem= typeof(ImageCollectionNestingItem).Name;
+		private static readonly string IsDeletedPropertyName = nameof(ImageCollectionNestingItem.IsDeleted);
 	}
 }

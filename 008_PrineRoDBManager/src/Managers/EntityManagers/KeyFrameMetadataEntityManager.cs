@@ -6,6 +6,7 @@ using PrineRo.DB.Manager.Managers.Base;
 using PrineRo.DB.SQLite;
 using PrineRo.Entities;
 using PrineRo.Base.DB;
+using PrineRo.Entities.AutomationRuns;
 
 namespace PrineRo.DB.Manager.Managers.EntityManagers
 {

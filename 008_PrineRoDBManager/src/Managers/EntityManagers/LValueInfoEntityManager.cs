@@ -2,7 +2,6 @@ using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Managers.Base;
 using PrineRo.DB.Manager.Managers.EntityManagers;
-using PrineRo.DB.SQLite.Connection;
 using PrineRo.Entities.LValues;
 using System;
 using System.Collections.Generic;

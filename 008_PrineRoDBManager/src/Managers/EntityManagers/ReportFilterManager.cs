@@ -14,7 +14,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     {
         private static readonly string idPropertyName = nameof(ReportAssetFilter.AssetId);
 
-        public ReportFilterManager(Base.DB.IMainDBSession session) : base(session)
+        public ReportFilterManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
 

@@ -23,8 +23,8 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         private static string reportEnvironmentName = nameof(ReportEnvironmentFilter);
         private static string idPropertyName = nameof(ReportHierarchy.Id);
         private static string metadataIdName = nameof(ReportHierarchy.MetadataId);
-        private static string idReportName = nameof(ReportHierarchy.HierarchyId);
-        private static string reportInfoId = nameof(ReportHierarchy.AssetId);
+        private static string idReportName = nameof(ReportEnvironmentFilter.HierarchyId);
+        private static string reportInfoId = nameof(ReportEnvironmentFilter.AssetId);
 
         private static string IdVar = "@Id";
 

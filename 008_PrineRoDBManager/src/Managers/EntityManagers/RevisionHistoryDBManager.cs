@@ -1,7 +1,6 @@
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Managers.Base;
-using PrineRo.DB.Manager.Output;
 using PrineRo.DB.SQLite;
 using PrineRo.Entities;
 using PrineRo.Entities.RevisionHistory;
@@ -93,14 +92,14 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
             {
                 // Sorting by TimeStamp descending with LIMIT 1 picks the latest row not after
                 // timeStamp, e.g. stamps 10, 20, 30 with timeStamp 25 give the row at 20.
-                return $@"{selectCommand} WHERE {EntityId} = '{id}' 
-                                     AND {TimeStamp} <= {timeStamp} 
-                                     AND {Version} > -1 
-                                     ORDER BY {TimeStamp} DESC LIMIT 1";
+                return $@"{selectCommand} WHERE {nameof(RevisionHistoryEntity.EntityId)} = '{id}' 
+                                     AND {nameof(RevisionHistoryEntity.TimeStamp)} <= {timeStamp} 
+                                     AND {nameof(RevisionHistoryEntity.Version)} > -1 
+                                     ORDER BY {nameof(RevisionHistoryEntity.TimeStamp)} DESC LIMIT 1";
             }
-            return $@"{selectCommand} WHERE {EntityId} = '{id}' 
-                                     AND {TimeStamp} <= {timeStamp} 
-                                     ORDER BY {TimeStamp} DESC LIMIT 1";
+            return $@"{selectCommand} WHERE {nameof(RevisionHistoryEntity.EntityId)} = '{id}' 
+                                     AND {nameof(RevisionHistoryEntity.TimeStamp)} <= {timeStamp} 
+                                     ORDER BY {nameof(RevisionHistoryEntity.TimeStamp)} DESC LIMIT 1";
         }
 
         private string GetSelectQuery(List<Guid> entityIds, long timeStamp, bool includePreview)
@@ -111,29 +110,29 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
             {
                 // Relies on SQLite filling the bare columns of a grouped row from the row holding
                 // the MAX aggregate, so each EntityId yields its latest row in range.
-                return $@"{selectCommand} WHERE {EntityId} in ({ids}) 
-                                     AND {TimeStamp} <= {timeStamp} 
-                                     AND {Version} > -1 
-                                     Group by {EntityId} Having MAX({TimeStamp});";
+                return $@"{selectCommand} WHERE {nameof(RevisionHistoryEntity.EntityId)} in ({ids}) 
+                                     AND {nameof(RevisionHistoryEntity.TimeStamp)} <= {timeStamp} 
+                                     AND {nameof(RevisionHistoryEntity.Version)} > -1 
+                                     Group by {nameof(RevisionHistoryEntity.EntityId)} Having MAX({nameof(RevisionHistoryEntity.TimeStamp)});";
             }
 
-            return $@"{selectCommand} WHERE {EntityId} in ({ids}) 
-                                     AND {TimeStamp} <= {timeStamp} 
-                                     Group by {EntityId} Having MAX({TimeStamp});";
+            return $@"{selectCommand} WHERE {nameof(RevisionHistoryEntity.EntityId)} in ({ids}) 
+                                     AND {nameof(RevisionHistoryEntity.TimeStamp)} <= {timeStamp} 
+                                     Group by {nameof(RevisionHistoryEntity.EntityId)} Having MAX({nameof(RevisionHistoryEntity.TimeStamp)});";
         }
 
         private string GetSelectQuery(Guid id)
         {
-            return $@"{selectCommand} WHERE {Version} > -1 
-                                      AND {IsDeleted} <> 1  
-                                      AND {EntityId} = '{id}'
-                                      ORDER BY {Version} DESC";
+            return $@"{selectCommand} WHERE {nameof(RevisionHistoryEntity.Version)} > -1 
+                                      AND {nameof(RevisionHistoryEntity.IsDeleted)} <> 1  
+                                      AND {nameof(RevisionHistoryEntity.EntityId)} = '{id}'
+                                      ORDER BY {nameof(RevisionHistoryEntity.Version)} DESC";
         }
 
         private string GetLastVersionsSelectQuery(Guid entityId)
         {
-            return $@"{selectCommand} WHERE {EntityId} = '{entityId}' 
-                                     ORDER BY {Version} DESC LIMIT 1";
+            return $@"{selectCommand} WHERE {nameof(RevisionHistoryEntity.EntityId)} = '{entityId}' 
+                                     ORDER BY {nameof(RevisionHistoryEntity.Version)} DESC LIMIT 1";
         }
 
         private string GetLastVersionsSelectQuery(Guid[] entityIds)
@@ -197,7 +196,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         private string GetSelectQuery(Guid revisionId)
         {
             var command = CommandRegistry.Instance.GetCommand(typeof(T).Name, CommandType.SelectAll);
-            return $"{command} WHERE {RevisionHistoryIdPropertyName} = '{revisionId}'";
+            return $"{command} WHERE {nameof(RevisionHistoryEntityItem.RevisionHistoryId)} = '{revisionId}'";
         }
     }
 

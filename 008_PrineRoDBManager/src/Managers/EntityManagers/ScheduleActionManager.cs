@@ -7,7 +7,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class ScheduleActionManager<T> : BaseScheduleEntityManager<T> where T : ScheduleAction, new()
     {
-        public ScheduleActionManager(Base.DB.IMainDBSession session) : base(session)
+        public ScheduleActionManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
     }

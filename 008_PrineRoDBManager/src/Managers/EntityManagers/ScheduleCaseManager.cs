@@ -7,7 +7,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class ScheduleCaseManager<T> : BaseScheduleEntityManager<T> where T : ScheduleFlow, new()
     {
-        public ScheduleCaseManager(Base.DB.IMainDBSession session) : base(session)
+        public ScheduleCaseManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
     }

@@ -7,7 +7,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class ScheduleEnvironmentManager<T> : BaseScheduleEntityManager<T> where T : ScheduleEnvironment, new()
     {
-        public ScheduleEnvironmentManager(Base.DB.IMainDBSession session) : base(session)
+        public ScheduleEnvironmentManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
     }

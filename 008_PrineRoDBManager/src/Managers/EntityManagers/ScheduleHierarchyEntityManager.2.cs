@@ -21,7 +21,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
 
         static readonly Type meType = typeof(ScheduleHierarchy);
         static readonly string tableName = meType.Name;
-        static readonly string idPropertyName = nameof(PrineRo.Entities.Abstraction.IEntity.Id);
+        static readonly string idPropertyName = nameof(IBaseAsset.Id);
         static string titleName = nameof(IBaseAssetHierarchy.Title);
         static string metadataTable = nameof(ScheduleHierarchyItemMetadata);
 
@@ -29,10 +29,10 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         /// The sort table name joins the two type names, giving ScheduleHierarchySortOrder.
         /// </summary>
         static readonly string sortOrderTableName = typeof(ScheduleHierarchy).Name + typeof(SortOrder).Name;
-        static readonly string sortOrderIdPropertyName = nameof(PrineRo.Entities.Abstraction.IEntity.Id);
+        static readonly string sortOrderIdPropertyName = nameof(IBaseAsset.Id);
         static readonly string sortOrderSiblingIdPropertyName = nameof(SortOrder.PreviousSiblingId);
 
-        public ScheduleHierarchyEntityManager(Base.DB.IMainDBSession session) : base(session)
+        public ScheduleHierarchyEntityManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
 
@@ -77,7 +77,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
             // only schedule and schedule-package items are listed.
             var result =
                 Session.Query.Get<AssetTitleInfo>(Session.Connection,
-                    $@"SELECT metadata.{idPropertyName}, metadata.{titleName}, info.{nameof(ISoftDeletableEntityInfo.IsDeleted)} FROM {metadataTable} as metadata
+                    $@"SELECT metadata.{idPropertyName}, metadata.{titleName}, info.{nameof(AssetTitleInfo.IsDeleted)} FROM {metadataTable} as metadata
 LEFT JOIN {nameof(ScheduleInfo)} as info ON metadata.{idPropertyName} = info.{idPropertyName}
 WHERE metadata.{nameof(ScheduleHierarchyItemMetadata.Type)} = {(int)HierarchyItemType.Schedule}
 OR metadata.{nameof(ScheduleHierarchyItemMetadata.Type)} = {(int)HierarchyItemType.SchedulePackage}");
@@ -89,7 +89,7 @@ OR metadata.{nameof(ScheduleHierarchyItemMetadata.Type)} = {(int)HierarchyItemTy
         {
             // Builds on the registered SELECT_ALL command for the hierarchy table, so WHERE
             // clauses are appended to it.
-            return CommandRegistry.Instance.GetCommand(hierarchyTable, Base.DB.CommandType.SELECT_ALL);
+            return CommandRegistry.Instance.GetCommand(hierarchyTable, PrineRo.Base.DB.CommandType.SELECT_ALL);
         }
     }
 }

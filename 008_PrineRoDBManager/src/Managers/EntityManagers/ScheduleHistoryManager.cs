@@ -11,7 +11,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class ScheduleHistoryManager<T> : BaseScheduleEntityManager<T> where T : ScheduleHistory, new()
     {
-        public ScheduleHistoryManager(Base.DB.IMainDBSession session) : base(session)
+        public ScheduleHistoryManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
 

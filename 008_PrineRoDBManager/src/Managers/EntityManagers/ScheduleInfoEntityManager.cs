@@ -2,6 +2,7 @@ using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Managers.Base;
 using PrineRo.Entities.Schedules;
+using PrineRo.Entities.Environments;
 using System;
 using System.Linq;
 

@@ -7,7 +7,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class ScheduleVariableManager<T> : BaseScheduleEntityManager<T> where T : ScheduleVariable, new()
     {
-        public ScheduleVariableManager(Base.DB.IMainDBSession session) : base(session)
+        public ScheduleVariableManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
     }

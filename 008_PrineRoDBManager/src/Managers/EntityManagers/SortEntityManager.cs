@@ -40,6 +40,26 @@ namespace  PrineRo.DB.Manager.Managers.EntityManagers
             return null;
         }
 
+        public T InsertAndMoveNext<THierarchy>(T sortEntity, THierarchy hierarchy, Func<Guid, IList<THierarchy>> getByParentAction) where THierarchy : IAssetHierarchy, new()
+        {
+            var next = hierarchy.ParentId.HasValue
+                ? getByParentAction(hierarchy.ParentId.Value)
+                    .FirstOrDefault(e => e.Id != sortEntity.Id && e.PreviousSiblingId == sortEntity.PreviousSiblingId)
+                : default;
+
+            Insert(sortEntity);
+
+            var toUpdate = next == null ? null : Get(next.Id);
+            if (toUpdate == null)
+            {
+                return null;
+            }
+
+            toUpdate.PreviousSiblingId = sortEntity.Id;
+            Update(toUpdate);
+            return toUpdate;
+        }
+
         private T TryGetSortOrderBySiblingId(Guid? id)
         {
             var name = typeof(T).Name;

@@ -17,7 +17,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         static readonly string idPropertyName = nameof(SortOrder.Id);
         static readonly string siblingIdPropertyName = nameof(SortOrder.PreviousSiblingId);
 
-        public SortManager(Base.DB.IDBSession session) : base(session)
+        public SortManager(PrineRo.Base.DB.IDBSession session) : base(session)
         {
         }
 

@@ -13,7 +13,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class SubflowEntityEntityManager : MainDBEntityManager<SubFlowInfo>, ISubflowEntityEntityManager
     {
-        public SubflowEntityEntityManager(Base.DB.IMainDBSession session) : base(session)
+        public SubflowEntityEntityManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
 

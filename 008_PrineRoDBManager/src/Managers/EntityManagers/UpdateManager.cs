@@ -12,7 +12,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         /// <summary>
         /// constructor
         /// </summary>
-        public UpdateManager(Base.DB.IMainDBSession session) : base(session)
+        public UpdateManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
     }

@@ -12,7 +12,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class UserActivityEntityManager : UsersDBEntityManager<UserActivityInfo>, IUserActivityEntityManager
     {
-        public UserActivityEntityManager(Base.DB.IUsersDBSession session) : base(session)
+        public UserActivityEntityManager(PrineRo.Base.DB.IUsersDBSession session) : base(session)
         {
         }
 

@@ -13,7 +13,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         /// Runs SQLite VACUUM, which rebuilds the database file to reclaim free pages.
         /// </summary>
         private const string VacuumCommand = "Vacuum;";
-        public VacuumManager(Base.DB.IDBSession session) : base(session)
+        public VacuumManager(PrineRo.Base.DB.IDBSession session) : base(session)
         {
         }
 
@@ -22,9 +22,9 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         /// </summary>
         public void Vacuum()
         {
-            // Passes the session transaction through; SQLite refuses VACUUM inside an open
-            // transaction, so callers must run it with none.
-            Session.Query.Execute(Session.Connection, VacuumCommand, null, Session.Transaction);
+            // Runs without the session transaction, since SQLite refuses VACUUM inside an open
+            // transaction.
+            Session.Query.Execute(Session.Connection, VacuumCommand);
         }
     }
 }

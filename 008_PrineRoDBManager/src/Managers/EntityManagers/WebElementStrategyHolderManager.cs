@@ -9,7 +9,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     /// </summary>
     internal class WebElementStrategyHolderManager : ElementStrategyManager<WebStrategyHolder>, IWebElementStrategyHolderManager
     {
-        public WebElementStrategyHolderManager(Base.DB.IMainDBSession session) : base(session)
+        public WebElementStrategyHolderManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
 

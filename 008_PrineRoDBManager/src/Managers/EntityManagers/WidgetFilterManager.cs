@@ -14,7 +14,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
     {
         private static readonly string idPropertyName = nameof(HierarchyFilter.AssetId);
 
-        public WidgetFilterManager(Base.DB.IMainDBSession session) : base(session)
+        public WidgetFilterManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
 

@@ -3,7 +3,6 @@ using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Managers.Base;
 using PrineRo.Entities;
 using PrineRo.Entities.Dashboards;
-using PrineRo.Entities.UIElements.Mobile;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +21,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         /// The null fallback never applies, since Type.Name is never null.
         /// </summary>
         private static readonly string sortOrderTableName = typeof(DashboardWidgetSortOrder).Name ?? "";
-        public WidgetFullInfoEntityManager(Base.DB.IMainDBSession session) : base(session)
+        public WidgetFullInfoEntityManager(PrineRo.Base.DB.IMainDBSession session) : base(session)
         {
         }
 

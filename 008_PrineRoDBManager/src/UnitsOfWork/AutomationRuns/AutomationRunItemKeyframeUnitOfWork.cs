@@ -36,13 +36,13 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
         #endregion
 
         #region operation methods
-        public static void Insert(AutomationRunItemKeyframeModel model, Base.DB.IDBSession session)
+        public static void Insert(AutomationRunItemKeyframeModel model, PrineRo.Base.DB.IDBSession session)
         {
             var manager = DBContainer.GetManager<IEntityOfAutomationRunItemManager<AutomationRunItemKeyframe>>(session);
             manager.Insert(model.ToEntity());
         }
 
-        public static List<AutomationRunItemKeyframeModel> InsertMany(List<AutomationRunItemKeyframeModel> items, Base.DB.IDBSession session)
+        public static List<AutomationRunItemKeyframeModel> InsertMany(List<AutomationRunItemKeyframeModel> items, PrineRo.Base.DB.IDBSession session)
         {
             var entities = new List<AutomationRunItemKeyframe>(items.Count);
             var keyFrameManager = DBContainer.GetManager<IEntityOfAutomationRunItemManager<AutomationRunItemKeyframe>>(session);
@@ -111,13 +111,13 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
             return items;
         }
 
-        public static void Delete(AutomationRunItemKeyframeModel model, Base.DB.IDBSession session)
+        public static void Delete(AutomationRunItemKeyframeModel model, PrineRo.Base.DB.IDBSession session)
         {
             var manager = DBContainer.GetManager<IEntityOfAutomationRunItemManager<AutomationRunItemKeyframe>>(session);
             manager.Delete(model.ToEntity());
         }
 
-        public static void DeleteMany(IEnumerable<Guid> ids, Base.DB.IDBSession session)
+        public static void DeleteMany(IEnumerable<Guid> ids, PrineRo.Base.DB.IDBSession session)
         {
             var manager = DBContainer.GetManager<IEntityOfAutomationRunItemManager<AutomationRunItemKeyframe>>(session);
             foreach (var id in ids)
@@ -131,7 +131,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
         /// <summary>
         /// Only the keyframe row is updated. The model is returned wrapped in a list of objects.
         /// </summary>
-        public static List<object> Update(AutomationRunItemKeyframeModel model, Base.DB.IDBSession session)
+        public static List<object> Update(AutomationRunItemKeyframeModel model, PrineRo.Base.DB.IDBSession session)
         {
             var automationRunItemKeyframeManager = DBContainer.GetManager<IEntityOfAutomationRunItemManager<AutomationRunItemKeyframe>>(session);
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PrineRo.Base.DB;
-using PrineRo.DB.Manager.DbHelpers;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.UnitsOfWork.RevisionHistory;
 using PrineRo.Entities;
@@ -207,7 +206,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
         /// The flags report what differed before the write; status and resolution are written even
         /// when neither changed.
         /// </summary>
-        public static (bool isStatueChanged, bool isResulutionChanged) TryUpdateRunItemStatusAndResolution(Guid id, FlowStatusEnum status, Calvanix.Common.BusinessEntites.Resolution resolution , IDBSession session)
+        public static (bool isStatueChanged, bool isResulutionChanged) TryUpdateRunItemStatusAndResolution(Guid id, FlowStatusEnum status, PrineRo.Common.BusinessEntities.Resolution resolution , IDBSession session)
         {
             var automationRunItemManager = DBContainer.GetManager<IAutomationRunItemEntityManager<AutomationRunItem>>(session);
             var entity = automationRunItemManager.Get(id);

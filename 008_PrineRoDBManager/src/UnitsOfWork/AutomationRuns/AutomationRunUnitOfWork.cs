@@ -15,7 +15,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
         /// Inserts only when no row with this Id exists; an existing run is left as stored, so
         /// calling this twice with different data keeps the first version.
         /// </summary>
-        public static void Insert(AutomationRun model, Base.DB.IDBSession session)
+        public static void Insert(AutomationRun model, PrineRo.Base.DB.IDBSession session)
         {
             var entityManager = DBContainer.GetManager<IBaseEntityManager<AutomationRun>>(session);
             var automationRun = entityManager.Get(model.Id);

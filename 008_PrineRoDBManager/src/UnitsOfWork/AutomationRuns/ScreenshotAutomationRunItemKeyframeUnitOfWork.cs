@@ -44,13 +44,13 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
         /// Writes only the screenshot entity produced by ToEntity; markers on the model are not
         /// inserted here.
         /// </summary>
-        public static void Insert(ScreenshotAutomationRunItemKeyframeModel model, Base.DB.IDBSession session)
+        public static void Insert(ScreenshotAutomationRunItemKeyframeModel model, PrineRo.Base.DB.IDBSession session)
         {
             var keyFrameManager = DBContainer.GetManager<IEntityOfAutomationRunItemManager<ScreenshotAutomationRunItemKeyframe>>(session);
             keyFrameManager.Insert(model.ToEntity());
         }
 
-        public static void Delete(ScreenshotAutomationRunItemKeyframeModel model, Base.DB.IDBSession session)
+        public static void Delete(ScreenshotAutomationRunItemKeyframeModel model, PrineRo.Base.DB.IDBSession session)
         {
             var keyFrameManager = DBContainer.GetManager<IEntityOfAutomationRunItemManager<ScreenshotAutomationRunItemKeyframe>>(session);
             keyFrameManager.Delete(model.ToEntity());
@@ -60,7 +60,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
         /// Returns the same model that was passed in, wrapped in a one-element list, not a reloaded
         /// copy.
         /// </summary>
-        public static List<object> Update(ScreenshotAutomationRunItemKeyframeModel model, Base.DB.IDBSession session)
+        public static List<object> Update(ScreenshotAutomationRunItemKeyframeModel model, PrineRo.Base.DB.IDBSession session)
         {
             var screenshotModel = DBContainer.GetManager<IEntityOfAutomationRunItemManager<ScreenshotAutomationRunItemKeyframe>>(session);
             screenshotModel.Update(model.ToEntity());

@@ -1,10 +1,9 @@
 using System;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
-using PrineRo.DB.Manager.Interfaces.UnitOfWork;
 using PrineRo.Entities;
 using Calvanix.Common.Constants;
-using Calvanix.Models.Models.FlowProperties.Keys;
+using PrineRo.Models.Models.FlowProperties.Keys;
 using System.Collections.Generic;
 using System.Linq;
 

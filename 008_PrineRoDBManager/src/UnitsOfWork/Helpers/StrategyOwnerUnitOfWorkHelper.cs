@@ -1,7 +1,7 @@
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.Entities;
 using PrineRo.Entities.UIElements.Strategy;
-using Calvanix.Common.DeepCloner.Helpers;
+using Force.DeepCloner.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,13 +52,13 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Helpers
             // getExtended to match. A duplicate ElementId here throws.
             selectedStrategies = getExtended
                 ? null
-                : strategyManager.Get(castedEntities.Select(e => e.ElementId).ToList())
+                : strategyManager.Get(castedEntities.Select(e => e.SelectedStrategyId).ToList())
                     .ToDictionary(
                         e => e.ElementId,
                         e => e
                     );
 
-            var strategySelector = GetStrategySelectorMethod(elementStrategies, selectedStrategies, getExtended);
+            var strategySelector = GetStrategySelectorMethod<TOwner, THolder>(elementStrategies, selectedStrategies, getExtended);
 
             return (castedEntities, strategySelector);
         }

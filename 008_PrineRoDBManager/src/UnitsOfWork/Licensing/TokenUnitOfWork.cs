@@ -1,19 +1,17 @@
+using PrineRo.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Activation;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Activation;
 using Calvanix.Common.Global.Exceptions;
-using Calvanix.Common.Global.Logging;
-using Calvanix.Common.Global.MessageBus.Interfaces.Core;
-using Calvanix.Common.Global.Security.Enums;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Common.Helpers;
+using PrineRo.Models.Models;
 using Calvanix.Models.Helpers;
-using Calvanix.Models.Models;
 using Calvanix.Models.Models.Activation;
 using PrineRo.AutomationStudio.Common.Constants;
-using PrineRo.AutomationStudio.Common.Extensions;
 using PrineRo.AutomationStudio.Common.Helpers;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager;
@@ -30,7 +28,7 @@ using PrineRo.Entities.Enums;
 using PrineRo.Entities.Helpers;
 using PrineRo.Entities.Licensing;
 using Newtonsoft.Json;
-using MachineInfo = Calvanix.Common.Global.Activation.MachineInfo;
+using MachineInfo = PrineRo.Common.Global.Activation.MachineInfo;
 
 namespace PrineRo.DB.Manager.UnitsOfWork.Licensing
 {

@@ -1,3 +1,4 @@
+using PrineRo.Common.Helpers;
 using PrineRo.AutomationStudio.Common.Constants;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Exceptions;
@@ -17,9 +18,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using Calvanix.Common.Global.Exceptions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Common.Helpers;
 using Calvanix.Models.Extensions;
 using Calvanix.Models.Models.Activation;

@@ -1,6 +1,5 @@
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using PrineRo.AutomationStudio.Common.BusinessEntities.RevisionHistory;
-using PrineRo.AutomationStudio.Common.Communication.Messages.Assets.Requests;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.Entities;

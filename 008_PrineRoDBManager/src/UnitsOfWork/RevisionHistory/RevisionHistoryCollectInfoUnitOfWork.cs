@@ -134,7 +134,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
 		/// <summary>
 		/// Keys each result by the handler's Id, but searches from its FlowchartId.
 		/// </summary>
-		public static List<(Guid entityId, List<Guid> flowChartIds)> GetAffectedFlowchartsBySubFlows(IDBSession session, List<Entities.Cases.IFlowchartHandler> flowchartHandlers)
+		public static List<(Guid entityId, List<Guid> flowChartIds)> GetAffectedFlowchartsBySubFlows(IDBSession session, List<Entities.IFlowchartHandler> flowchartHandlers)
 		{
 			var allAffectedFlowcharts = new List<(Guid entityId, List<Guid> flowChartIds)>();
 

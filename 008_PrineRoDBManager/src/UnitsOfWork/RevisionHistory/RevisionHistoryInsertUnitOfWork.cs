@@ -2,7 +2,6 @@ using PrineRo.AutomationStudio.Common.BusinessEntities.RevisionHistory;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.Entities.RevisionHistory;
-using PrineRo.Entities.UiObjectTesting;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using Calvanix.Common.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +9,7 @@ using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Exceptions;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.Entities.RevisionHistory;
+using PrineRo.Common.Extensions;
 
 namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
 {
@@ -176,7 +178,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
             // Only RunSubFlow blocks with a TemplateId count; a flowchart with null BuildingBlocks
             // yields an empty list rather than failing.
             return flowchartFull.BuildingBlocks
-                ?.Where(e => e.TemplateId.HasValue && e.Type == BuildingBlockRevisionType.RunSubFlow)
+                ?.Where(e => e.TemplateId.HasValue && e.Type == BuildingBlockEnum.SubFlow)
                 .Select(e => e.TemplateId.Value).Distinct().ToList() ?? new List<Guid>();
         }
 

@@ -1,5 +1,5 @@
-using Calvanix.Models.Models.DesktopUI;
-using Calvanix.Models.Models.Web.XPath;
+using DesktopStrategy = PrineRo.Models.Models.DesktopUI.DesktopStrategy;
+using PrineRo.Models.Models.Web.XPath;
 using PrineRo.AutomationStudio.Common.BusinessEntities.RevisionHistory;
 using PrineRo.AutomationStudio.Common.Helpers;
 using PrineRo.Common.Helpers;

@@ -12,7 +12,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
         /// <summary>
         /// Overwrites any stored info for the same user rather than failing on a duplicate.
         /// </summary>
-        public static void InsertOrReplace(Base.DB.IDBSession session, ADUserShortInfo userShortInfo)
+        public static void InsertOrReplace(PrineRo.Base.DB.IDBSession session, ADUserShortInfo userShortInfo)
         {
             DBContainer.GetManager<IBaseEntityManager<ADUserShortInfo>>(session).InsertOrReplace(userShortInfo);
         }
@@ -21,7 +21,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
         /// Returns only the ids that are found, so the array may be shorter than the list passed
         /// in.
         /// </summary>
-        public static ADUserShortInfo[] TryGetADUsersShortInfo(Base.DB.IDBSession session, List<Guid> ids)
+        public static ADUserShortInfo[] TryGetADUsersShortInfo(PrineRo.Base.DB.IDBSession session, List<Guid> ids)
         {
             return DBContainer.GetManager<IBaseEntityManager<ADUserShortInfo>>(session).Get(ids).ToArray();
         }

@@ -1,3 +1,4 @@
+using PrineRo.Common.Helpers;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -5,8 +6,8 @@ using PrineRo.AutomationStudio.Common.ActiveDirectory;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.Entities.Audit.Enums;
 
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Common.Helpers;
 using Calvanix.Models.Models.Activation;
 
@@ -47,14 +48,14 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
 
         #region Change
 
-        public static void Update(LeapGroupInfo toSave, Base.DB.IDBWorkContext context)
+        public static void Update(LeapGroupInfo toSave, PrineRo.Base.DB.IDBWorkContext context)
         {
             // SaveStoredRole sets both the creation and modify dates to this timestamp.
             RolesManagementUnitOfWork.SaveStoredRole(context.DBSession, toSave.ToEntity(), Entities.BusinessEntities.DapperDateTimeOffset.Now);
 
             // The audit entry records the acting user and the new role description, not the group
             // id.
-            context.GenerateLogItem(AuditEventType.Act_UpdateGroupRole, context.MessageContext.User.Id,
+            context.GenerateLogItem(AuditEventType.Act_UpdateGroupRole, context.MessageContext.UserId,
                 toSave.Role.GetDescription());
         }
 

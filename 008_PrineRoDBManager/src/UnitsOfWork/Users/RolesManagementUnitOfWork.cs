@@ -15,7 +15,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
         /// <summary>
         /// Keyed by role Id; ToDictionary throws if the store returns two rows with the same Id.
         /// </summary>
-        public static Dictionary<Guid, T> GetStoredRoles<T>(Base.DB.IDBSession session)
+        public static Dictionary<Guid, T> GetStoredRoles<T>(PrineRo.Base.DB.IDBSession session)
             where T : BaseActiveDirectoryRoleOwner, new()
         {
             return DBContainer.GetManager<IBaseEntityManager<T>>(session)
@@ -23,13 +23,13 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
                 .ToDictionary(e => e.Id, e => e);
         }
 
-        public static T GetStoredRole<T>(Base.DB.IDBSession session, Guid id)
+        public static T GetStoredRole<T>(PrineRo.Base.DB.IDBSession session, Guid id)
             where T : BaseActiveDirectoryRoleOwner, new()
         {
             return DBContainer.GetManager<IBaseEntityManager<T>>(session).Get(id);
         }
 
-        public static void SaveStoredRoles<T>(Base.DB.IDBSession session, List<T> roles, DapperDateTimeOffset updateDate)
+        public static void SaveStoredRoles<T>(PrineRo.Base.DB.IDBSession session, List<T> roles, DapperDateTimeOffset updateDate)
             where T : BaseActiveDirectoryRoleOwner, new()
         {
             roles.ForEach(e => SaveStoredRole(session, e, updateDate));
@@ -39,7 +39,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
         /// DateCreation is overwritten on every save, including updates, so after an update it
         /// equals the modify date rather than the original creation time.
         /// </summary>
-        public static void SaveStoredRole<T>(Base.DB.IDBSession session, T role, DapperDateTimeOffset updateDate)
+        public static void SaveStoredRole<T>(PrineRo.Base.DB.IDBSession session, T role, DapperDateTimeOffset updateDate)
             where T : BaseActiveDirectoryRoleOwner, new()
         {
             role.DateModify = updateDate;
@@ -59,7 +59,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
             }
         }
 
-        public static void DeleteStoredRole<T>(Base.DB.IDBSession session, Guid id)
+        public static void DeleteStoredRole<T>(PrineRo.Base.DB.IDBSession session, Guid id)
             where T : BaseActiveDirectoryRoleOwner, new()
         {
             var manager = DBContainer.GetManager<IBaseEntityManager<T>>(session);
@@ -68,7 +68,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
             manager.Delete(role);
         }
 
-        public static List<T> DeleteStoredRoles<T>(Base.DB.IDBSession session, List<Guid> ids)
+        public static List<T> DeleteStoredRoles<T>(PrineRo.Base.DB.IDBSession session, List<Guid> ids)
             where T : BaseActiveDirectoryRoleOwner, new()
         {
             var manager = DBContainer.GetManager<IBaseEntityManager<T>>(session);
@@ -80,7 +80,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
             return roles;
         }
 
-        public static void UpdateStoredRole<T>(Base.DB.IDBSession session, T role)
+        public static void UpdateStoredRole<T>(PrineRo.Base.DB.IDBSession session, T role)
             where T : BaseActiveDirectoryRoleOwner, new()
         {
             var manager = DBContainer.GetManager<IBaseEntityManager<T>>(session);

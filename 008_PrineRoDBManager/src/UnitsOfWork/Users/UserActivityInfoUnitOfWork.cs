@@ -8,7 +8,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
 {
     public static class UserActivityInfoUnitOfWork
     {
-        public static DateTimeOffset? GetDateLastActive(Base.DB.IDBSession session, Guid id)
+        public static DateTimeOffset? GetDateLastActive(PrineRo.Base.DB.IDBSession session, Guid id)
         {
             var user = DBContainer.GetManager<IUserActivityEntityManager>(session).GetByUserId(id);
 
@@ -16,7 +16,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.Users
             return user?.DateLastActive;
         }
 
-        public static void UpdateUserDateLastActive(Base.DB.IDBSession session, User user)
+        public static void UpdateUserDateLastActive(PrineRo.Base.DB.IDBSession session, User user)
         {
             // The passed user object is changed too, so the caller sees the new time.
             user.DateLastActive = DateTimeOffset.Now;

@@ -1,11 +1,11 @@
+using PrineRo.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Common.Helpers;
 using Calvanix.Models.Models.Activation;
-using Akka.Util.Internal;
 using PrineRo.AutomationStudio.Common.ActiveDirectory;
 using PrineRo.AutomationStudio.Common.BusinessEntities.ActiveDirectory;
 using PrineRo.AutomationStudio.Common.Constants;
@@ -17,6 +17,7 @@ using PrineRo.Entities.BusinessEntities;
 using PrineRo.Entities.Enums;
 using PrineRo.Entities.Extentions;
 using PrineRo.Entities.Licensing;
+using PrineRo.Entities.Users.ActiveDirectory;
 using PrineRo.Entities.Users.ActiveDirectory.Roles;
 using PrineRo.Entities.Users.Roles;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using PrineRo.Base.DB;
 using PrineRo.Common.Extensions;
 using OfficeOpenXml;

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using PrineRo.Base.DB;
 
 namespace PrineRo.DB.Manager.Upgrader.Common

@@ -1,4 +1,4 @@
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using PrineRo.AutomationStudio.Common;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Upgrader.Abstractions;

@@ -24,25 +24,25 @@ namespace PrineRo.Models.Models.BuildingBlocks.DataDriven
 
             // Name and Password have no output connector and stay on one line. Password is masked
             // while typed. Method starts at "Get as text" from the CommandLineMethod dictionary.
-            // Timeout defaults to 10 and is optional.
+            // Timeout defaults to 10.
             AddFlowProperties(new IFlowPropertyM[]
            {
                new HeaderFlowProperty(this),
                // Write text or open file
-               new TypeTextBlockFlowProperty(this, Keys.TypeTextBlockFlowPropertyKeys.Text),
-               new FolderTextBlockFlowProperty(this, Keys.TypeTextBlockFlowPropertyKeys.Folder),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.Name){ OutputConnector = null, IsInSingleLine = true },
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.Password){ OutputConnector = null, IsInSingleLine = true, IsPasswordInputMode = true },
-               new DictionaryFlowProperty(this, "CommandLineMethod", new LText("Get as text"), Keys.DictionaryFlowPropertyKeys.Method, false, false, ConnectorDirectionEnum.None),
+               new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Text),
+               new FolderTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Folder),
+               new TextFlowProperty(this, TextFlowPropertyKeys.Name){ OutputConnector = null, IsInSingleLine = true },
+               new TextFlowProperty(this, TextFlowPropertyKeys.Password){ OutputConnector = null, IsInSingleLine = true, IsPasswordInputMode = true },
+               new DictionaryFlowProperty(this, "CommandLineMethod", new LText("Get as text"), DictionaryFlowPropertyKeys.Method, false, false, ConnectorDirectionEnum.None),
 
                 // Handle results signals
-                new SignalFlowProperty(this, FlowPropertyType.Value, Keys.SignalFlowPropertyKeys.Line, false),
-               new SignalFlowProperty(this, FlowPropertyType.Value, Keys.SignalFlowPropertyKeys.Index, false),
-               new SignalFlowProperty(this, FlowPropertyType.Execution, Keys.SignalFlowPropertyKeys.Completed, false),
-               new SignalFlowProperty(this, FlowPropertyType.Value, Keys.SignalFlowPropertyKeys.Result, false),
-               new SignalFlowProperty(this, FlowPropertyType.Value, Keys.SignalFlowPropertyKeys.Code, false),
-               new SignalFlowProperty(this, FlowPropertyType.Execution, Keys.SignalFlowPropertyKeys.Incorrect, false),
-               new NumberFlowProperty(this, Keys.NumberFlowPropertyKeys.Timeout, 10d, required: false)
+                new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Line, false),
+               new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Index, false),
+               new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.Completed, false),
+               new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Result, false),
+               new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Code, false),
+               new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.Incorrect, false),
+               new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, 10d)
            });
         }
 

@@ -31,13 +31,13 @@ namespace PrineRo.Models.Models.BuildingBlocks.DataDriven
             AddFlowProperties(new IFlowPropertyM[]
            {
                new HeaderFlowProperty(this),
-               new TypeTextBlockFlowProperty(this, Keys.TypeTextBlockFlowPropertyKeys.Url),
-               new TypeTextBlockFlowProperty(this, Keys.TypeTextBlockFlowPropertyKeys.Headers),
+               new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Url),
+               new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Headers),
                DictionaryContentBlockFlowProperty.CreateHttpRequestMethod(this, true),
-               new BooleanFlowProperty(this, Keys.BooleanFlowPropertyKeys.CheckBox),
-               new NumberFlowProperty(this, Keys.NumberFlowPropertyKeys.Timeout, 30d, required: false),
-               new HttpResponseBlockFlowProperty(this, Keys.HttpResponseBlockFlowPropertyKeys.HttpResponseBlock, FlowPropertyType.Value, true),
-               new SignalFlowProperty(this, FlowPropertyType.Execution, Keys.SignalFlowPropertyKeys.Failed, ConnectorDirectionEnum.Output, false)
+               new BooleanFlowProperty(this, BooleanFlowPropertyKeys.CheckBox),
+               new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, 30d),
+               new HttpResponseBlockFlowProperty(this, HttpResponseBlockFlowPropertyKeys.HttpResponseBlock, FlowPropertyType.Value, true),
+               new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.Failed, ConnectorDirectionEnum.Output, false)
            });
         }
 

@@ -19,8 +19,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.DataDriven
         {
             Title = "Database";
 
-            // ErrorOccured is an output execution signal. Timeout defaults to 10 and is not
-            // required.
+            // ErrorOccured is an output execution signal. Timeout defaults to 10.
             AddFlowProperties(new IFlowPropertyM[]
             {
                 new HeaderFlowProperty(this),
@@ -28,10 +27,10 @@ namespace PrineRo.Models.Models.BuildingBlocks.DataDriven
                 new DatabaseBlockFlowProperty(this, true),
                 ReadRowFromDatabaseBlockFlowProperty.CreateReadDatabaseRowBlock(this, true),
 
-                new SignalFlowProperty(this, FlowPropertyType.Execution, Keys.SignalFlowPropertyKeys.ErrorOccured, ConnectorDirectionEnum.Output, false, false),
-                new TimeBlockFlowProperty(this, Keys.TimeBlockFlowPropertyKeys.ResultTimeBlock, false),
+                new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.ErrorOccured, ConnectorDirectionEnum.Output, false, false),
+                new TimeBlockFlowProperty(this, TimeBlockFlowPropertyKeys.ResultTimeBlock, false),
 
-                new NumberFlowProperty(this, Keys.NumberFlowPropertyKeys.Timeout, 10d, required: false)
+                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, 10d)
             });
         }
 

@@ -25,7 +25,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.DataDriven
            {
                new HeaderFlowProperty(this),
                // 1st file
-               new DataFileSourceBlockFlowProperty(this, Keys.DataFileSourceBlockFlowPropertyKeys.UploadSourceBlock, Keys.DataFileFlowPropertyKeys.TabularData, false),
+               new DataFileSourceBlockFlowProperty(this, DataFileSourceBlockFlowPropertyKeys.UploadSourceBlock, DataFileFlowPropertyKeys.TabularData, false),
 
                // 2nd range
                new TabularRangeFlowProperty(this, true),
@@ -37,7 +37,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.DataDriven
                new TokenizedCharFlowProperty(this, TokenizedCharFlowPropertyKeys.CSVSeparator, CultureInfo.CurrentCulture.TextInfo.ListSeparator, false),
 
                // 5th not found -> Tabular data
-               new SignalFlowProperty(this, FlowPropertyType.Execution, Keys.SignalFlowPropertyKeys.NotFound, false),
+               new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.NotFound, false),
                // 6th result dict -> Read tabular data
                DictionaryContentBlockFlowProperty.CreateReadTabularRowBlock(this, true)
 

@@ -35,10 +35,10 @@ namespace PrineRo.Models.Models.BuildingBlocks.DataDriven
             AddFlowProperties(new IFlowPropertyM[]
            {
                new HeaderFlowProperty(this),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.SentTo, true),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.Subject, false),
-               new TypeTextBlockFlowProperty(this, Keys.TypeTextBlockFlowPropertyKeys.Body, false, false, true, false, true, false, null, false),
-               new SignalFlowProperty(this, FlowPropertyType.Execution, Keys.SignalFlowPropertyKeys.NotSent, false)
+               new TextFlowProperty(this, TextFlowPropertyKeys.SentTo, true),
+               new TextFlowProperty(this, TextFlowPropertyKeys.Subject, false),
+               new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Body, false, false, true, false, true, false, null, false),
+               new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.NotSent, false)
 
 
            });

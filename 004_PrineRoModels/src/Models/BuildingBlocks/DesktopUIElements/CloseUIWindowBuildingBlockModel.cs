@@ -3,6 +3,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.DesktopUIElements
   #region
 
   using System.Collections.Generic;
+  using Abstractions;
   using Abstractions.BuildingBlocks;
   using FlowProperties;
   using FlowProperties.DataTypeFlowProperties;
@@ -28,8 +29,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.DesktopUIElements
       AddFlowProperties(new HeaderFlowProperty(this),
 
         new DictionaryFlowProperty(this, "CloseDesktopWindowMethod", "Send Win message",
-          DictionaryFlowPropertyKeys.Method, select: true, occurrence: true,
-          type: Constants.ConnectorDirectionEnum.None),
+          DictionaryFlowPropertyKeys.Method,
+          connectorDirection: Constants.ConnectorDirectionEnum.None),
 
         new SignalFlowProperty(this, Constants.FlowPropertyType.Execution, SignalFlowPropertyKeys.Incorrect,
           Constants.ConnectorDirectionEnum.Output, true, false),

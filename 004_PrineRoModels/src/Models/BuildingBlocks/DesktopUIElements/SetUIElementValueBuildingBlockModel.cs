@@ -3,6 +3,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.DesktopUIElements
   #region
 
   using System.Collections.Generic;
+  using Abstractions;
   using Abstractions.BuildingBlocks;
   using FlowProperties;
   using FlowProperties.BlockFlowProperties;

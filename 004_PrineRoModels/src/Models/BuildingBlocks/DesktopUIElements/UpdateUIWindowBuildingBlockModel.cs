@@ -4,6 +4,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.DesktopUIElements
 
   using System.Collections.Generic;
   using System.Linq;
+  using Abstractions;
   using Abstractions.BuildingBlocks;
   using Dictionaries.Library;
   using FlowProperties;
@@ -28,8 +29,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.DesktopUIElements
       AddFlowProperties(new HeaderFlowProperty(this),
 
         new DictionaryFlowProperty(this, "UpdateDesktopWindowMethod", "Maximize",
-          DictionaryFlowPropertyKeys.Method, select: true, occurrence: true,
-          type: Constants.ConnectorDirectionEnum.None),
+          DictionaryFlowPropertyKeys.Method,
+          connectorDirection: Constants.ConnectorDirectionEnum.None),
 
         new SignalFlowProperty(this, Constants.FlowPropertyType.Value, SignalFlowPropertyKeys.Window,
           Constants.ConnectorDirectionEnum.Both, true, false)

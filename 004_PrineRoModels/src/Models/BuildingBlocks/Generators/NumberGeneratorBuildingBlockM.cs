@@ -5,7 +5,6 @@ using PrineRo.Models.Models.FlowProperties;
 using PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties;
 using PrineRo.Models.Models.FlowProperties.Keys;
 using PrineRo.Models.Models.LDataTypes;
-using PrineRo.Models.Models.Options;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 

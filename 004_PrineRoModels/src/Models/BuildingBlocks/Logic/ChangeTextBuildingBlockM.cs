@@ -5,6 +5,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.Logic
     using PrineRo.Models.Models.Abstractions;
     using PrineRo.Models.Models.Abstractions.BuildingBlocks;
     using PrineRo.Models.Models.FlowProperties;
+    using PrineRo.Models.Models.FlowProperties.BlockFlowProperties;
     using PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties;
     using PrineRo.Models.Models.FlowProperties.Keys;
     using PrineRo.Models.Models.LDataTypes;
@@ -27,35 +28,35 @@ namespace PrineRo.Models.Models.BuildingBlocks.Logic
            // The title is also the first search keyword, captured when SearchBy is first read.
            Title = "Change text";
 
-            // Inputs for every text method are declared together, and each is marked required. The
-            // method starts at "Substring". Index, Occurrence and OccurrenceLast default to 1.
+            // Inputs for every text method are declared together. The method starts at
+            // "Substring". Index, Occurrence and OccurrenceLast default to 1.
             // Count, Length and LengthRight get no default, so Count stays empty on a new block
             // even though Substring is preselected. Result is an output value signal.
             AddFlowProperties(new IFlowPropertyM[]
            {
                new HeaderFlowProperty(this),
-               new TypeTextBlockFlowProperty(this, Keys.TypeTextBlockFlowPropertyKeys.Text),
-               new DictionaryFlowProperty(this, "TextOperators", new LText("Substring"), Keys.DictionaryFlowPropertyKeys.ChangeTextMethod, true, true, ConnectorDirectionEnum.None),
+               new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Text),
+               new DictionaryFlowProperty(this, "TextOperators", new LText("Substring"), DictionaryFlowPropertyKeys.ChangeTextMethod, true, true, ConnectorDirectionEnum.None),
 
-               new NumberFlowProperty(this, Keys.NumberFlowPropertyKeys.Index, 1d, required: true),
-               new NumberFlowProperty(this, NumberFlowPropertyKeys.Count, required: true),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.Text2, required: true),
+               new NumberFlowProperty(this, NumberFlowPropertyKeys.Index, 1d),
+               new NumberFlowProperty(this, NumberFlowPropertyKeys.Count),
+               new TextFlowProperty(this, TextFlowPropertyKeys.Text2),
 
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.OldValue, required: true),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.NewValue, required: true),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.Splitter, required: true),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.SubText, required: true),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.SubTextLast, required: true),
+               new TextFlowProperty(this, TextFlowPropertyKeys.OldValue),
+               new TextFlowProperty(this, TextFlowPropertyKeys.NewValue),
+               new TextFlowProperty(this, TextFlowPropertyKeys.Splitter),
+               new TextFlowProperty(this, TextFlowPropertyKeys.SubText),
+               new TextFlowProperty(this, TextFlowPropertyKeys.SubTextLast),
 
-               new NumberFlowProperty(this, Keys.NumberFlowPropertyKeys.Occurrence, 1d, required: true),
-               new NumberFlowProperty(this, Keys.NumberFlowPropertyKeys.OccurrenceLast, 1d, required: true),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.TrimCharacters, required: true),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.PadCharactersLeft, required: true),
-               new TextFlowProperty(this, Keys.TextFlowPropertyKeys.PadCharactersRight, required: true),
-               new NumberFlowProperty(this, Keys.NumberFlowPropertyKeys.Length, required: true),
-               new NumberFlowProperty(this, Keys.NumberFlowPropertyKeys.LengthRight, required: true),
+               new NumberFlowProperty(this, NumberFlowPropertyKeys.Occurrence, 1d),
+               new NumberFlowProperty(this, NumberFlowPropertyKeys.OccurrenceLast, 1d),
+               new TextFlowProperty(this, TextFlowPropertyKeys.TrimCharacters),
+               new TextFlowProperty(this, TextFlowPropertyKeys.PadCharactersLeft),
+               new TextFlowProperty(this, TextFlowPropertyKeys.PadCharactersRight),
+               new NumberFlowProperty(this, NumberFlowPropertyKeys.Length),
+               new NumberFlowProperty(this, NumberFlowPropertyKeys.LengthRight),
 
-              new SignalFlowProperty(this, FlowPropertyType.Value, Keys.SignalFlowPropertyKeys.Result, ConnectorDirectionEnum.Output, false, true)
+              new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Result, ConnectorDirectionEnum.Output, false, true)
 
            });
         }

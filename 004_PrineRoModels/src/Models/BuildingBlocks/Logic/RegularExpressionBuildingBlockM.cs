@@ -30,8 +30,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.Logic
             {
                 new HeaderFlowProperty(this),
 
-                new TypeTextBlockFlowProperty(this, Keys.TypeTextBlockFlowPropertyKeys.Text),
-                new TextFlowProperty(this, Keys.TextFlowPropertyKeys.RegularExpression, true),
+                new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Text),
+                new TextFlowProperty(this, TextFlowPropertyKeys.RegularExpression, true),
                 DictionaryContentBlockFlowProperty.CreateRegularExpressionMethodBlock(this)
             });
         }

@@ -35,11 +35,11 @@ namespace PrineRo.Models.Models.BuildingBlocks.Logic
            {
                new HeaderFlowProperty(this, ConnectorDirectionEnum.Input),
                new TextFlowProperty(this, TextFlowPropertyKeys.Input, true){CanHaveValue = true},
-               new SwitchBlockFlowProperty(this, Keys.SwitchBlockFlowPropertyKeys.SwitchBlock, true),
-               new SignalFlowProperty(this, FlowPropertyType.Execution, Keys.SignalFlowPropertyKeys.NoMatch, false),
+               new SwitchBlockFlowProperty(this, SwitchBlockFlowPropertyKeys.SwitchBlock, true),
+               new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.NoMatch, false),
                new DictionaryFlowProperty(this, "CompareOperators", DictionaryFlowPropertyKeys.CompareOperator, false, true),
 
-               new TypeSelectorFlowProperty(this, new LText("Input"), Keys.DictionaryFlowPropertyKeys.ComparationType)
+               new TypeSelectorFlowProperty(this, new LText("Input"), DictionaryFlowPropertyKeys.ComparationType)
            });
         }
 

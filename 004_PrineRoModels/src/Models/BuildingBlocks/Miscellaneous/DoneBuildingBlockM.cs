@@ -3,13 +3,13 @@ using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.Abstractions.BuildingBlocks;
 using PrineRo.Models.Models.FlowProperties;
 using PrineRo.Models.Models.FlowProperties.BlockFlowProperties;
+using PrineRo.Models.Models.FlowProperties.Keys;
 using System.Collections.Generic;
 
 namespace PrineRo.Models.Models.BuildingBlocks.Miscellaneous
 {
 	/// <summary>
-	/// End-of-flow block: its header gets only an input connector, and its text block has no
-	/// textbox.
+	/// End-of-flow block: its header gets only an input connector, followed by a text block.
 	/// </summary>
 	public sealed class DoneBuildingBlockM : BuildingBlockBase, IBuildingBlockM
 	{
@@ -20,7 +20,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.Miscellaneous
 			Title = "Done";
 			AddFlowProperties(
 				new HeaderFlowProperty(this, ConnectorDirectionEnum.Input),
-				new TypeTextBlockFlowProperty(this, textbox: false)
+				new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Text)
 			);
 		}
 

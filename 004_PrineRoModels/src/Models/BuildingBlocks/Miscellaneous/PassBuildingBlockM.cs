@@ -4,12 +4,13 @@ using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.Abstractions.BuildingBlocks;
 using PrineRo.Models.Models.FlowProperties;
 using PrineRo.Models.Models.FlowProperties.BlockFlowProperties;
+using PrineRo.Models.Models.FlowProperties.Keys;
 
 namespace PrineRo.Models.Models.BuildingBlocks.Miscellaneous
 {
 	/// <summary>
 	/// End-of-flow block for success, built like Done and Fail: an input-only header and a text
-	/// block without a textbox.
+	/// block.
 	/// </summary>
 	public sealed class PassBuildingBlockM : BuildingBlockBase
 	{
@@ -20,7 +21,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.Miscellaneous
 			Title = "Pass";
 			AddFlowProperties(
 				new HeaderFlowProperty(this, ConnectorDirectionEnum.Input),
-				new TypeTextBlockFlowProperty(this, textbox: false)
+				new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Text)
 			);
 		}
 

@@ -19,10 +19,10 @@ namespace PrineRo.Models.Models.BuildingBlocks.Miscellaneous
 		protected override void OnInitialize()
 		{
 			Title = "Start";
-			// StartAction is shown on the block and defaults to "NoAction".
+			// StartAction defaults to "NoAction".
 			AddFlowProperties(
 				new HeaderFlowProperty(this, ConnectorDirectionEnum.Output),
-				new DictionaryFlowProperty(this, "StartAction", "NoAction", DictionaryFlowPropertyKeys.StartAction, isShowProperty: true)
+				new DictionaryFlowProperty(this, "StartAction", "NoAction", DictionaryFlowPropertyKeys.StartAction)
 			);
 		}
 

@@ -28,8 +28,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.Mouse
 			AddFlowProperties(
 				new HeaderFlowProperty(this),
 				new ImageFlowProperty(this, true),
-				new DictionaryFlowProperty(this, "MouseButtons", new LText("Left"), DictionaryFlowPropertyKeys.MouseButton, isList: false, false),
-				new DictionaryFlowProperty(this, "MouseSpeed", new LText("Medium"), DictionaryFlowPropertyKeys.MouseSpeed, isList: false, false),
+				new DictionaryFlowProperty(this, "MouseButtons", new LText("Left"), DictionaryFlowPropertyKeys.MouseButton, false, false),
+				new DictionaryFlowProperty(this, "MouseSpeed", new LText("Medium"), DictionaryFlowPropertyKeys.MouseSpeed, false, false),
 				new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.NotFound),
 				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.ResultPositionBlock, true, true, false, CaptureTypeEnum.Point, true),
 				new AreaBlockFlowProperty(this, AreaBlockFlowPropertyKeys.ResultAreaBlock, true, true, false, false),

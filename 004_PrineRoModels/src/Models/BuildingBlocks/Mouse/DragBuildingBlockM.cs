@@ -28,8 +28,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.Mouse
 				new HeaderFlowProperty(this),
 				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.FromPositionBlock, false, true, true, CaptureTypeEnum.Point, true),
 				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.ToPositionBlock, false, true, true, CaptureTypeEnum.Point, true),
-				new DictionaryFlowProperty(this, "OnlyOneMouseButtons", new LText("Left"), DictionaryFlowPropertyKeys.MouseButton, isList: false, false),
-				new DictionaryFlowProperty(this, "MouseSpeed", new LText("Medium"), DictionaryFlowPropertyKeys.MouseSpeed, isList: false, false),
+				new DictionaryFlowProperty(this, "OnlyOneMouseButtons", new LText("Left"), DictionaryFlowPropertyKeys.MouseButton, false, false),
+				new DictionaryFlowProperty(this, "MouseSpeed", new LText("Medium"), DictionaryFlowPropertyKeys.MouseSpeed, false, false),
 				new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitNoMovement, NumberFlowPropertyKeys.NoMovementTimeout, new LNumber(3), BooleanNumberBlockFlowPropertyKeys.NoMovement));
 		}
 

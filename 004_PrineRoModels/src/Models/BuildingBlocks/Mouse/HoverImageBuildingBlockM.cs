@@ -21,15 +21,15 @@ namespace PrineRo.Models.Models.BuildingBlocks.Mouse
 		protected override void OnInitialize()
 		{
 			Title = "Hover image";
-			// The image is required. ResultAreaBlock is shown as an output, while the later
+			// ResultAreaBlock is shown as an output, while the later
 			// AreaBlock entry is not; both have the same type, so keep their keys apart.
 			AddFlowProperties(
 				new HeaderFlowProperty(this),
 				//Properties
-				new ImageFlowProperty(this, isRequired: true),
+				new ImageFlowProperty(this),
 				new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.NotFound),
-				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.ResultPositionBlock, showOutputProperty: true),
-				new AreaBlockFlowProperty(this, AreaBlockFlowPropertyKeys.ResultAreaBlock, showOutputProperty: true),
+				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.ResultPositionBlock, isResult: true),
+				new AreaBlockFlowProperty(this, AreaBlockFlowPropertyKeys.ResultAreaBlock, isResult: true),
 				new ImagePrecisionBlockFlowProperty(this, ImagePrecisionBlockFlowPropertyKeys.ImagePrecision),
 				new AreaBlockFlowProperty(this, AreaBlockFlowPropertyKeys.AreaBlock),
 				//Options

@@ -27,7 +27,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.Mouse
 			AddFlowProperties(
 				new HeaderFlowProperty(this),
 				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.PositionBlock, false, true, true, CaptureTypeEnum.Point, true),
-				new DictionaryFlowProperty(this, "MouseSpeed", new LText("Medium"), DictionaryFlowPropertyKeys.MouseSpeed, isList: false, false),
+				new DictionaryFlowProperty(this, "MouseSpeed", new LText("Medium"), DictionaryFlowPropertyKeys.MouseSpeed, false, false),
 				new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitNoMovement, NumberFlowPropertyKeys.NoMovementTimeout, new LNumber(3), BooleanNumberBlockFlowPropertyKeys.NoMovement));
 		}
 

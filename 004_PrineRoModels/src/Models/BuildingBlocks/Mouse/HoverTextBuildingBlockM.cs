@@ -21,16 +21,15 @@ namespace PrineRo.Models.Models.BuildingBlocks.Mouse
 		protected override void OnInitialize()
 		{
 			Title = "Hover text";
-			// Text is typed on a single line yet may contain line breaks. Timeout defaults to 10
-			// and the no-movement timeout to 3.
+			// Timeout defaults to 10 and the no-movement timeout to 3.
 			AddFlowProperties(
 				new HeaderFlowProperty(this),
 				//Properties
-				new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Text, dittoEnable: false, emailAddressFormatRequired: false, enterVariableEnable: true, multiLineTextBoxEnabled: false, allowBreakLine: true),
+				new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Text),
 				new DictionaryFlowProperty(this, "OcrLanguage", DictionaryFlowPropertyKeys.OcrLanguage, false, true),
 				new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.NotFound),
-				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.ResultPositionBlock, showOutputProperty: true),
-				new AreaBlockFlowProperty(this, AreaBlockFlowPropertyKeys.ResultAreaBlock, showOutputProperty: true),
+				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.ResultPositionBlock, isResult: true),
+				new AreaBlockFlowProperty(this, AreaBlockFlowPropertyKeys.ResultAreaBlock, isResult: true),
 				new AreaBlockFlowProperty(this, AreaBlockFlowPropertyKeys.AreaBlock),
 				//Options
 				new DictionaryFlowProperty(this, "MouseSpeed", "Medium", DictionaryFlowPropertyKeys.MouseSpeed),

@@ -20,11 +20,11 @@ namespace PrineRo.Models.Models.BuildingBlocks.Mouse
 		{
 			Title = "Scroll wheel";
 			// The direction default is an LText, unlike the plain string used for speed. Position
-			// is optional and captured as a point; amount defaults to 1 and delay to 0.5.
+			// is captured as a point; amount defaults to 1 and delay to 0.5.
 			AddFlowProperties(
 				new HeaderFlowProperty(this),
-				new DictionaryFlowProperty(this, "DirectionVertical", new LDataTypes.LText("Down"), DictionaryFlowPropertyKeys.Type, isShowProperty: true),
-				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.PositionBlock, isRequired: false, enableSub: true, enableVariables: true, captureType: CaptureTypeEnum.Point),
+				new DictionaryFlowProperty(this, "DirectionVertical", new LDataTypes.LText("Down"), DictionaryFlowPropertyKeys.Type),
+				new PositionBlockFlowProperty(this, PositionBlockFlowPropertyKeys.PositionBlock, captureType: CaptureTypeEnum.Point),
 				new NumberFlowProperty(this, NumberFlowPropertyKeys.Amount, 1, false),
 				new NumberFlowProperty(this, NumberFlowPropertyKeys.Delay, 0.5, false),
 				new DictionaryFlowProperty(this, "MouseSpeed", "Medium", DictionaryFlowPropertyKeys.MouseSpeed),

@@ -16,12 +16,12 @@ namespace PrineRo.Models.Models.BuildingBlocks.Variables
         protected override void OnInitialize()
         {
             Title = "Get variable";
-            // Name is required. Result is a required output that is allowed to carry null.
+            // Result is an output.
             AddFlowProperties(
                 new HeaderFlowProperty(this),
-                new TextFlowProperty(this, TextFlowPropertyKeys.Name, required: true),
-                new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Result, ConnectorDirectionEnum.Output, required: true, nullable: true),
-                new DictionaryFlowProperty(this, key: "VariableScope", type: DictionaryFlowPropertyKeys.Type),
+                new TextFlowProperty(this, TextFlowPropertyKeys.Name),
+                new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Result, ConnectorDirectionEnum.Output),
+                new DictionaryFlowProperty(this, "VariableScope", DictionaryFlowPropertyKeys.Type),
                 new TextFlowProperty(this, TextFlowPropertyKeys.Default)
             );
         }

@@ -16,12 +16,12 @@ namespace PrineRo.Models.Models.BuildingBlocks.Variables
         protected override void OnInitialize()
         {
             Title = "Set variable";
-            // Name is required. The typed text block supplies the value to store.
+            // The typed text block supplies the value to store.
             AddFlowProperties(
                 new HeaderFlowProperty(this),
-                new TextFlowProperty(this, TextFlowPropertyKeys.Name, required: true),
+                new TextFlowProperty(this, TextFlowPropertyKeys.Name),
                 new TypeTextBlockFlowProperty(this, TypeTextBlockFlowPropertyKeys.Text, false, false, true, false, true, false, null, true, false),
-                new DictionaryFlowProperty(this, key: "VariableScope", type: DictionaryFlowPropertyKeys.Type));
+                new DictionaryFlowProperty(this, "VariableScope", DictionaryFlowPropertyKeys.Type));
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ using Newtonsoft.Json;
 namespace PrineRo.Models.Models.BuildingBlocks.Web
 {
     /// <summary>
-    /// Locates a web element. The result position and area are kept in hidden properties.
+    /// Locates a web element.
     /// </summary>
     public class FindWebElementBuildingBlockModel : BuildingBlockBase
     {
@@ -35,8 +35,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                 new SignalFlowProperty(this,FlowPropertyType.Execution, SignalFlowPropertyKeys.NotFound,
                     ConnectorDirectionEnum.Output, false, false),
                 // Capture Area Ve Capture Pointa ait bilgiler
-                new PositionBlockFlowProperty(this,PositionBlockFlowPropertyKeys.ResultPositionBlock,isHidden: true,captureType:CaptureTypeEnum.Point),
-                new AreaBlockFlowProperty(this,AreaBlockFlowPropertyKeys.ResultAreaBlock,isHidden: true),
+                new PositionBlockFlowProperty(this,PositionBlockFlowPropertyKeys.ResultPositionBlock,captureType:CaptureTypeEnum.Point),
+                new AreaBlockFlowProperty(this,AreaBlockFlowPropertyKeys.ResultAreaBlock),
 
                 // En sinyaller
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.ValueA,
@@ -62,12 +62,12 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                     BooleanFlowPropertyKeys.WaitDOMChange,
                     NumberFlowPropertyKeys.WaitDOMChangeTimeout,
                     new LNumber(3),
-                    keyBooleanNumberBlock:BooleanNumberBlockFlowPropertyKeys.DOMChange),
+                    key:BooleanNumberBlockFlowPropertyKeys.DOMChange),
                 new BooleanNumberBlockFlowProperty(this,
                     BooleanFlowPropertyKeys.WaitRequests,
                     NumberFlowPropertyKeys.WaitRequestsTimeout,
                     new LNumber(3),
-                    keyBooleanNumberBlock:BooleanNumberBlockFlowPropertyKeys.Request),
+                    key:BooleanNumberBlockFlowPropertyKeys.Request),
             });
         }
 

@@ -30,7 +30,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                 new SignalFlowProperty(this, FlowPropertyType.Value,SignalFlowPropertyKeys.Result,
                     ConnectorDirectionEnum.Output, true, true),
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Found,
-                    direction: ConnectorDirectionEnum.Output),
+                    connectorDirection: ConnectorDirectionEnum.Output),
             });
         }
 

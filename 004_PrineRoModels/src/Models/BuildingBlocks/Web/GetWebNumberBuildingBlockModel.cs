@@ -35,8 +35,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                 new SignalFlowProperty(this, FlowPropertyType.Value,SignalFlowPropertyKeys.Found, ConnectorDirectionEnum.Output, true, true),
                 new SignalFlowProperty(this, FlowPropertyType.Execution,SignalFlowPropertyKeys.NotFound, ConnectorDirectionEnum.Output, false, false),
                 // Capture Area Ve Capture Pointa ait bilgiler
-                new PositionBlockFlowProperty(this,PositionBlockFlowPropertyKeys.ResultPositionBlock,isHidden: true,captureType:CaptureTypeEnum.Point),
-                new AreaBlockFlowProperty(this,AreaBlockFlowPropertyKeys.ResultAreaBlock,isHidden: true),
+                new PositionBlockFlowProperty(this,PositionBlockFlowPropertyKeys.ResultPositionBlock,captureType:CaptureTypeEnum.Point),
+                new AreaBlockFlowProperty(this,AreaBlockFlowPropertyKeys.ResultAreaBlock),
                 // En sinyaller
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Source,ConnectorDirectionEnum.Both),
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.BrowserWindow,
@@ -56,12 +56,12 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                     BooleanFlowPropertyKeys.WaitDOMChange,
                     NumberFlowPropertyKeys.WaitDOMChangeTimeout,
                     new LNumber(3),
-                    keyBooleanNumberBlock:BooleanNumberBlockFlowPropertyKeys.DOMChange),
+                    key:BooleanNumberBlockFlowPropertyKeys.DOMChange),
                 new BooleanNumberBlockFlowProperty(this,
                     BooleanFlowPropertyKeys.WaitRequests,
                     NumberFlowPropertyKeys.WaitRequestsTimeout,
                     new LNumber(3),
-                    keyBooleanNumberBlock:BooleanNumberBlockFlowPropertyKeys.Request),
+                    key:BooleanNumberBlockFlowPropertyKeys.Request),
             }
             );
         }

@@ -23,9 +23,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
             this.Title = "Get Web Text";
             // Shares its layout with Get Web Number. That block differs in its FindFormat default
             // ("number" there, "text" here), its separators and a number filter. Found is a value
-            // output while NotFound is the execution output. The result position and area are
-            // hidden. Timeout defaults to 10. The DOM-change and request waits each pair a switch
-            // with a timeout of 3.
+            // output while NotFound is the execution output. Timeout defaults to 10. The DOM-change
+            // and request waits each pair a switch with a timeout of 3.
             this.AddFlowProperties(new IFlowPropertyM[]
             {
                 new HeaderFlowProperty(this),
@@ -34,8 +33,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                 new SignalFlowProperty(this, FlowPropertyType.Value,SignalFlowPropertyKeys.Found, ConnectorDirectionEnum.Output, true, true),
                 new SignalFlowProperty(this, FlowPropertyType.Execution,SignalFlowPropertyKeys.NotFound, ConnectorDirectionEnum.Output, false, false),
                 // Capture Area Ve Capture Pointa ait bilgiler
-                new PositionBlockFlowProperty(this,PositionBlockFlowPropertyKeys.ResultPositionBlock,isHidden: true,captureType:CaptureTypeEnum.Point),
-                new AreaBlockFlowProperty(this,AreaBlockFlowPropertyKeys.ResultAreaBlock,isHidden: true),
+                new PositionBlockFlowProperty(this,PositionBlockFlowPropertyKeys.ResultPositionBlock,captureType:CaptureTypeEnum.Point),
+                new AreaBlockFlowProperty(this,AreaBlockFlowPropertyKeys.ResultAreaBlock),
 
                 // En sinyaller
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Source,ConnectorDirectionEnum.Both),
@@ -54,12 +53,12 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                     BooleanFlowPropertyKeys.WaitDOMChange,
                     NumberFlowPropertyKeys.WaitDOMChangeTimeout,
                     new LNumber(3),
-                    keyBooleanNumberBlock: BooleanNumberBlockFlowPropertyKeys.DOMChange),
+                    key: BooleanNumberBlockFlowPropertyKeys.DOMChange),
                 new BooleanNumberBlockFlowProperty(this,
                     BooleanFlowPropertyKeys.WaitRequests,
                     NumberFlowPropertyKeys.WaitRequestsTimeout,
                     new LNumber(3),
-                    keyBooleanNumberBlock: BooleanNumberBlockFlowPropertyKeys.Request),
+                    key: BooleanNumberBlockFlowPropertyKeys.Request),
 
             });
         }

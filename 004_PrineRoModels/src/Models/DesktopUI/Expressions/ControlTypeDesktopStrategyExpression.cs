@@ -25,9 +25,9 @@ namespace PrineRo.Models.Models.DesktopUI.Expressions
 
         protected override IDesktopElementCondition GetRuntimeExpressionInternal(IReadOnlyList<IDynamicFieldsModel> fields)
         {
-            // The matched member is passed through GetId().Convert(), so the condition carries
+            // The matched member is passed through ControlTypeEnumHelper.Convert(GetId()), so the condition carries
             // that result and not the enum member itself.
-            return new ControlTypeDesktopElementCondition(GetRuntimeValue(fields).GetId().Convert(), PropertyId);
+            return new ControlTypeDesktopElementCondition(ControlTypeEnumHelper.Convert(GetRuntimeValue(fields).GetId()), PropertyId);
         }
 
         /// <summary>

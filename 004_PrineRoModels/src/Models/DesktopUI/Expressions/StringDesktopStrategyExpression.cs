@@ -27,7 +27,7 @@ namespace PrineRo.Models.Models.DesktopUI.Expressions
         public StringDesktopStrategyExpression(int propertyId, string value) : base(propertyId, AutomationTypeEnum.String)
         {
             string[] matches = Regex.Split(value, @"[\n\r]+");
-            Condition = matches.Length > 1 ? DesktopStringConditionEnum.StartsWith : DesktopStringConditionEnum.Equals;
+            Condition = matches.Length > 1 ? DesktopStringConditionEnum.StartWith : DesktopStringConditionEnum.Equal;
             Value = matches.Any() ? matches[0] : string.Empty;
         }
 

@@ -15,17 +15,17 @@ namespace PrineRo.Models.Models.DesktopUI.Runtime
 
         protected override bool TryConvert(object value, out AnnotationTypeEnum result)
         {
-            // A null or non-AnnotationType value fails the conversion; Unknown only fills the out
+            // A null or non-int annotation type id fails the conversion; Unknown only fills the out
             // parameter.
-            if (!(value is AnnotationType))
+            if (!(value is int))
             {
                 result = AnnotationTypeEnum.Unknown;
                 return false;
             }
 
-            // Unboxes to AnnotationType, then casts by number, so AnnotationTypeEnum must keep the
+            // Unboxes to the int id, then casts by number, so AnnotationTypeEnum must keep the
             // same integers as the UI Automation ids.
-            AnnotationTypeEnum convertedValue = (AnnotationTypeEnum)(AnnotationType)value;
+            AnnotationTypeEnum convertedValue = (AnnotationTypeEnum)(int)value;
             return base.TryConvert(convertedValue, out result);
         }
 

@@ -13,16 +13,16 @@ namespace PrineRo.Models.Models.DesktopUI.Runtime
 
         protected override bool TryConvert(object value, out StyleIdEnum result)
         {
-            // The property value arrives boxed as object; anything other than a StyleId, including
-            // null, is a failed conversion.
-            if (!(value is StyleId windowStyle))
+            // The property value arrives boxed as object; anything other than a StyleId id (an int),
+            // including null, is a failed conversion.
+            if (!(value is int windowStyle))
             {
                 // The out value must be set even on failure; Normal is only a placeholder since
                 // false is returned.
                 result = StyleIdEnum.Normal;
                 return false;
             }
-            // The cast relies on StyleIdEnum sharing the numeric values of StyleId.
+            // The cast relies on StyleIdEnum sharing the numeric values of the StyleId ids.
             return base.TryConvert((StyleIdEnum)windowStyle, out result);
         }
 
@@ -73,9 +73,9 @@ namespace PrineRo.Models.Models.DesktopUI.Runtime
             // Only a UI Automation WindowInteractionState converts; other values or null fail.
             if (!(value is WindowInteractionState windowInteractionState))
             {
-                // NotRespondingState is only the required out value here; callers must check the
-                // false return.
-                result = WindowInteractionStateEnum.NotRespondingState;
+                // NotResponding is only the required out value here; callers must check the false
+                // return.
+                result = WindowInteractionStateEnum.NotResponding;
                 return false;
             }
             return base.TryConvert((WindowInteractionStateEnum)windowInteractionState, out result);

@@ -15,18 +15,18 @@ namespace PrineRo.Models.Models.DesktopUI.Runtime
 
         protected override bool TryConvert(object value, out LiveSettingEnum result)
         {
-            // A null or non-LiveSetting value fails the conversion; Off only fills the out
+            // A null or non-int live setting value fails the conversion; Off only fills the out
             // parameter.
-            if (!(value is LiveSetting))
+            if (!(value is int))
             {
                 result = LiveSettingEnum.Off;
                 return false;
             }
 
 
-            // Unboxes to LiveSetting, then casts by number, so each LiveSettingEnum member needs
+            // Unboxes to int, then casts by number, so each LiveSettingEnum member needs
             // the same integer as its counterpart.
-            LiveSettingEnum convertedValue = (LiveSettingEnum)(LiveSetting)value;
+            LiveSettingEnum convertedValue = (LiveSettingEnum)(int)value;
             return base.TryConvert(convertedValue, out result);
         }
 

@@ -1,4 +1,3 @@
-using PrineRo.Models.Interfaces;
 using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.Abstractions.FlowProperties;
 using PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using PrineRo.Models.Constants;
 using PrineRo.Models.Extensions;
-using PrineRo.Models.Interfaces;
 using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.Abstractions.FlowProperties;
 using PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties;

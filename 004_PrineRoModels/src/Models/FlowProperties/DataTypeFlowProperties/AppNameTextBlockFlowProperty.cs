@@ -27,7 +27,7 @@ namespace PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties
             string undeletedText = null,
             bool isMain = false,
             bool isMainInputMethod = false,
-            IEnumerable<IFlowPropertyM> childs = null) : base(parentBuildingBlock, key, isInsertTokenHide,
+            params IFlowPropertyM[] childs) : base(parentBuildingBlock, key, isInsertTokenHide,
             isAddFieldVisible, isMain, filterCaptureKeystrokes)
         {
             // The inner text property always uses the TokenizedText key, whatever key this block

@@ -2,7 +2,6 @@ using PrineRo.Models.Constants;
 using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.FlowProperties.Keys;
 using PrineRo.Models.Models.LDataTypes;
-using PrineRo.Models.PublicInterfaces;
 
 namespace PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties
 {

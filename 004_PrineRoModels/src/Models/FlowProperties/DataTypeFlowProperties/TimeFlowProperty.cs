@@ -4,7 +4,6 @@ using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.Abstractions.FlowProperties;
 using PrineRo.Models.Models.FlowProperties.Keys;
 using PrineRo.Models.Models.LDataTypes;
-using PrineRo.Models.PublicInterfaces;
 
 namespace PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties
 {

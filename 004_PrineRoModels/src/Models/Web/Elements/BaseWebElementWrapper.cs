@@ -15,7 +15,6 @@ using PrineRo.Common.Global.Logging;
 using PrineRo.Common.Global.Web;
 using PrineRo.Common.Helpers;
 using PrineRo.Common.Helpers.Web;
-using PrineRo.Models.Models.Web.WebBrowser;
 using PrineRo.Models.Models.Web.XPath;
 using Newtonsoft.Json;
 using Size = System.Drawing.Size;

@@ -2,7 +2,6 @@ using System.Windows;
 using PrineRo.Common;
 using PrineRo.Common.Abstractions;
 using PrineRo.Common.Constants;
-using PrineRo.Common.Enums;
 using PrineRo.Common.Exceptions;
 using PrineRo.Common.Extensions;
 using PrineRo.Common.Global;

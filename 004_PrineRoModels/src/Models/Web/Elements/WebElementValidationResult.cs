@@ -1,4 +1,3 @@
-using PrineRo.Common.Abstractions.Validator;
 using PrineRo.Models.Models.Abstractions;
 
 

@@ -9,7 +9,7 @@ namespace PrineRo.Models.Models.Web.XPath
     /// <summary>
     /// Represents <see cref="XPathWebItem" /> object which is builder between strongly and weakly typed locator.
     /// </summary>
-    public class XPathWebItem : XBase
+    public class XPathWebItem : XBase, PrineRo.Entities.UIElements.Strategy.IStrategy
     {
         /// <summary>
         /// Specifiers starts as an empty list so callers can add to it directly. ChildBased is the

@@ -16,27 +16,16 @@ using Calvanix.Models.Models.BuildingBlocks.SetValue;
 using Calvanix.Models.Models.BuildingBlocks.Variables;
 using Calvanix.Models.Models.BuildingBlocks.Web;
 using Calvanix.Models.Models.Cases;
-using Calvanix.Models.Models.DataTypes;
 using Calvanix.Models.Models.FlowProperties;
 using Calvanix.Models.Models.FlowProperties.BlockFlowProperties;
 using Calvanix.Models.Models.FlowProperties.DataTypeFlowProperties;
 using Calvanix.Models.Models.FlowProperties.DynamicFlowProperties;
-using Calvanix.Models.Models.Migration;
 using PrineRo.Common.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Calvanix.Models.Models.Abstractions.BuildingBlocks;
-using Calvanix.Models.Models.Abstractions.Schedulations;
-using Calvanix.Models.Models.BuildingBlocks.DataDriven.Response;
-using Calvanix.Models.Models.BuildingBlocks.Web.Entities;
-using Calvanix.Models.Models.BuildingBlocks.Web.PreObject;
 using Calvanix.Models.Models.LDataTypes;
-using Calvanix.Models.Models.Schedulations;
-using Calvanix.Models.Models.Schedulations.LSchedulations;
-using Calvanix.Models.Models.Schedulations.NonLSchedulations;
-using Calvanix.Models.Models.Schedulations.ScheduledRunStates;
-using Calvanix.Models.Models.Schedulations.ScheduledRules;
 using Newtonsoft.Json.Linq;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases

@@ -3,31 +3,21 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Tasks;
 using PrineRo.Entities.BusinessEntities;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks.Placeholders;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks.Placeholders.PlaceholderManagers;
-using PrineRo.Models.Converters.Entity;
 using PrineRo.Entities;
 using PrineRo.Entities.Cases;
 using PrineRo.Entities.Collection;
-using PrineRo.Entities.Comparers;
 using PrineRo.Entities.Enums;
 using PrineRo.Entities.Images;
 using PrineRo.Models.Converters;
-using PrineRo.Models.Converters.UpgradeImportJson.UpgradeBBs;
-using PrineRo.Models.Converters.Utils;
 using PrineRo.Models.Factories;
-using PrineRo.Models.Mapper.Model;
 using PrineRo.Models.Models.Assets;
 using PrineRo.Models.Models.BuildingBlocks;
 using PrineRo.Models.Models.BuildingBlocks.Module;
 using PrineRo.Models.Models.Cases;
 using PrineRo.Models.Models.FlowProperties;
 using PrineRo.Models.Models.FlowProperties.BlockFlowProperties;
-using Calvanix.Common.Extensions;
-using Calvanix.Models.Handlers.Json.Wrapper;
-using Calvanix.Models.Models.BlockCategories;
+using PrineRo.Common.Extensions;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases
 {
@@ -50,7 +40,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases
             flowInfo.DateModify = new DapperDateTimeOffset(model.ModifiedAt.UtcDateTimeAsUtcOffset());
             // The flowchart must be present, because its id links the flow to its chart.
             flowInfo.FlowchartId = model.Flowchart.Id;
-            flowInfo.VideoRecording = model.VideoRecording;
+            flowInfo.VideoRecording = (PrineRo.Entities.Settings.Enums.VideoRecordingEnum)model.VideoRecording;
             flowInfo.EnvironmentId = model.PreviewEnvironmentId;
             flowInfo.IsFailedUnlessPassed = model.IsFailedUnlessPassed;
             // TimeOut is copied straight in as a number of seconds, with no conversion.

@@ -1,6 +1,7 @@
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities.DataFiles;
 using PrineRo.Models.Models.Cases;
+using PrineRo.Models.Models.DataFiles;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
 using System;
 using System.Collections.Generic;
@@ -8,7 +9,6 @@ using System.IO;
 using System.Threading.Tasks;
 using PrineRo.DB.Manager;
 using PrineRo.Entities.Enums;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Search;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.DataFiles
 {

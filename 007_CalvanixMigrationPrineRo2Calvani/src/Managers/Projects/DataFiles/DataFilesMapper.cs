@@ -1,9 +1,10 @@
 using PrineRo.Entities.DataFiles;
 using PrineRo.Models.Models.Cases;
+using PrineRo.Models.Models.DataFiles;
 using PrineRo.Entities;
 using PrineRo.Entities.Enums;
 using PrineRo.Entities.BusinessEntities;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.DataFiles
 {

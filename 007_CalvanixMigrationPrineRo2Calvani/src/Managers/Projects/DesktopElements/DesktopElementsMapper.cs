@@ -11,8 +11,8 @@ using PrineRo.Entities.UIElements.Desktop;
 using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.Assets;
 using PrineRo.Models.Models.DesktopUI.Elements;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Helpers;
+using PrineRo.Common.Extensions;
+using PrineRo.Common.Helpers;
 using Calvanix.Migration.PrineRo2Calvanix.Extensions;
 using Newtonsoft.Json.Linq;
 
@@ -44,7 +44,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.DesktopElements
             },
             {
                 "System.Collections.Generic.List`1[[PrineRo.Common.Constants.DesktopElementPatternMethod, PrineRo.Common]], mscorlib",
-                "System.Collections.Generic.List`1[[" + typeof(PrineRo.Entities.Enums.DesktopElementPatternMethod).GetJsonName() + "]], mscorlib"
+                "System.Collections.Generic.List`1[[" + typeof(PrineRo.Common.Constants.DesktopElementPatternMethod).GetJsonName() + "]], mscorlib"
             },
             {
                 "System.Collections.Generic.List`1[[PrineRo.Common.Constants.DesktopStrategy, PrineRo.Common]], mscorlib",
@@ -52,7 +52,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.DesktopElements
             },
             {
                 "PrineRo.Common.Constants.DesktopElementPatternMethod, PrineRo.Common",
-                typeof(PrineRo.Entities.Enums.DesktopElementPatternMethod).GetJsonName()
+                typeof(PrineRo.Common.Constants.DesktopElementPatternMethod).GetJsonName()
             },
             {
                 "PrineRo.Models.Models.DesktopUI.DesktopItemDynamicFieldsModel, PrineRo.Models", typeof(Calvanix.Models.Models.DesktopUI.DesktopItemDynamicFieldsModel).GetJsonName()

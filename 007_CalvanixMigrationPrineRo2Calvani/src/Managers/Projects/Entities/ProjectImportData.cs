@@ -4,12 +4,7 @@ using System.Threading.Tasks;
 using PrineRo.Entities;
 using PrineRo.Entities.Collection;
 using PrineRo.Entities.Enums;
-using PrineRo.Entities.Flowchart;
-using PrineRo.Entities.Test;
-using PrineRo.Models.Entities.Settings;
-using Calvanix.Common.Extensions;
-using Calvanix.Common.Models.Common;
-using Calvanix.Migration.PrineRo2Calvanix.Services.Migration;
+using PrineRo.Common.Extensions;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities
 {

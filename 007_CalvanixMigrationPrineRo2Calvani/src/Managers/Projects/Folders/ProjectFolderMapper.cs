@@ -4,7 +4,6 @@ using PrineRo.Entities.Enums;
 using PrineRo.Models.Models.Assets;
 using PrineRo.Models.Models.BuildingBlocks;
 using PrineRo.Models.Models.Cases;
-using Calvanix.Migration.PrineRo2Calvanix.Logic;
 
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks;
@@ -21,9 +20,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Folders
             return FlowTreeHierarchyItemUnitOfWork.CreateHierarchyItem(
                 id: model.Id, 
                 title: TitleHelper.Get(model.Title,jsonPath), 
-                createdBy: "Migration", 
+                description: null, 
                 parentId: parentId, 
-                assetType: EnumAssetHierarchyType.Project);
+                type: EnumAssetHierarchyType.Project);
         }
         public static FlowTreeHierarchyItem Map(System.Guid parentId, FolderM model,string jsonPath)
         {
@@ -40,9 +39,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Folders
                 return FlowTreeHierarchyItemUnitOfWork.CreateHierarchyItem(
                     id: System.Guid.NewGuid(), 
                     title: title, 
-                    createdBy: "Migration", 
+                    description: null, 
                     parentId: parentId, 
-                    assetType: EnumAssetHierarchyType.Project);
+                    type: EnumAssetHierarchyType.Project);
             }
             title = TitleHelper.Get(model.Title,jsonPath);
             title = TitleHelper.Get(title, jsonPath, CustomBBsMapper.ReplaceWords, true);
@@ -53,9 +52,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Folders
             return FlowTreeHierarchyItemUnitOfWork.CreateHierarchyItem(
                 id: model.Id, 
                 title: title,
-                createdBy: "Migration",
+                description: null,
                 parentId: parentId,
-                assetType: hierarchyType);
+                type: hierarchyType);
         }
     }
 }

@@ -3,7 +3,6 @@ using System;
 using PrineRo.Entities;
 using PrineRo.Entities.Enums;
 using PrineRo.Models;
-using PrineRo.AutomationStudio.Common.Workers;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities.Collection;
 using PrineRo.Models.Models.Cases;

@@ -2,34 +2,24 @@ using System;
 using System.Collections.Concurrent;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Tasks;
 using PrineRo.Entities.BusinessEntities;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks.Placeholders;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks.Placeholders.PlaceholderManagers;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities;
 using PrineRo.Entities.Cases;
 using PrineRo.Entities.Collection;
-using PrineRo.Entities.Comparers;
 using PrineRo.Entities.Enums;
 using PrineRo.Entities.Images;
 using PrineRo.Models.Converters;
-using PrineRo.Models.Converters.UpgradeImportJson;
-using PrineRo.Models.Converters.UpgradeImportJson.UpgradeBBs;
-using PrineRo.Models.Converters.Utils;
 using PrineRo.Models.Factories;
-using PrineRo.Models.Mapper.Model;
 using PrineRo.Models.Models.Assets;
 using PrineRo.Models.Models.BuildingBlocks;
 using PrineRo.Models.Models.BuildingBlocks.Module;
 using PrineRo.Models.Models.Cases;
 using PrineRo.Models.Models.FlowProperties;
 using PrineRo.Models.Models.FlowProperties.BlockFlowProperties;
-using Calvanix.Common.Extensions;
-using Calvanix.Models.Handlers.Json.Wrapper;
-using Calvanix.Models.Models.BlockCategories;
+using PrineRo.Common.Extensions;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.InteractiveImages
 {

@@ -3,14 +3,13 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using PrineRo.Entities;
-using PrineRo.Entities.Business;
 using PrineRo.Entities.CustomBlocks;
 using PrineRo.Entities.Enums;
-using PrineRo.Entities.Flowchart;
 using PrineRo.Models.Models.BuildingBlocks.Module;
 using PrineRo.Models.Models.Cases;
 using PrineRo.Models.Models.FlowProperties;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
+using Calvanix.Common.Constants;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks
 {
@@ -64,7 +63,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlo
                 b.FlowProperties.RemoveAll(fp => removeIds.Contains(fp.Id));
 
                 // If no matching group block exists, the template id passed on is null.
-                BuildingBlockInfo buildingBlockInfo = flowchart.BuildingBlocks.Where(bb => bb.Type == EnumBuildingBlockType.GroupBuildingBlock).FirstOrDefault(bb => b.Id.Equals(bb.Id));
+                BuildingBlockInfo buildingBlockInfo = flowchart.BuildingBlocks.Where(bb => bb.Type == BuildingBlockEnum.SubFlow).FirstOrDefault(bb => b.Id.Equals(bb.Id));
                 return GetImportData(hierarchy.Id, hierarchy.Type, b, buildingBlockInfo?.TemplateId, projectImportQueue);
             }).ToList();
         }

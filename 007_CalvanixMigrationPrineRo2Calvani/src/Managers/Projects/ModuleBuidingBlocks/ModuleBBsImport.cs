@@ -1,9 +1,7 @@
 using System;
 using PrineRo.Entities;
-using PrineRo.Entities.Business;
 using PrineRo.Entities.CustomBlocks;
 using PrineRo.Entities.Enums;
-using PrineRo.Entities.Flowchart;
 using PrineRo.Models.Models.Abstractions.BuildingBlocks;
 using PrineRo.Models.Models.BuildingBlocks.Module;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases;

@@ -1,15 +1,13 @@
 using System;
 using System.Linq;
 using PrineRo.Entities;
-using PrineRo.Entities.Business;
 using PrineRo.Entities.BusinessEntities;
 using PrineRo.Entities.CustomBlocks;
 using PrineRo.Entities.Enums;
-using PrineRo.Entities.Flowchart;
 using PrineRo.Models.Models.Abstractions.BuildingBlocks;
 using PrineRo.Models.Models.Assets;
 using PrineRo.Models.Models.FlowProperties;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
@@ -29,6 +27,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlo
             var entity = new SubFlowInfo
             {
                 Id = id,
+                Type = EnumAssetHierarchyType.SubFlow,
                 Title = model.Title,
                 Description = model.Description,
                 DateCreation = new DapperDateTimeOffset(model.CreatedAt.UtcDateTimeAsUtcOffset()),
@@ -45,7 +44,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlo
                         if (!itemplate.TemplateId.Equals(Guid.Empty))
                             itemplate.TemplateId = Guid.Empty;
                     }
-                    FlowPropertyInfo propertyEntity = FlowPropertyConverterHelper.GetPropertyEntity(null, id, fpm, i, includeTemplateId: false);
+                    FlowPropertyInfo propertyEntity = FlowPropertyConverterHelper.GetPropertyEntity(null, id, fpm, i, saveValue: false);
                     propertyEntity.ParentBuildingBlockId = id;
                     return propertyEntity;
                 }).ToList()

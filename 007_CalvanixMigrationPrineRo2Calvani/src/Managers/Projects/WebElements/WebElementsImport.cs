@@ -14,24 +14,9 @@ using PrineRo.Entities.UIElements.Web;
 using PrineRo.Models.Models.DesktopUI.Elements;
 using PrineRo.Models.Models.Web.Elements;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Search;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.React.Entities;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.React.Workflows.Notes;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.React.Workflows.Resources;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows.Actions;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows.Entities;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows.Executions;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows.Items;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows.Objects;
-using Calvanix.Migration.PrineRo2Calvanix.Logic;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows.StartPoints;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows.SubFlows;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows.Workflows;
-using Calvanix.Migration.PrineRo2Calvanix.Models;
 
 using Newtonsoft.Json.Linq;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.WebElements
 {

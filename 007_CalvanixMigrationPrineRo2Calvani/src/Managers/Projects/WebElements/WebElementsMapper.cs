@@ -1,11 +1,10 @@
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using PrineRo.Entities;
 using PrineRo.Entities.BusinessEntities;
 using PrineRo.Entities.Enums;
-using PrineRo.Entities.QuickActions;
 using PrineRo.Entities.UIElements.Desktop;
 using PrineRo.Entities.UIElements.Web;
 using Calvanix.Models.Models.Web;
@@ -17,11 +16,10 @@ using PrineRo.AutomationStudio.Common.Helpers;
 using System;
 using PrineRo.Models.Models.DesktopUI.Elements;
 using PrineRo.Models.Models.Web.Elements;
+using WebElementInfo = PrineRo.Entities.UIElements.Web.WebElementInfo;
 using Calvanix.Models.Models.Web.XPath.AxisSpecifiers;
 using Calvanix.Models.Models.Web.XPath.Expressions;
 using Calvanix.Migration.PrineRo2Calvanix.Extensions;
-using PrineRo.Entities.UIElements.Derived.Base;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ReactFlows.Objects;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.WebElements
 {

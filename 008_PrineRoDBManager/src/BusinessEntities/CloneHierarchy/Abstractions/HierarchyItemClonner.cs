@@ -9,8 +9,6 @@ using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities;
-using PrineRo.Utility.Extensions;
-using Calvanix.Utility.Extensions;
 
 namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy.Abstractions
 {
@@ -117,7 +115,14 @@ namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy.Abstractions
 
         protected abstract void Remap();
         protected abstract ICloneHierarchyItem CreatCloneInfo();
-        protected abstract IBaseMessage CreateRestoreInfo();
+        /// <summary>
+        /// Only revision cloners build a restore message; any other cloner throws
+        /// NotSupportedException.
+        /// </summary>
+        protected virtual IBaseMessage CreateRestoreInfo()
+        {
+            throw new NotSupportedException();
+        }
 
         /// <summary>
         /// Repeated calls with the same old id return the same new id, so every reference to one

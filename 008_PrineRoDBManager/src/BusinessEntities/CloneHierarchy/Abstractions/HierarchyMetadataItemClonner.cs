@@ -45,6 +45,16 @@ namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy.Abstractions
             metadatas.ForEach(e => e.Id = GetNewId(e.Id));
         }
 
+        /// <summary>
+        /// The root item gets its new id and metadata id, and its parent becomes the destination.
+        /// </summary>
+        protected virtual void RemapClonedItemId()
+        {
+            hierarchyItem.Id = GetNewId(hierarchyItem.Id);
+            hierarchyItem.ParentId = GetMappedId(hierarchyItem.ParentId);
+            hierarchyItem.MetadataId = GetNewId(hierarchyItem.MetadataId);
+        }
+
         protected virtual void RemapHierarchyId()
         {
             // Each item receives a new id, and its parent is only looked up. Parents listed

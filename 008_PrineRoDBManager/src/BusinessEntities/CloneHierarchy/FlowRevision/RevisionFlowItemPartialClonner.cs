@@ -2,24 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PrineRo.AutomationStudio.Common.Communication.Messages.Assets.Base.Requests;
-using PrineRo.AutomationStudio.Common.Communication.Messages.Assets.FlowWithItemInfo.Requests;
 using PrineRo.AutomationStudio.Common.Communication.Messages.CloneHierarchy;
-using PrineRo.AutomationStudio.Common.Communication.Messages.CloneHierarchy.Partial;
-using PrineRo.AutomationStudio.Common.Communication.Messages.Logging;
 using PrineRo.AutomationStudio.Common.BusinessEntities.RevisionHistory;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities;
 using PrineRo.Entities.CustomBlocks;
 using PrineRo.Entities.Enums;
-using PrineRo.Utility.Helper;
-using Calvanix.Utility.Helper;
 
 namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy.FlowRevision
 {
     class RevisionFlowItemPartialClonner : BaseRevisionFlowItemClonner
     {
-        public RevisionFlowItemPartialClonner(Base.DB.IMainDBSession session, Guid requestId, RevisionFullInfoSnapshot snapshotToRestore, RevisionFullInfoSnapshot snapshotCurrent, int version, FlowTreeHierarchyItem asset, Guid destinationAssetId) : base(session, requestId, snapshotToRestore, snapshotCurrent, version, asset, destinationAssetId) { }
+        public RevisionFlowItemPartialClonner(PrineRo.Base.DB.IMainDBSession session, Guid requestId, RevisionFullInfoSnapshot snapshotToRestore, RevisionFullInfoSnapshot snapshotCurrent, int version, FlowTreeHierarchyItem asset, Guid destinationAssetId) : base(session, requestId, snapshotToRestore, snapshotCurrent, version, asset, destinationAssetId) { }
 
         protected override void CollectInfos()
         {

@@ -9,7 +9,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers.Revision
     internal class RevisionHistoryDBBaseFlowRevisionManager<T> : RevisionHistoryDBEntityManager<T>, IRevisionHistoryDBBaseFlowRevisionManager<T>
         where T : BaseFlowRevision, new()
     {
-        public RevisionHistoryDBBaseFlowRevisionManager(Base.DB.IRevisionHistoryDBSession session) : base(session)
+        public RevisionHistoryDBBaseFlowRevisionManager(PrineRo.Base.DB.IRevisionHistoryDBSession session) : base(session)
         {
         }
 

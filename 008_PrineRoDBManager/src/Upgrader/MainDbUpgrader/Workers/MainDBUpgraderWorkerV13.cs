@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using PrineRo.AutomationStudio.Common.ExportImport;
 using PrineRo.DB.Manager.Upgrader.Abstractions;
 using PrineRo.Entities.LValues;

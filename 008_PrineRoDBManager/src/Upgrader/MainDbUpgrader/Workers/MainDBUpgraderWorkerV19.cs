@@ -1,6 +1,7 @@
+using PrineRo.Common.Helpers;
 using Calvanix.Common.Helpers;
-using Calvanix.Models.Models.DesktopUI;
-using Calvanix.Models.Models.Web.XPath;
+using DesktopStrategy = PrineRo.Models.Models.DesktopUI.DesktopStrategy;
+using PrineRo.Models.Models.Web.XPath;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Upgrader.Abstractions;
 using PrineRo.Entities;

@@ -1,12 +1,13 @@
+using PrineRo.Common.Constants;
 using PrineRo.DB.Manager.Upgrader.Abstractions;
 using OfficeOpenXml;
 using System.Text;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities.Environments;
 using System;
 using Calvanix.Common.Constants;
-using Calvanix.Common.Extensions;
+using PrineRo.Common.Extensions;
 using Calvanix.Common.Helpers;
 
 namespace PrineRo.DB.Manager.Upgrader.MainDbUpgrader.Workers

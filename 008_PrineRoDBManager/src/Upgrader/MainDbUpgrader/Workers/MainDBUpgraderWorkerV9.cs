@@ -9,13 +9,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using PrineRo.Entities;
 using PrineRo.Entities.LValues;
-using Models = Calvanix.Models;
 
 namespace PrineRo.DB.Manager.Upgrader.MainDbUpgrader.Workers
 {
+    using Models = PrineRo.Models;
     /// <summary>
     /// Encrypts the password values of command line blocks and of tokenized blocks whose input type
     /// is password, both in the live main database and in exported workbooks.

@@ -1,8 +1,6 @@
 using System;
 using System.Data.SQLite;
 using PrineRo.DB.Manager.Upgrader.Abstractions;
-using PrineRo.Base.Utils;
-using PrineRo.Entities.Revisions;
 using OfficeOpenXml;
 
 namespace PrineRo.DB.Manager.Upgrader.RevisionHistoryDBUpgrader.Workers

@@ -1,16 +1,8 @@
 using System;
 using System.Data.SQLite;
 using PrineRo.DB.Manager.Upgrader.Abstractions;
-using PrineRo.Utilities;
-using PrineRo.Entities.Hierarchy;
-using PrineRo.Entities.Revisions;
-using PrineRo.Base.Utils;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.UnitsOfWork;
-using PrineRo.Entities.DesignerTags;
-using PrineRo.Entities.Flowcharts;
-using PrineRo.Entities.FlowcharNodeProperties;
-using PrineRo.Entities.Processes;
 using OfficeOpenXml;
 
 namespace PrineRo.DB.Manager.Upgrader.RevisionHistoryDBUpgrader.Workers

@@ -1,6 +1,5 @@
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Upgrader.Abstractions;
-using PrineRo.Entities.Revisions;
 using OfficeOpenXml;
 
 namespace PrineRo.DB.Manager.Upgrader.RevisionHistoryDBUpgrader.Workers

@@ -1,7 +1,5 @@
 using System.Data.SQLite;
 using PrineRo.DB.Manager.Upgrader.Abstractions;
-using PrineRo.Utilities;
-using PrineRo.Base.Utils;
 using PrineRo.Entities.Settings;
 using PrineRo.Base.DB;
 

@@ -1,9 +1,6 @@
 using System;
 using System.Data.SQLite;
 using PrineRo.DB.Manager.Upgrader.Abstractions;
-using PrineRo.Utilities;
-using PrineRo.Base.Utils;
-using PrineRo.Entities.ActiveDirectory;
 using PrineRo.Entities.Users;
 using PrineRo.Base.DB;
 using OfficeOpenXml;

@@ -1,4 +1,3 @@
-using PrineRo.Base.Utils;
 using System;
 using System.Data.SQLite;
 using PrineRo.DB.Manager.Upgrader.Abstractions;

@@ -2,11 +2,8 @@ using System;
 using PrineRo.Entities;
 using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.Abstractions.BuildingBlocks;
-using PrineRo.Models.Models.BuildingBlocks.If;
-using PrineRo.Models.Models.BuildingBlocks.Loop;
 using PrineRo.Models.Models.BuildingBlocks.Module;
 using PrineRo.Models.Models.BuildingBlocks.Variables;
-using PrineRo.Models.Models.FlowProperties.Common;
 using Calvanix.Common.Constants;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors

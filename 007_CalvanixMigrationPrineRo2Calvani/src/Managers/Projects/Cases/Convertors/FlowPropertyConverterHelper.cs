@@ -1,11 +1,9 @@
 using System;
 using Calvanix.Common.Constants;
-using Calvanix.Common.Helpers;
-using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors.TemplateConverters;
+using PrineRo.Common.Helpers;
 using PrineRo.Common.BusinessEntites;
 using PrineRo.Entities;
 using PrineRo.Entities.LValues;
-using PrineRo.Enums;
 using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.BuildingBlocks.Module;
 using PrineRo.Models.Models.FlowProperties;

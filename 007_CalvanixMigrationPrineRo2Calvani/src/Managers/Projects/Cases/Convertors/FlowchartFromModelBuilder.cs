@@ -3,14 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using PrineRo.Common.Extensions;
 using PrineRo.Entities;
+using PrineRo.Entities.Cases;
 using PrineRo.Entities.CustomBlocks;
 using PrineRo.Entities.Enums;
 using PrineRo.Models.Models.Abstractions;
 using PrineRo.Models.Models.Abstractions.BuildingBlocks;
+using PrineRo.Models.Models.BuildingBlocks.Module;
 using PrineRo.Models.Models.Cases;
 using PrineRo.Models.Models.FlowProperties;
-using PrineRo.Models.Models.FlowProperties.Abstractions;
-using Calvanix.Common.Global.Logging;
+using PrineRo.Common.Global.Logging;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks;
 
 namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors
@@ -73,7 +74,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors
       }
 
       block.Flowchart.Id = Guid.NewGuid();
-      Flowchart flowchart = this.Build( block.Flowchart, FlowchartType.Sub );
+      Flowchart flowchart = this.Build( block.Flowchart, FlowchartType.Subflow );
 
       SubFlowInfo             blockInfo   = ModuleBuildingBlockMapper.ToEntity( block, templateId ?? block.Id );
       List<FlowPropertyInfo>  flowProperties = blockInfo.FlowProperties;

@@ -1,9 +1,10 @@
 using Calvanix.Common.Constants;
-using Calvanix.Common.Helpers;
+using PrineRo.Common.Helpers;
 using PrineRo.Models.Models.LDataTypes;
 
 using PrineRo.Common.BusinessEntites;
 using PrineRo.Entities.LValues;
+using LImageCollectionEntity = PrineRo.Entities.LValues.LImageCollectionEntity;
 using PrineRo.Models.Constants;
 
 

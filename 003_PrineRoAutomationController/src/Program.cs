@@ -1,0 +1,38 @@
+using System.IO;
+using Calvanix.Models.Abstractions.Preferences;
+using Newtonsoft.Json;
+using PrineRo.AutomationController.Global.Preferences;
+using PrineRo.DB.Manager;
+using PrineRo.DB.Manager.UnitsOfWork;
+using Unity;
+
+namespace PrineRo.AutomationController
+{
+    /// <summary>
+    /// The controller's start: reads controller.config beside the exe, then creates or upgrades the
+    /// databases in its assets folder.
+    /// </summary>
+    public static class Program
+    {
+        /// <summary>
+        /// SQLite here has no encryption codec, so the databases are plain files.
+        /// </summary>
+        private const string DBPassword = "";
+
+        public static void Main()
+        {
+            var config = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "controller.config");
+            Start(JsonConvert.DeserializeObject<PreferencesData>(File.ReadAllText(config)));
+        }
+
+        public static void Start(IControllerPreferencesData preferences)
+        {
+            var container = new UnityContainer();
+            container.RegisterInstance(preferences);
+            DBContainer.Initialize(container);
+            InitializeUnitOfWork.InitializeCommandRegistry();
+            InitializeUnitOfWork.Initialize(DBPassword);
+            InitializeUnitOfWork.UpdateDbVersion(DBPassword);
+        }
+    }
+}

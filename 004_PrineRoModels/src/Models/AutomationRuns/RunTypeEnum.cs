@@ -1,0 +1,10 @@
+namespace PrineRo.Models.Models.AutomationRuns
+{
+	/// <summary>
+	/// What started an automation run.
+	/// </summary>
+	public enum RunTypeEnum
+	{
+		Automation
+	}
+}

@@ -1,0 +1,8 @@
+using PrineRo.Common.Abstractions.DesktopUI;
+
+namespace PrineRo.Models.Models.DesktopUI.Expressions
+{
+    public interface IStringDesktopStrategyExpression : IStrategyExpression
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace PrineRo.Models.Models.FlowProperties.Keys
+{
+    public interface IFlowPropertyKeys
+    {
+        string Key { get; }
+        Type ModelType { get; }
+    }
+}

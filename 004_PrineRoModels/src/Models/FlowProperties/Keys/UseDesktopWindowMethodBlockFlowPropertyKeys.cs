@@ -1,0 +1,6 @@
+namespace PrineRo.Models.Models.FlowProperties.Keys
+{
+    public class UseDesktopWindowMethodBlockFlowPropertyKeys : FlowPropertyKeys<FlowProperties.BlockFlowProperties.UseDesktopWindowMethodBlockFlowProperty>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineRo.AutomationStudio.Common.Communication.Messages.Assets.Base
+{
+    public interface IDBAssetTypeMessage
+    {
+    }
+}

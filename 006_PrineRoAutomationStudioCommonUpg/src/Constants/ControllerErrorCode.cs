@@ -1,0 +1,38 @@
+namespace PrineRo.AutomationStudio.Common.Constants
+{
+    public enum ControllerErrorCode
+    {
+        AccessDeniedErrorCode,
+        ActivationController_YouCanNotActivateControllerInTimeSpanModeBecauseTheCountModeIsAlreadyActive,
+        ActivationController_YouCanNotActivateControllerProBecauseTheLicenseLimitHasAlreadyExpired,
+        ActivationController_YouCanNotActivateControllerStandAloneBecauseTheLicenseLimitHasAlreadyExpired,
+        ActivationController_YouCanNotActivateLicenseBecauseAnotherLicenseKeyAlreadyActive,
+        ActivationController_YouCanNotActivateLicenseBecauseAnotherLicenseKeyAlreadyActive_StandAlone,
+        ActivationController_YouCanNotActivateLicenseStandAloneBecauseAnotherLicenseKeyAlreadyActive,
+        ActivationController_YouCanNotDowngradeToFreeLicense,
+        ActivationController_YouCanNotUpgradeFromFreeToProLicense,
+        ActivationController_YouCanNotUpgradeFromFreeToStandAloneLicense,
+        ActivationController_YouCanNotUpgradeToStandAloneLicenseFromActiveCountKey,
+        AssetExistErrorCode,
+        CannotConvertSubFlowchatToFolder,
+        ControllerDbError,
+        EntityNotExist,
+        InvalidDataBaseVersion,
+        ItemNotFoundErrorCode,
+        ItemWithNameAlreadyExists,
+        LastAdministratorError,
+        NotFound,
+        NotOnDomain,
+        ParentErrorCode,
+        RevisionHistoryElementIsNull,
+        RevisionHistoryFlowchartIsNull,
+        RevisionHistoryRestoreMainFlowIsNull,
+        RevisionHistoryRestoreSubFlowsIsNull,
+        SubflowFlowPropertyRenameFailed,
+        SubflowWasDeletedWhileEditing,
+        TitleAlreadyExists,
+        UserNotExist,
+        UserNotFoundInActiveDirectory,
+        UserNotFoundInDb
+    }
+}

@@ -1,0 +1,8 @@
+using PrineRo.Entities.UIElements.Desktop;
+
+namespace PrineRo.DB.Manager.Interfaces.EntityManagers
+{
+    public interface IDesktopElementStrategyHolderManager : IStrategyHolderManager<DesktopStrategyHolder>
+    {
+    }
+}

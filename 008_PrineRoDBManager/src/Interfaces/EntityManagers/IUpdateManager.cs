@@ -1,0 +1,8 @@
+using PrineRo.Entities;
+
+namespace PrineRo.DB.Manager.Interfaces.EntityManagers
+{
+    public interface IUpdateManager : IBaseEntityManager<DBUpdate>, IBaseDBSessionManager
+    {
+    }
+}

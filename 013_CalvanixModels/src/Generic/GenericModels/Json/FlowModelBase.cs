@@ -1,0 +1,9 @@
+using System;
+
+namespace Calvanix.Models.Generic.GenericModels.Json
+{
+    public class FlowModelBase
+    {
+        public Guid? TemplateId { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Calvanix.Models.Models.Abstractions.BuildingBlocks
+{
+    public class BuildingBlockBase { }
+    public class ModuleBuildingBlockM { }
+}

@@ -1,0 +1,4 @@
+namespace Calvanix.Models.Models.Abstractions.FlowProperties
+{
+    public class FlowPropertyBase { }
+}

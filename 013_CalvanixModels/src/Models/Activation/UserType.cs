@@ -1,0 +1,8 @@
+namespace Calvanix.Models.Models.Activation
+{
+    public enum UserType
+    {
+        Local,
+        Domain
+    }
+}

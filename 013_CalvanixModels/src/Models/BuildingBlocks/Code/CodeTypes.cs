@@ -1,0 +1,4 @@
+namespace Calvanix.Models.Models.BuildingBlocks.Code
+{
+    public class CodeCSharpBuildingBlockModel { }
+}

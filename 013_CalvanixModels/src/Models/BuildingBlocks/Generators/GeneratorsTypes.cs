@@ -1,0 +1,6 @@
+namespace Calvanix.Models.Models.BuildingBlocks.Generators
+{
+    public class DateTimeGeneratorBuildingBlockM { }
+    public class NumberGeneratorBuildingBlockM { }
+    public class PasswordGeneratorBuildingBlock { }
+}

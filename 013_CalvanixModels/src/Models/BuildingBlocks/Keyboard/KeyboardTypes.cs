@@ -1,0 +1,6 @@
+namespace Calvanix.Models.Models.BuildingBlocks.Keyboard
+{
+    public class PressKeyBlockM { }
+    public class ReleaseKeyBlockM { }
+    public class TypeTextBuildingBlockM { }
+}

@@ -1,0 +1,5 @@
+namespace Calvanix.Models.Models.BuildingBlocks.Module
+{
+    public class CustomBuildingBlockM { }
+    public class GroupBuildingBlockM { }
+}

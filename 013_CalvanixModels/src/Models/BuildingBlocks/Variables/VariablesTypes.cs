@@ -1,0 +1,5 @@
+namespace Calvanix.Models.Models.BuildingBlocks.Variables
+{
+    public class LoadVariableBuildingBlockM { }
+    public class SaveVariableBuildingBlockM { }
+}

@@ -1,0 +1,4 @@
+namespace Calvanix.Models.Models.Cases
+{
+    public class ConnectorM { }
+}

@@ -1,0 +1,6 @@
+namespace Calvanix.Models.Models.DesktopUI
+{
+    public class DesktopItemDynamicFieldsModel { }
+    public class DesktopStrategy { }
+    public class DesktopStrategyCondition { }
+}

@@ -1,0 +1,5 @@
+namespace Calvanix.Models.Models.FlowProperties.DynamicFlowProperties
+{
+    public class ColumnFlowProperty { }
+    public class TextFieldFlowProperty { }
+}

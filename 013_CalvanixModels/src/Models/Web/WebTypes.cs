@@ -1,0 +1,4 @@
+namespace Calvanix.Models.Models.Web
+{
+    public class WebItemDynamicFieldsModel { }
+}

@@ -1,0 +1,4 @@
+namespace Calvanix.Models.Models.Web.XPath.AxisSpecifiers
+{
+    public class XSpecifier { }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json.Linq;
+using PrineRo.AutomationStudio.Common.UpgradeTools;
+using PrineRo.Models.Models.Cases;
+using PrineRo.Models.Versioning;
+using Xunit;
+
+namespace PrineRo.Tests
+{
+    public class FlowchartUpgradeTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+        private static string DataFile([CallerFilePath] string source = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(source), "Data", "FlowchartUpgrade", "OldCase.json");
+        }
+
+        private string CopyCase(Action<JObject> change = null)
+        {
+            Directory.CreateDirectory(folder);
+            var root = JObject.Parse(File.ReadAllText(DataFile()));
+            change?.Invoke(root);
+            var file = Path.Combine(folder, "case.json");
+            File.WriteAllText(file, root.ToString());
+            return file;
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void Upgrade_OldCase_RunsNewerWorkers_WritesCurrentVersion()
+        {
+            var file = CopyCase();
+
+            new FlowchartUpgradeTool().Upgrade<FlowchartM>(file);
+
+            var flowchart = JObject.Parse(File.ReadAllText(file))["Flowchart"];
+            Assert.Equal(FlowchartVersion.CurrentString, (string)flowchart["Version"]);
+            var properties = (JArray)flowchart["BuildingBlockMs"][0]["FlowProperties"];
+            // 2.02: hotkey names become keyboard keys; unknown names stay as they are.
+            Assert.Equal("%%PC_LEFTCTRL+PC_A%% and %%Nokey%%", (string)properties[1]["EditorValue"]["Value"]);
+            // 2.09: the type-as-keys check box goes right before the wait-no-movement block.
+            Assert.Equal(new[] { "Header", "TokenizedText", "CheckBox", "NoMovement" }, properties.Select(p => (string)p["Key"]));
+        }
+
+        [Fact]
+        public void Upgrade_CaseAtCurrentVersion_LeavesFileUntouched()
+        {
+            var file = CopyCase(root => root["Flowchart"]["Version"] = FlowchartVersion.CurrentString);
+            var before = File.ReadAllText(file);
+
+            new FlowchartUpgradeTool().Upgrade<FlowchartM>(file);
+
+            Assert.Equal(before, File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void Upgrade_FlowchartFailingValidation_IsNotSaved()
+        {
+            var file = CopyCase(root => root["Flowchart"]["BuildingBlockMs"][0]["$type"] = "PrineRo.Models.Models.BuildingBlocks.Unknown, PrineRo.Models");
+            var before = File.ReadAllText(file);
+
+            new FlowchartUpgradeTool().Upgrade<FlowchartM>(file);
+
+            Assert.Equal(before, File.ReadAllText(file));
+        }
+    }
+}
