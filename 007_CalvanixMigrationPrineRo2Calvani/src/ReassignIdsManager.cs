@@ -499,6 +499,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
                         ImportDataTypes.ReportType, b =>
                         {
                             var usedIdList = b.ProjectIdList()
+                                .Concat(b.GetArrayTokens("$..CaseIdList"))
                                 .Concat(b.GetScheduleIdList())
                                 .Concat(b.GetEnvironmentIdList());
 
