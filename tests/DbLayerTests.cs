@@ -12,6 +12,7 @@ using PrineRo.DB.Manager.Upgrader.SettingsDBUpgrader;
 using PrineRo.DB.SQLite;
 using PrineRo.DB.SQLite.Dapper;
 using PrineRo.Entities;
+using PrineRo.Entities.Dashboards;
 using Unity;
 using Unity.Resolution;
 using Xunit;
@@ -31,6 +32,17 @@ namespace PrineRo.Tests
         private sealed class SettingsContext : PrineRo.DB.SQLite.SQLiteContext, ISettingsDBContext
         {
             public SettingsContext() : base("settings.sqlite", Tables)
+            {
+            }
+        }
+
+        private sealed class MainContext : PrineRo.DB.SQLite.SQLiteContext, IMainDBContext
+        {
+            public MainContext() : base("main.sqlite",
+                "CREATE TABLE DBUpdate (Id uniqueidentifier, DBVersion integer, Date text, Comment text);" +
+                "CREATE TABLE DashboardHierarchyItem (Id uniqueidentifier, ParentId uniqueidentifier, MetadataId uniqueidentifier, IsReferenced boolean, DateCreation text, DateModify text);" +
+                "CREATE TABLE DashboardHierarchyItemMetadata (Id uniqueidentifier, Title text, Description text, Type integer);" +
+                "CREATE TABLE DashboardHierarchyItemSortOrder (Id uniqueidentifier, PreviousSiblingId uniqueidentifier);")
             {
             }
         }
@@ -166,6 +178,38 @@ namespace PrineRo.Tests
             foreach (var registration in managers)
             {
                 Assert.NotNull(container.Resolve(registration.RegisteredType, new ParameterOverride("session", new AnySession())));
+            }
+        }
+
+        [Fact]
+        public void InsertAndMoveNextLinksTheNewItemBetweenItsSiblings()
+        {
+            var context = new MainContext();
+            context.CreateDataBase(folder, "");
+            context.ConfigureConnection(folder, "");
+            var container = new UnityContainer();
+            DBContainer.Initialize(container);
+            container.RegisterInstance<IMainDBContext>(context);
+            var parentId = Guid.NewGuid();
+            var items = Enumerable.Range(0, 3).Select(_ => new DashboardHierarchyItem { Id = Guid.NewGuid(), ParentId = parentId, MetadataId = Guid.NewGuid() }).ToList();
+
+            using (var session = DBContainer.Get<IMainDBSession>())
+            {
+                var hierarchy = DBContainer.GetManager<IHierarchyEntityManager<DashboardHierarchyItem>>(session);
+                var metadata = DBContainer.GetManager<IBaseEntityManager<DashboardHierarchyItemMetadata>>(session);
+                var sortOrders = DBContainer.GetManager<ISortEntityManager<DashboardHierarchyItemSortOrder>>(session);
+                items.ForEach(e => { hierarchy.Insert(e); metadata.Insert(new DashboardHierarchyItemMetadata { Id = e.MetadataId }); });
+                sortOrders.Insert(new DashboardHierarchyItemSortOrder { Id = items[0].Id });
+                sortOrders.Insert(new DashboardHierarchyItemSortOrder { Id = items[1].Id, PreviousSiblingId = items[0].Id });
+
+                var moved = sortOrders.InsertAndMoveNext(new DashboardHierarchyItemSortOrder { Id = items[2].Id, PreviousSiblingId = items[0].Id }, items[2], hierarchy.GetByParentId);
+                session.Commit();
+
+                Assert.Equal(items[1].Id, moved.Id);
+                var chain = hierarchy.GetByParentId(parentId).ToDictionary(e => e.Id, e => e.PreviousSiblingId);
+                Assert.Equal(items[2].Id, chain[items[1].Id]);
+                Assert.Equal(items[0].Id, chain[items[2].Id]);
+                Assert.Null(sortOrders.InsertAndMoveNext(new DashboardHierarchyItemSortOrder { Id = Guid.NewGuid(), PreviousSiblingId = items[1].Id }, items[2], hierarchy.GetByParentId));
             }
         }
     }

@@ -49,7 +49,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
         {
             Instance = new PreferencesMigrateManager();
             PreferencesPath = IOHelper.PathCombine(FileHelper.GetDirectoryPathFromFilePath(
-                Assembly.GetEntryAssembly().Location), "controller.config");
+                (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).Location), "controller.config");
         }
     }
 }

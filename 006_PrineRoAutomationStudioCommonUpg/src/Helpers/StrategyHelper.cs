@@ -31,5 +31,28 @@ namespace PrineRo.AutomationStudio.Common.Helpers
             selected = selectedIndex >= 0 ? holders[selectedIndex] : holders.FirstOrDefault();
             return holders;
         }
+
+        /// <summary>
+        /// Gives the holders of a copied element their new ids through getNewId, points them at
+        /// the element, and keeps the selection on the same holder.
+        /// </summary>
+        public static void UpdateHoldersIds<THolder>(IStrategyOwnerAssetExtended<THolder> owner, Func<Guid, Guid> getNewId)
+            where THolder : IStrategyHolder
+        {
+            if (owner.SelectedStrategyId != Guid.Empty)
+            {
+                owner.SelectedStrategyId = getNewId(owner.SelectedStrategyId);
+            }
+            if (owner.StrategyHolders == null)
+            {
+                return;
+            }
+            foreach (var holder in owner.StrategyHolders)
+            {
+                holder.Id = getNewId(holder.Id);
+                holder.ElementId = owner.Id;
+            }
+            owner.SelectedStrategyHolder = owner.StrategyHolders.FirstOrDefault(e => e.Id == owner.SelectedStrategyId);
+        }
     }
 }

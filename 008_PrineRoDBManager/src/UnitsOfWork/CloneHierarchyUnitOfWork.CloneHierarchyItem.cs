@@ -1,3 +1,4 @@
+using PrineRo.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -52,7 +52,7 @@ namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy
         {
             // Only entries typed Dashboard own widgets, so folder metadata ids are left out of the
             // widget lookup.
-            var dashboardIds = metadatas.Where(e => e.Type == Entities.Enums.EnumDashboardHierarchyItemType.Dashboard).Select(e => e.Id).ToList();
+            var dashboardIds = metadatas.Where(e => e.Type == Entities.Enums.EnumAssetHierarchyType.Dashboard).Select(e => e.Id).ToList();
             // Runs after base.CollectItems, which must have filled metadatas first, or no widgets
             // are found.
             widgets.AddRange(WidgetUnitOfWork.GetWidgetsByDashboardId(session, dashboardIds));

@@ -175,7 +175,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
 
         private static List<Guid> GetSubFlowIds(FlowchartFullRevision flowchartFull)
         {
-            // Only RunSubFlow blocks with a TemplateId count; a flowchart with null BuildingBlocks
+            // Only sub-flow blocks with a TemplateId count; a flowchart with null BuildingBlocks
             // yields an empty list rather than failing.
             return flowchartFull.BuildingBlocks
                 ?.Where(e => e.TemplateId.HasValue && e.Type == BuildingBlockEnum.SubFlow)

@@ -40,5 +40,12 @@ namespace PrineRo.AutomationStudio.Common.Communication.Messages.RestoreFlow
         public List<InteractiveImageInfo> InteractiveImageInfos { get; set; }
 
         public List<ImageCollectionInfo> ImageCollectionInfos { get; set; }
+
+        /// <summary>
+        /// Per flowchart id, the restored assets that flowchart uses.
+        /// </summary>
+        public Dictionary<Guid, List<Asset>> AffectedFlowChartsInfo { get; set; }
+
+        public int Version { get; set; }
     }
 }

@@ -110,7 +110,7 @@ namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy.Abstractions
 
         void ExtractSortOrder()
         {
-            sortOrders = hierarchyItems.Select(e => new TSortOrder() { AssetId = e.Id, ParentId = e.ParentId ?? Guid.Empty, SortOrder = e.SortOrder }).ToList();
+            sortOrders = hierarchyItems.Select(e => new TSortOrder() { Id = e.Id, PreviousSiblingId = e.PreviousSiblingId }).ToList();
         }
 
         protected abstract void Remap();

@@ -31,7 +31,7 @@ namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy.FlowRevision
 
             // A Flow root is added back after the difference, so it is always restored even when
             // its metadata still exists.
-            notExists = ids.Except(exists).ToList();
+            var notExists = ids.Except(exists).ToList();
             if (hierarchyItem.Type == EnumAssetHierarchyType.Flow)
             {
                 notExists.Add(hierarchyItem.MetadataId);

@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Akka.Actor;
+using Akka.TestKit.Xunit2;
+using Calvanix.Migration;
+using Calvanix.Migration.PrineRo2Calvanix;
+using Calvanix.Models.Abstractions.Preferences;
+using Dapper;
+using PrineRo.AutomationController.Repositories;
+using PrineRo.DB.Manager;
+using PrineRo.DB.Manager.UnitsOfWork;
+using PrineRo.Models.Constants;
+using Unity;
+using Xunit;
+
+namespace PrineRo.Tests
+{
+    /// <summary>
+    /// Creates the databases in a copy of the hand-made old data and migrates it once through
+    /// MigrationActor, as the controller start does.
+    /// </summary>
+    public sealed class MigrationRun : TestKit
+    {
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "migration-" + Guid.NewGuid().ToString("N"));
+        public readonly List<ControllerState> States = new List<ControllerState>();
+        public string Assets => Path.Combine(Root, "Assets");
+
+        private sealed class Starter : ReceiveActor
+        {
+            private readonly IActorRef migration;
+
+            public Starter(IActorRef migration, IActorRef probe)
+            {
+                this.migration = migration;
+                ReceiveAny(message => probe.Tell(message));
+            }
+
+            protected override void PreStart() => MigrationActor.Run(migration);
+        }
+
+        public MigrationRun()
+        {
+            Copy(DataFolder(), Root);
+            PreferencesMigrateManager.PreferencesPath = Path.Combine(Root, "controller.config");
+            var preferences = PreferencesMigrateManager.Instance.Preferences;
+            preferences.AssetsFolder = Assets;
+
+            var container = new UnityContainer();
+            container.RegisterInstance<IControllerPreferencesData>(preferences);
+            DBContainer.Initialize(container);
+            InitializeUnitOfWork.InitializeCommandRegistry();
+            InitializeUnitOfWork.Initialize("");
+            InitializeUnitOfWork.UpdateDbVersion("");
+
+            Sys.ActorOf(Props.Create(() => new Starter(Sys.ActorOf(Props.Create<MigrationActor>()), TestActor)));
+            object message;
+            while (!((message = ReceiveOne(TimeSpan.FromMinutes(2))) is MigrationActor.FinishMigrationMessage))
+                States.Add(((MigrationActor.ProgressMigrationMessage)message).State);
+        }
+
+        private static string DataFolder([CallerFilePath] string source = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(source), "Data", "PrineRo");
+        }
+
+        private static void Copy(string source, string target)
+        {
+            Directory.CreateDirectory(target);
+            foreach (var file in Directory.GetFiles(source))
+                File.Copy(file, Path.Combine(target, Path.GetFileName(file)));
+            foreach (var folder in Directory.GetDirectories(source))
+                Copy(folder, Path.Combine(target, Path.GetFileName(folder)));
+        }
+
+        public List<T> Query<T>(string database, string sql)
+        {
+            using (var connection = new SQLiteConnection($"Data Source={Path.Combine(Assets, database)}; BinaryGUID=False;"))
+                return connection.Query<T>(sql).ToList();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(Root, true);
+        }
+    }
+
+    [Collection("DBContainer")]
+    public class MigrationTests : IClassFixture<MigrationRun>
+    {
+        private const string Main = "CALVANIX.DB.sqlite";
+        private readonly MigrationRun run;
+
+        public MigrationTests(MigrationRun run)
+        {
+            this.run = run;
+        }
+
+        private HashSet<string> Titles()
+        {
+            return new HashSet<string>(run.Query<string>(Main, "SELECT m.Title FROM FlowTreeHierarchyItem h JOIN HierarchyItemMetadata m ON m.Id = h.MetadataId"));
+        }
+
+        [Fact]
+        public void ReportsEachMigrationStateInOrderAndFinishes()
+        {
+            Assert.Equal(new[]
+            {
+                ControllerState.MigrateSettings, ControllerState.MigrateFlows, ControllerState.MigrateEnvironments,
+                ControllerState.MigrateScheduler, ControllerState.MigrateDashboards, ControllerState.MigrateReports,
+                ControllerState.MigrateVariables
+            }.Select(b => b.ToString()), run.States.Select(b => b.ToString()));
+        }
+
+        [Fact]
+        public void WithoutAssetsFolderNothingIsMigrated()
+        {
+            var preferences = PreferencesMigrateManager.Instance.Preferences;
+            var assets = preferences.AssetsFolder;
+            var states = new List<ControllerState>();
+            try
+            {
+                preferences.AssetsFolder = Path.Combine(run.Root, "Missing");
+                PrineRo2CalvanixDataMigrate.ImportAll(states.Add);
+            }
+            finally
+            {
+                preferences.AssetsFolder = assets;
+            }
+            Assert.Empty(states);
+        }
+
+        [Fact]
+        public void MigratesSettingsFromControllerConfig()
+        {
+            var smtp = run.Query<(string Server, long Port, string Username)>("CALVANIX.DB.Settings.sqlite", "SELECT Server, Port, Username FROM SmtpSettings").Single();
+            Assert.Equal(("smtp.example.com", 587L, "mailer"), smtp);
+            Assert.Equal(200L, run.Query<long>("CALVANIX.DB.Settings.sqlite", "SELECT RetentionPolicyNumber FROM RetentionSettings").Single());
+            Assert.Equal("proxy.example.com:8080", run.Query<string>("CALVANIX.DB.Settings.sqlite", "SELECT HttpProxy FROM WebCaseProxySettings").Single());
+        }
+
+        [Fact]
+        public void MigratesProjectsFoldersFlowsAndSubFlowsWithRevisions()
+        {
+            Assert.Superset(new HashSet<string> { "Team", "Billing", "Demo", "Smoke", "Login", "Old smoke", "Login Sub-flow", "Greeting group" }, Titles());
+            Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM FlowInfo").Single());
+            Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM SubFlowInfo").Single());
+            Assert.Equal(4, run.Query<long>(Main, "SELECT COUNT(*) FROM Flowchart").Single());
+            Assert.Equal(1, run.Query<long>(Main, "SELECT COUNT(*) FROM ConnectedPropertyInfo").Single());
+            Assert.Contains("admin", run.Query<string>(Main, "SELECT Value FROM LTextEntity"));
+            Assert.Contains("\"Version\": \"2.29\"", File.ReadAllText(Path.Combine(run.Assets, "Projects", "Demo", "Cases", "Smoke", "Old smoke.json")));
+            Assert.Equal(2, run.Query<long>("CALVANIX.DB.RevisionHistory.sqlite", "SELECT COUNT(*) FROM FlowInfoRevision").Single());
+            Assert.Contains("Migrated", run.Query<string>("CALVANIX.DB.Audit.sqlite", "SELECT Details FROM AuditLogItem"));
+        }
+
+        [Fact]
+        public void MigratesElementsImagesCollectionsAndDataFiles()
+        {
+            Assert.Superset(new HashSet<string> { "Login button", "OK button", "Logo", "Icons", "Star", "users.csv" }, Titles());
+            Assert.Equal(1, run.Query<long>(Main, "SELECT COUNT(*) FROM ImageCollectionInfo").Single());
+            Assert.Equal("name,password\nadmin,admin\nguest,guest\n",
+                System.Text.Encoding.UTF8.GetString(run.Query<byte[]>("CALVANIX.DB.Media.sqlite", "SELECT Raw FROM DataFileSource").Single()));
+            var logo = run.Query<Guid>(Main, "SELECT i.RawId FROM InteractiveImageInfo i JOIN HierarchyItemMetadata m ON m.Id = i.Id WHERE m.Title = 'Logo'").Single();
+            using (var preview = new System.Drawing.Bitmap(new MemoryStream(run.Query<byte[]>("CALVANIX.DB.Media.sqlite", $"SELECT Raw FROM PreviewImageSource WHERE Id = '{logo}'").Single())))
+                Assert.Equal(new System.Drawing.Size(126, 126), preview.Size);
+        }
+
+        [Fact]
+        public void MigratesSharedEnvironmentsAndSkipsLocalOnes()
+        {
+            Assert.Equal(new[] { "Agent 01", "Grid" }, run.Query<string>(Main, "SELECT m.Title FROM EnvironmentInfo e JOIN EnvironmentHierarchyItemMetadata m ON m.Id = e.Id ORDER BY m.Title"));
+            Assert.Equal("agent01.example.com", run.Query<string>(Main, "SELECT HostName FROM EnvironmentAgent").Single());
+        }
+
+        [Fact]
+        public void MigratesSchedulesWithTheirFlowsEnvironmentsAndVariables()
+        {
+            Assert.Equal("Nightly", run.Query<string>(Main, "SELECT m.Title FROM ScheduleInfo s JOIN ScheduleHierarchyItemMetadata m ON m.Id = s.Id").Single());
+            Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM ScheduleFlow").Single());
+            Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM ScheduleEnvironment").Single());
+            Assert.Equal(new[] { "retries", "user" }, run.Query<string>(Main, "SELECT Name FROM ScheduleVariable ORDER BY Name"));
+        }
+
+        [Fact]
+        public void MigratesDashboardsWithWidgets()
+        {
+            Assert.Equal("Main", run.Query<string>(Main, "SELECT m.Title FROM DashboardHierarchyItem d JOIN DashboardHierarchyItemMetadata m ON m.Id = d.MetadataId WHERE d.ParentId IS NOT NULL").Single());
+            var grid = run.Query<(long AggregationType, long NumberOfCases)>(Main, "SELECT AggregationType, NumberOfCases FROM Widget WHERE Title = 'Latest tests'").Single();
+            Assert.Equal((2L, 3L), grid);
+            Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM WidgetFlowHierarchyFilter").Single());
+        }
+
+        [Fact]
+        public void MigratesReportsWithFilters()
+        {
+            Assert.Equal("1", run.Query<string>(Main, "SELECT GroupBy FROM ReportInfo").Single());
+            Assert.Equal(12L, run.Query<long>(Main, "SELECT ResultStatus FROM ReportCommonFilter").Single());
+            Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM ReportFlowFilter").Single());
+        }
+
+        [Fact]
+        public void MigratesVariablesOfEachType()
+        {
+            Assert.Equal(new[] { "count", "enabled", "start", "timeout", "user" }, run.Query<string>(Main, "SELECT Name FROM PermanentVariable ORDER BY Name"));
+            Assert.Equal(5d, run.Query<double>(Main, "SELECT Value FROM LNumberEntity").Single());
+        }
+    }
+}
