@@ -8,19 +8,16 @@ using Akka.Actor;
 using Akka.TestKit.Xunit2;
 using Calvanix.Migration;
 using Calvanix.Migration.PrineRo2Calvanix;
-using Calvanix.Models.Abstractions.Preferences;
 using Dapper;
+using PrineRo.AutomationController;
 using PrineRo.AutomationController.Repositories;
-using PrineRo.DB.Manager;
-using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Models.Constants;
-using Unity;
 using Xunit;
 
 namespace PrineRo.Tests
 {
     /// <summary>
-    /// Creates the databases in a copy of the hand-made old data and migrates it once through
+    /// Starts the controller on a copy of the hand-made old data and migrates it once through
     /// MigrationActor, as the controller start does.
     /// </summary>
     public sealed class MigrationRun : TestKit
@@ -49,12 +46,7 @@ namespace PrineRo.Tests
             var preferences = PreferencesMigrateManager.Instance.Preferences;
             preferences.AssetsFolder = Assets;
 
-            var container = new UnityContainer();
-            container.RegisterInstance<IControllerPreferencesData>(preferences);
-            DBContainer.Initialize(container);
-            InitializeUnitOfWork.InitializeCommandRegistry();
-            InitializeUnitOfWork.Initialize("");
-            InitializeUnitOfWork.UpdateDbVersion("");
+            Program.Start(preferences);
 
             Sys.ActorOf(Props.Create(() => new Starter(Sys.ActorOf(Props.Create<MigrationActor>()), TestActor)));
             object message;
@@ -88,6 +80,15 @@ namespace PrineRo.Tests
             SQLiteConnection.ClearAllPools();
             Directory.Delete(Root, true);
         }
+    }
+
+    /// <summary>
+    /// The DB layer's static state (DBContainer, CommandRegistry) is shared, so these tests run
+    /// alone, after the parallel ones.
+    /// </summary>
+    [CollectionDefinition("DBContainer", DisableParallelization = true)]
+    public class DBContainerCollection
+    {
     }
 
     [Collection("DBContainer")]
@@ -180,9 +181,11 @@ namespace PrineRo.Tests
         [Fact]
         public void MigratesSchedulesWithTheirFlowsEnvironmentsAndVariables()
         {
-            Assert.Equal("Nightly", run.Query<string>(Main, "SELECT m.Title FROM ScheduleInfo s JOIN ScheduleHierarchyItemMetadata m ON m.Id = s.Id").Single());
-            Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM ScheduleFlow").Single());
-            Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM ScheduleEnvironment").Single());
+            var schedules = run.Query<(string Title, long Flows)>(Main, "SELECT m.Title, (SELECT COUNT(*) FROM ScheduleFlow f WHERE f.AssetId = s.Id) FROM ScheduleInfo s "
+                + "JOIN ScheduleHierarchyItemMetadata m ON m.Id = s.Id ORDER BY m.Title");
+            // A schedule without cases runs its whole project.
+            Assert.Equal(new[] { ("Nightly", 2L), ("Weekly", 1L) }, schedules);
+            Assert.Equal(3, run.Query<long>(Main, "SELECT COUNT(*) FROM ScheduleEnvironment").Single());
             Assert.Equal(new[] { "retries", "user" }, run.Query<string>(Main, "SELECT Name FROM ScheduleVariable ORDER BY Name"));
         }
 

@@ -9,8 +9,8 @@ using Unity;
 namespace PrineRo.AutomationController
 {
     /// <summary>
-    /// The controller's start: reads controller.config beside the exe, then creates or upgrades the
-    /// databases in its assets folder.
+    /// The controller's start: reads controller.config beside the exe, creates or upgrades the
+    /// databases in its assets folder, then migrates the old data found there.
     /// </summary>
     public static class Program
     {
@@ -23,6 +23,7 @@ namespace PrineRo.AutomationController
         {
             var config = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "controller.config");
             Start(JsonConvert.DeserializeObject<PreferencesData>(File.ReadAllText(config)));
+            Repositories.MigrationProgressActor.Run();
         }
 
         public static void Start(IControllerPreferencesData preferences)
