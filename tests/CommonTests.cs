@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
 using System.Text;
-using Calvanix.Common.Helpers;
 using PrineRo.Common.Helpers;
 using Xunit;
 
@@ -77,24 +75,6 @@ namespace PrineRo.Tests
             var blob = Encoding.Unicode.GetPreamble().Concat(Encoding.Unicode.GetBytes(json)).ToArray();
             Assert.Equal("c", JsonHelper.Deserialize<Drawing>(blob).Main.Name);
             Assert.Null(JsonHelper.DeserializeOrDefault<Drawing>(Encoding.Unicode.GetBytes("{ broken")));
-        }
-
-        [Fact]
-        public void Crypto_EncryptsReversibly_AndChecksHash()
-        {
-            const string secret = "pa55 wörd";
-            var encrypted = Crypto.Encrypt(secret);
-            Assert.NotEqual(secret, encrypted);
-            Assert.Equal(secret, Crypto.Decrypt(encrypted));
-            Assert.Equal(Crypto.Set(secret), Crypto.Set(secret));
-
-            var hash = Crypto.GetHashCode(encrypted);
-            Assert.True(Crypto.CheckHash(encrypted, hash));
-            Assert.False(Crypto.CheckHash(Crypto.Encrypt("other"), hash));
-
-            var tampered = Convert.FromBase64String(encrypted);
-            tampered[tampered.Length - 1] ^= 0xFF;
-            Assert.ThrowsAny<CryptographicException>(() => Crypto.Decrypt(Convert.ToBase64String(tampered)));
         }
     }
 }

@@ -50,8 +50,6 @@ namespace PrineRo.Tests
         private sealed class AnySession : IMainDBSession, IMediaDBSession, ISettingsDBSession, IAutomationRunDBSession,
             IKeyframeDBSession, IUsersDBSession, IRevisionHistoryDBSession, IAuditDBSession
         {
-            public Guid Id => Guid.Empty;
-            public IDBContext Context => null;
             public IQueryAdapter Query => null;
             public IDbConnection Connection => null;
             public IDbTransaction Transaction => null;

@@ -10,10 +10,14 @@ using PrineRo.Entities.Audit.Helpers;
 using PrineRo.Entities.EditorMessages;
 using PrineRo.Entities.Enums;
 using PrineRo.Entities.Helpers;
+using PrineRo.Entities.Licensing;
+using PrineRo.Entities.Reports;
+using PrineRo.Entities.Users.Roles;
 using Xunit;
 
 namespace PrineRo.Tests
 {
+    [Collection("DBContainer")]
     public class EntitiesTests
     {
         private static FlowTreeHierarchyItem Item(Guid parentId, Guid? previousSiblingId)
@@ -21,15 +25,34 @@ namespace PrineRo.Tests
             return new FlowTreeHierarchyItem { Id = Guid.NewGuid(), ParentId = parentId, PreviousSiblingId = previousSiblingId };
         }
 
+        private static ReportFullInfo Report(Guid environment, Guid flow, Guid? previousSiblingId)
+        {
+            return new ReportFullInfo
+            {
+                Title = "Nightly",
+                GroupBy = "1,8",
+                PreviousSiblingId = previousSiblingId,
+                CommonFilter = new ReportCommonFilter { IsRuntime = true, RuntimeGreaterThan = TimeSpan.FromMinutes(5) },
+                EnvironmentFilter = new List<Guid> { environment },
+                FlowFilter = new List<Guid> { flow }
+            };
+        }
+
         [Fact]
-        public void ElementInsertsFitTheVersion19Tables()
+        public void InsertColumnsMatchTheUpgradersTables()
         {
             var tables = new Dictionary<string, string>
             {
                 ["DesktopElementInfo"] = "Id IsDeleted DateCreation DateModify SelectedStrategyId ClickPointX ClickPointY InspectedHight InspectedWidth HasImage RawId DefaultMethod",
                 ["WebElementInfo"] = "Id IsDeleted DateCreation DateModify SelectedStrategyId Uri HasImage RawId",
                 ["DesktopStrategyHolder"] = "Id StrategySource ElementId ListIndex",
-                ["WebStrategyHolder"] = "Id StrategySource ElementId ListIndex"
+                ["WebStrategyHolder"] = "Id StrategySource ElementId ListIndex",
+                ["EnvironmentGridlastic"] = "Id IsDeleted UserName AccessKey HostName Port OSType OS OSVersion UserProfile Browser BrowserVersion DisplayWidth DisplayHeight MobileDevice MobileDeviceOrientation PixelRatio UserAgent",
+                ["EnvironmentInfo"] = "Id IsDeleted IsDisabled",
+                ["User"] = "Id Pass PassHash SessionId Role Title Description DateCreation DateModify IsDeleted IsDefault",
+                ["ActiveDirectoryUserRole"] = "Id Role DateCreation DateModify IsDeleted",
+                ["ReportInfo"] = "Id IsDeleted GroupBy Hash",
+                ["EnvironmentUsageInfo"] = "Id EnvironmentId ScheduleId UserId UsageType DateUsage"
             };
             CommandRegistry.Instance.Initialize();
 
@@ -103,6 +126,23 @@ namespace PrineRo.Tests
             Assert.Empty(ReportGroupEnumExtensions.GetMembers(null));
             Assert.Equal(ReportGroupEnum.TestSet, Assert.Single(ReportGroupEnumExtensions.GetMembers(ReportGroupEnum.TestSet)));
             Assert.Equal("1,1", PrineRo.Entities.Extentions.ReportGroupEnumExtentions.ConvertToStringFromEnumList(new[] { ReportGroupEnum.TestSet, ReportGroupEnum.TestSet }));
+        }
+
+        [Fact]
+        public void ReportHashFollowsSettingsAndPosition()
+        {
+            Guid environment = Guid.NewGuid(), flow = Guid.NewGuid(), sibling = Guid.NewGuid();
+
+            Assert.Equal(Report(environment, flow, sibling).GetHashCode(), Report(environment, flow, sibling).GetHashCode());
+            Assert.NotEqual(Report(environment, flow, sibling).GetHashCode(), Report(environment, flow, null).GetHashCode());
+            Assert.NotEqual(Report(environment, flow, sibling).GetHashCode(), Report(flow, environment, sibling).GetHashCode());
+        }
+
+        [Fact]
+        public void HighestRoleWins()
+        {
+            Assert.Equal(UserRole.Administrator, new[] { UserRole.Viewer, UserRole.Administrator, UserRole.PlayerUser }.GetMaxPriorityRole());
+            Assert.Equal(UserRole.Viewer, new[] { UserRole.PlayerUser, UserRole.Viewer }.GetMaxPriorityRole());
         }
     }
 }

@@ -102,13 +102,8 @@ namespace PrineRo.Tests
             this.run = run;
         }
 
-        private HashSet<string> Titles()
-        {
-            return new HashSet<string>(run.Query<string>(Main, "SELECT m.Title FROM FlowTreeHierarchyItem h JOIN HierarchyItemMetadata m ON m.Id = h.MetadataId"));
-        }
-
         [Fact]
-        public void ReportsEachMigrationStateInOrderAndFinishes()
+        public void ReportsEachMigrationStateInOrderAndNothingWithoutAssetsFolder()
         {
             Assert.Equal(new[]
             {
@@ -116,23 +111,10 @@ namespace PrineRo.Tests
                 ControllerState.MigrateScheduler, ControllerState.MigrateDashboards, ControllerState.MigrateReports,
                 ControllerState.MigrateVariables
             }.Select(b => b.ToString()), run.States.Select(b => b.ToString()));
-        }
 
-        [Fact]
-        public void WithoutAssetsFolderNothingIsMigrated()
-        {
-            var preferences = PreferencesMigrateManager.Instance.Preferences;
-            var assets = preferences.AssetsFolder;
             var states = new List<ControllerState>();
-            try
-            {
-                preferences.AssetsFolder = Path.Combine(run.Root, "Missing");
-                PrineRo2CalvanixDataMigrate.ImportAll(states.Add);
-            }
-            finally
-            {
-                preferences.AssetsFolder = assets;
-            }
+            PreferencesMigrateManager.Instance.Preferences.AssetsFolder = Path.Combine(run.Root, "Missing");
+            PrineRo2CalvanixDataMigrate.ImportAll(states.Add);
             Assert.Empty(states);
         }
 
@@ -146,9 +128,11 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void MigratesProjectsFoldersFlowsAndSubFlowsWithRevisions()
+        public void MigratesProjectsWithFlowsSubFlowsElementsImagesDataFilesAndRevisions()
         {
-            Assert.Superset(new HashSet<string> { "Team", "Billing", "Demo", "Smoke", "Login", "Old smoke", "Login Sub-flow", "Greeting group" }, Titles());
+            Assert.Superset(new HashSet<string> { "Team", "Billing", "Demo", "Smoke", "Login", "Old smoke", "Login Sub-flow", "Greeting group",
+                "Login button", "OK button", "Logo", "Icons", "Star", "users.csv" },
+                new HashSet<string>(run.Query<string>(Main, "SELECT m.Title FROM FlowTreeHierarchyItem h JOIN HierarchyItemMetadata m ON m.Id = h.MetadataId")));
             Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM FlowInfo").Single());
             Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM SubFlowInfo").Single());
             Assert.Equal(4, run.Query<long>(Main, "SELECT COUNT(*) FROM Flowchart").Single());
@@ -157,12 +141,6 @@ namespace PrineRo.Tests
             Assert.Contains("\"Version\": \"2.29\"", File.ReadAllText(Path.Combine(run.Assets, "Projects", "Demo", "Cases", "Smoke", "Old smoke.json")));
             Assert.Equal(2, run.Query<long>("CALVANIX.DB.RevisionHistory.sqlite", "SELECT COUNT(*) FROM FlowInfoRevision").Single());
             Assert.Contains("Migrated", run.Query<string>("CALVANIX.DB.Audit.sqlite", "SELECT Details FROM AuditLogItem"));
-        }
-
-        [Fact]
-        public void MigratesElementsImagesCollectionsAndDataFiles()
-        {
-            Assert.Superset(new HashSet<string> { "Login button", "OK button", "Logo", "Icons", "Star", "users.csv" }, Titles());
             Assert.Equal(1, run.Query<long>(Main, "SELECT COUNT(*) FROM ImageCollectionInfo").Single());
             Assert.Equal("name,password\nadmin,admin\nguest,guest\n",
                 System.Text.Encoding.UTF8.GetString(run.Query<byte[]>("CALVANIX.DB.Media.sqlite", "SELECT Raw FROM DataFileSource").Single()));

@@ -41,16 +41,5 @@ namespace PrineRo.Tests
             Assert.Equal(5d, (double)written["count"]["Value"]);
             Assert.True((bool)written["map"]["Value"]["a"]["Value"]);
         }
-
-        [Fact]
-        public void CreateWrapsPlainValuesAndSignalsEqualByTypeAndValue()
-        {
-            Assert.True(new LText("x").Equals(LSignal.Create("x")));
-            Assert.Equal(3d, Assert.IsType<LNumber>(LSignal.Create(3)).Value);
-            Assert.True(LSignal.Empty.Equals(LSignal.Create()));
-            Assert.False(LSignal.Empty.Equals(new LText(null)));
-            Assert.False(new LText("5").Equals(new LNumber(5)));
-            Assert.Equal("5", new LNumber(5).AsLText.Value);
-        }
     }
 }

@@ -16,9 +16,11 @@ namespace PrineRo.Entities
         EnumAssetHierarchyType Type { get; set; }
     }
 
-    public interface IBaseAssetHierarchy : IAssetEntity, ISortOrderItem
+    public interface IBaseAssetHierarchy : IAssetEntity
     {
         Guid? ParentId { get; set; }
+
+        Guid? PreviousSiblingId { get; set; }
     }
 
     public interface IAssetHierarchy : IBaseAssetHierarchy, IAssetTypedEntity

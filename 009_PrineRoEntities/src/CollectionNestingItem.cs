@@ -5,7 +5,7 @@ namespace PrineRo.Entities
     /// <summary>
     /// Links an asset (by its metadata id) into a collection; PreviousSiblingId orders the items and is not stored with the row.
     /// </summary>
-    public class CollectionNestingItem : SoftDeletableAsset, ISortOrderItem
+    public class CollectionNestingItem : SoftDeletableAsset
     {
         public Guid CollectionId { get; set; }
 

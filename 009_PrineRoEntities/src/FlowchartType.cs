@@ -4,7 +4,6 @@ namespace PrineRo.Entities
     {
         Flow = 0,
         Task = Flow,
-        Subflow = 1,
-        BusinessComponent = 2
+        Subflow = 1
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PrineRo.Common.Extensions;
 using PrineRo.Common.Global.Logging;
-using PrineRo.Common.Global.Times;
+using Calvanix.Common.Global.Times;
 using Calvanix.Common.Global;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.UnitsOfWork.Licensing;

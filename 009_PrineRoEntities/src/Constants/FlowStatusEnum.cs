@@ -6,7 +6,6 @@ namespace PrineRo.Entities.Constants
     public enum FlowStatusEnum
     {
         NoStatus = 0,
-        Initializing = 1,
         Connecting = 2,
         Connected = 3,
         Running = 4,

@@ -13,7 +13,7 @@ namespace PrineRo.Entities.Helpers
         /// <summary>
         /// Orders the list in place along the chain from the first item; chains hanging from a missing sibling, then items no chain reaches, follow in their list order.
         /// </summary>
-        public static void Sort<T>(List<T> items) where T : ISortOrderItem
+        public static void Sort<T>(List<T> items) where T : IBaseAssetHierarchy
         {
             var ids = new HashSet<Guid>(items.Select(e => e.Id));
             var next = items.Where(e => e.PreviousSiblingId.HasValue && ids.Contains(e.PreviousSiblingId.Value))

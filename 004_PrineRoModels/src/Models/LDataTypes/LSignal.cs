@@ -1,10 +1,7 @@
-using PrineRo.Common.BusinessEntites;
 using PrineRo.Models.Converters;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Windows;
 
 namespace PrineRo.Models.Models.LDataTypes
 {
@@ -32,49 +29,11 @@ namespace PrineRo.Models.Models.LDataTypes
         }
 
         /// <summary>
-        /// Wraps a plain value in the signal of its type: text, number, boolean, date and time,
-        /// time span, position, area, list or dictionary. A signal is returned as it is; null and
-        /// any other value give a plain LSignal.
+        /// Wraps a text in an LText; any other value, null included, in a plain LSignal.
         /// </summary>
         public static LSignal Create(object value = null)
         {
-            switch (value)
-            {
-                case LSignal signal:
-                    return signal;
-                case string text:
-                    return new LText(text);
-                case bool boolean:
-                    return new LBoolean(boolean);
-                case DateTimeOffset dateTime:
-                    return new LDateTime(dateTime);
-                case DateTime dateTime:
-                    return new LDateTime(dateTime);
-                case TimeSpan time:
-                    return new LTime(time);
-                case Point point:
-                    return new LPosition(point);
-                case CustomRectangle area:
-                    return new LArea(area);
-                case List<LSignal> list:
-                    return new LList(list);
-                case Dictionary<string, LSignal> dictionary:
-                    return new LDictionary(dictionary);
-                case sbyte _:
-                case byte _:
-                case short _:
-                case ushort _:
-                case int _:
-                case uint _:
-                case long _:
-                case ulong _:
-                case float _:
-                case double _:
-                case decimal _:
-                    return new LNumber(System.Convert.ToDouble(value));
-                default:
-                    return new LSignal(value);
-            }
+            return value is string text ? new LText(text) : new LSignal(value);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using PrineRo.DB.SQLite;
 using PrineRo.Entities;
 using System;
 using System.Collections.Generic;
@@ -39,17 +38,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
 
         private void SaveOrder<TOrder>(TOrder order, List<(Guid, Guid?)> result) where TOrder : SortOrder, new()
         {
-            var stored = Session.Query.Get<TOrder>(Session.Connection, $"SELECT * FROM {typeof(TOrder).Name} " +
-                $"WHERE {idPropertyName}={order.Id.ToRowValue()};")?.FirstOrDefault();
-            if (stored == null)
-            {
-                Session.Query.Insert(Session.Connection, Session.Transaction, order);
-            }
-            else
-            {
-                stored.PreviousSiblingId = order.PreviousSiblingId;
-                Session.Query.Update(Session.Connection, Session.Transaction, stored);
-            }
+            Session.Query.InsertOrReplace(Session.Connection, Session.Transaction, order);
             result.Add((order.Id, order.PreviousSiblingId));
         }
     }

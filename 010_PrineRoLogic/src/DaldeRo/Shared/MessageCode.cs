@@ -7,10 +7,6 @@ namespace PrineRo.Logic.DaldeRo.Shared
         OcrAbbyyNotLicensed,
         OcrFindResult,
         OcrGetNumberResult,
-        OcrGetTextResult,
-        MarkDevice,
-        SetResolution,
-        Error,
-        ScreensConfiguration
+        OcrGetTextResult
     }
 }

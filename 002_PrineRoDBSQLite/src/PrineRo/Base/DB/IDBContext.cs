@@ -16,7 +16,6 @@ namespace PrineRo.Base.DB
 
     public interface ISQLiteDBContext : IDBContext
     {
-        int CacheSize { get; }
     }
 
     public interface IMainDBContext : IDBContext

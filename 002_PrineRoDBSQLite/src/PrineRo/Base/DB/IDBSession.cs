@@ -5,10 +5,6 @@ namespace PrineRo.Base.DB
 {
     public interface IDBSession : IDisposable
     {
-        Guid Id { get; }
-
-        IDBContext Context { get; }
-
         IQueryAdapter Query { get; }
 
         IDbConnection Connection { get; }

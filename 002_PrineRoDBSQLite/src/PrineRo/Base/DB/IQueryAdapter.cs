@@ -9,8 +9,6 @@ namespace PrineRo.Base.DB
     {
         T GetFirstOrDefault<T>(IDbConnection connection, string script) where T : class, new();
 
-        T GetFirstOrDefault<T>(IDbConnection connection) where T : class, new();
-
         IEnumerable<T> Get<T>(IDbConnection connection) where T : class, new();
 
         IEnumerable<T> Get<T>(IDbConnection connection, Guid id) where T : class, new();
@@ -27,29 +25,9 @@ namespace PrineRo.Base.DB
 
         IDbTransaction Insert<T>(IDbConnection connection, IDbTransaction transaction, List<T> entity) where T : class, new();
 
-        void Insert<T>(IDbConnection connection, IDBCommandRegistry commandRegistry, T entity, IDbTransaction transaction = null, int? commandTimeout = null) where T : class, new();
-
-        void Insert<T>(IDbConnection connection, IDBCommandRegistry commandRegistry, List<T> entity, IDbTransaction transaction = null, int? commandTimeout = null) where T : class, new();
-
-        void Insert<T>(IDbConnection connection, IDbTransaction transaction, string command, int? commandTimeout, T entity) where T : class, new();
-
-        void Insert<T>(IDbConnection connection, string command, List<T> entity, int? commandTimeout = null, IDbTransaction transaction = null) where T : class, new();
-
-        void Insert<T>(IDbConnection connection, string command, T entity, int? commandTimeout = null, IDbTransaction transaction = null) where T : class, new();
-
-        void InsertOrReplace<T>(IDbConnection connection, IDBCommandRegistry commandRegistry, T entity, IDbTransaction transaction = null, int? commandTimeout = null) where T : class, new();
-
         IDbTransaction Update<T>(IDbConnection connection, IDbTransaction transaction, T entity) where T : class, new();
 
         IDbTransaction Delete<T>(IDbConnection connection, IDbTransaction transaction, T entity) where T : class, new();
-
-        IDbTransaction DeleteRange<T>(IDbConnection connection, IDbTransaction transaction, List<Guid> entities) where T : class, new();
-
-        IDbTransaction Update<T>(IDbConnection connection, IDBCommandRegistry commandRegistry, T entity, IDbTransaction transaction = null, int? commandTimeout = null) where T : class, new();
-
-        IDbTransaction Delete<T>(IDbConnection connection, IDBCommandRegistry commandRegistry, T entity, IDbTransaction transaction = null, int? commandTimeout = null) where T : class, new();
-
-        IDbTransaction DeleteRange<T>(IDbConnection connection, IDBCommandRegistry commandRegistry, List<Guid> entities, IDbTransaction transaction = null, int? commandTimeout = null) where T : class, new();
 
         void AppendColumnName(StringBuilder sb, string columnName);
 

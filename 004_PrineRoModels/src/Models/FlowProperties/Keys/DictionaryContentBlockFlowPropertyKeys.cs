@@ -5,7 +5,6 @@ namespace PrineRo.Models.Models.FlowProperties.Keys
         public static DictionaryContentBlockFlowPropertyKeys BrowserModeBlock = new DictionaryContentBlockFlowPropertyKeys() { Key = "BrowserModeBlock" };
         public static DictionaryContentBlockFlowPropertyKeys ClearWebCookieBlock = new DictionaryContentBlockFlowPropertyKeys() { Key = "ClearWebCookieBlock" };
         public static DictionaryContentBlockFlowPropertyKeys ClickAndInvokePatternBlock = new DictionaryContentBlockFlowPropertyKeys() { Key = "ClickAndInvokePatternBlock" };
-        public static DictionaryContentBlockFlowPropertyKeys DragUIElementDropPositionBlock = new DictionaryContentBlockFlowPropertyKeys() { Key = "DragUIElementDropPositionBlock" };
         public static DictionaryContentBlockFlowPropertyKeys FilterNumberBlock = new DictionaryContentBlockFlowPropertyKeys() { Key = "FilterNumberBlock" };
         public static DictionaryContentBlockFlowPropertyKeys FilterTextBlock = new DictionaryContentBlockFlowPropertyKeys() { Key = "FilterTextBlock" };
         public static DictionaryContentBlockFlowPropertyKeys GetSelectionResultBlock = new DictionaryContentBlockFlowPropertyKeys() { Key = "GetSelectionResultBlock" };

@@ -1,6 +1,6 @@
 using System;
 
-namespace PrineRo.Common.Global.Times
+namespace Calvanix.Common.Global.Times
 {
     public static class TimeUtil
     {
