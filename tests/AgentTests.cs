@@ -163,6 +163,7 @@ namespace PrineRo.Tests
                     try
                     {
                         detector.Detect();
+                        Thread.Sleep(1);
                     }
                     catch (DetectionException ex)
                     {
