@@ -1,4 +1,5 @@
 using System.IO;
+using Calvanix.Models.Actions.Results;
 
 namespace PrineRo.Logic.DaldeRo.Shared.Extensions
 {
@@ -10,6 +11,21 @@ namespace PrineRo.Logic.DaldeRo.Shared.Extensions
         public static void WriteString(this BinaryWriter writer, string value)
         {
             writer.Write(value ?? string.Empty);
+        }
+
+        public static void Write(this BinaryWriter writer, RangeResultCollection value)
+        {
+            writer.Write(value.IsFound);
+        }
+
+        public static void Write(this BinaryWriter writer, RangeTextResultCollection value)
+        {
+            writer.Write(value.IsFound);
+        }
+
+        public static void Write(this BinaryWriter writer, RangeNumberResultCollection value)
+        {
+            writer.Write(value.IsFound);
         }
     }
 }

@@ -1,0 +1,7 @@
+namespace Calvanix.Models.Actions.Results
+{
+    public class RangeNumberResultCollection
+    {
+        public bool IsFound { get; set; }
+    }
+}

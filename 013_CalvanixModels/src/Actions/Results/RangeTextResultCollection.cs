@@ -1,0 +1,7 @@
+namespace Calvanix.Models.Actions.Results
+{
+    public class RangeTextResultCollection
+    {
+        public bool IsFound { get; set; }
+    }
+}
