@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Dapper;
+using NLog;
+using NLog.Config;
 using PrineRo.AutomationController;
 using PrineRo.AutomationController.Global.Preferences;
 using PrineRo.Base.DB;
@@ -59,8 +61,30 @@ CREATE TABLE DesktopElementInfo (Id uniqueidentifier, IsDeleted boolean, DateCre
 INSERT INTO DesktopElementInfo VALUES (@Id, 0, NULL, NULL, 1, 2, 3, 4, 0, @Id, 0, @Strategies);
 CREATE TABLE WebElementInfo (Id uniqueidentifier, IsDeleted boolean, DateCreation datetimeoffset, DateModify datetimeoffset, Uri text, HasImage boolean,
     RawId uniqueidentifier, StrategyListSource blob);", new { Id = Guid.NewGuid(), Strategies = Encoding.Unicode.GetBytes(JsonHelper.Serialize(strategies)) });
+            // A settings database marked older than its schema: its worker 18 fails, and the start prints why.
+            var settings = Path.Combine(folder, "CALVANIX.DB.Settings.sqlite");
+            Query(settings, @"CREATE TABLE DBUpdate (Id uniqueidentifier, DBVersion integer, Date text, Comment text);
+INSERT INTO DBUpdate VALUES (@Id, 17, '2020-01-01 00:00:00', 'Updated from version 15');
+CREATE TABLE DefaultFlowSettings (Id uniqueidentifier, OcrEngineMode integer);", new { Id = Guid.NewGuid() });
 
-            Program.Start(new PreferencesData { AssetsFolder = folder });
+            // Mono swaps Console.Out when the console target sets its encoding, so the output is
+            // taken once the start has set up its log.
+            var console = Console.Out;
+            var output = new StringWriter();
+            EventHandler<LoggingConfigurationChangedEventArgs> capture = (sender, e) => Console.SetOut(output);
+            LogManager.ConfigurationChanged += capture;
+            try
+            {
+                Program.Start(new PreferencesData { AssetsFolder = folder });
+            }
+            finally
+            {
+                LogManager.ConfigurationChanged -= capture;
+                Console.SetOut(console);
+            }
+
+            Assert.Contains("duplicate column name: OcrEngineMode", output.ToString());
+            Assert.Equal(new[] { "17" }, Query(settings, "SELECT DBVersion FROM DBUpdate"));
 
             Assert.Equal(new[] { "19|Updated from version 17" }, Query(main, "SELECT DBVersion, Comment FROM DBUpdate"));
             Assert.Equal(new[] { "2019-11-12T12:31:00.0000000+00:00" }, Query(main, "SELECT LastRunTime FROM ScheduleInfo"));

@@ -11,6 +11,7 @@ using Calvanix.Migration.PrineRo2Calvanix;
 using Dapper;
 using PrineRo.AutomationController;
 using PrineRo.AutomationController.Repositories;
+using PrineRo.Entities.Enums;
 using PrineRo.Models.Constants;
 using Xunit;
 
@@ -136,12 +137,17 @@ namespace PrineRo.Tests
             Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM FlowInfo").Single());
             Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM SubFlowInfo").Single());
             Assert.Equal(4, run.Query<long>(Main, "SELECT COUNT(*) FROM Flowchart").Single());
+            // The custom block and the group block each point at their stored sub-flow.
+            Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM BuildingBlockInfo b JOIN SubFlowInfo s ON s.Id = b.TemplateId").Single());
             Assert.Equal(1, run.Query<long>(Main, "SELECT COUNT(*) FROM ConnectedPropertyInfo").Single());
             Assert.Contains("admin", run.Query<string>(Main, "SELECT Value FROM LTextEntity"));
             Assert.Contains("\"Version\": \"2.29\"", File.ReadAllText(Path.Combine(run.Assets, "Projects", "Demo", "Cases", "Smoke", "Old smoke.json")));
             Assert.Equal(2, run.Query<long>("CALVANIX.DB.RevisionHistory.sqlite", "SELECT COUNT(*) FROM FlowInfoRevision").Single());
             Assert.Contains("Migrated", run.Query<string>("CALVANIX.DB.Audit.sqlite", "SELECT Details FROM AuditLogItem"));
-            Assert.Equal(1, run.Query<long>(Main, "SELECT COUNT(*) FROM ImageCollectionInfo").Single());
+            Assert.Equal(new[] { "Logo", "Star" }, run.Query<string>(Main, "SELECT m.Title FROM InteractiveImageInfo i JOIN HierarchyItemMetadata m ON m.Id = i.Id ORDER BY m.Title"));
+            Assert.Equal("Star", run.Query<string>(Main, "SELECT m.Title FROM ImageCollectionInfo c JOIN ImageCollectionNestingItem n ON n.CollectionId = c.Id "
+                + "JOIN HierarchyItemMetadata m ON m.Id = n.MetadataId").Single());
+            Assert.Equal(1, run.Query<long>("CALVANIX.DB.RevisionHistory.sqlite", "SELECT COUNT(*) FROM ImageCollectionItemRevision").Single());
             Assert.Equal("name,password\nadmin,admin\nguest,guest\n",
                 System.Text.Encoding.UTF8.GetString(run.Query<byte[]>("CALVANIX.DB.Media.sqlite", "SELECT Raw FROM DataFileSource").Single()));
             var logo = run.Query<Guid>(Main, "SELECT i.RawId FROM InteractiveImageInfo i JOIN HierarchyItemMetadata m ON m.Id = i.Id WHERE m.Title = 'Logo'").Single();
@@ -154,13 +160,16 @@ namespace PrineRo.Tests
         {
             Assert.Equal(new[] { "Agent 01", "Grid" }, run.Query<string>(Main, "SELECT m.Title FROM EnvironmentInfo e JOIN EnvironmentHierarchyItemMetadata m ON m.Id = e.Id ORDER BY m.Title"));
             Assert.Equal("agent01.example.com", run.Query<string>(Main, "SELECT HostName FROM EnvironmentAgent").Single());
+            Assert.Equal("grid.example.com", run.Query<string>(Main, "SELECT HostName FROM EnvironmentGrid").Single());
+            // Both flows preview on the stored agent.
+            Assert.Equal(new[] { "Agent 01", "Agent 01" }, run.Query<string>(Main, "SELECT m.Title FROM FlowInfo f JOIN EnvironmentHierarchyItemMetadata m ON m.Id = f.EnvironmentId"));
         }
 
         [Fact]
         public void MigratesSchedulesWithTheirFlowsEnvironmentsAndVariables()
         {
             var schedules = run.Query<(string Title, long Flows)>(Main, "SELECT m.Title, (SELECT COUNT(*) FROM ScheduleFlow f WHERE f.AssetId = s.Id) FROM ScheduleInfo s "
-                + "JOIN ScheduleHierarchyItemMetadata m ON m.Id = s.Id ORDER BY m.Title");
+                + $"JOIN ScheduleHierarchyItemMetadata m ON m.Id = s.Id WHERE m.Type = {(int)EnumAssetHierarchyType.Schedule} ORDER BY m.Title");
             // A schedule without cases runs its whole project.
             Assert.Equal(new[] { ("Nightly", 2L), ("Weekly", 1L) }, schedules);
             Assert.Equal(3, run.Query<long>(Main, "SELECT COUNT(*) FROM ScheduleEnvironment").Single());

@@ -2,6 +2,7 @@ using System.IO;
 using Calvanix.Models.Abstractions.Preferences;
 using Newtonsoft.Json;
 using PrineRo.AutomationController.Global.Preferences;
+using PrineRo.Common.Global.Logging;
 using PrineRo.DB.Manager;
 using PrineRo.DB.Manager.UnitsOfWork;
 using Unity;
@@ -28,6 +29,7 @@ namespace PrineRo.AutomationController
 
         public static void Start(IControllerPreferencesData preferences)
         {
+            AppLogger.ConfigureConsoleTarget();
             var container = new UnityContainer();
             container.RegisterInstance(preferences);
             DBContainer.Initialize(container);

@@ -456,7 +456,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
                                 .Concat(b.GetValueIds()).Concat(b.GetEditorValueIds()).Concat(b.GetCollectionIds());
                             var subFlowPropertyIdList = b.GetSubFlowBlockPropertyTemplateIds();
 
-                            return (usedIdList.ToArray(), fileUsedIdList.ToArray(), new JToken[0], subFlowPropertyIdList);
+                            return (usedIdList.ToArray(), fileUsedIdList.ToArray(), b.GetTokensSafe("PreviewEnvironmentId"), subFlowPropertyIdList);
                         }
                     },
                     {

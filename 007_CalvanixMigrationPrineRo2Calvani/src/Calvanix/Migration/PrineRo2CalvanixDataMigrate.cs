@@ -21,6 +21,7 @@ using Calvanix.Migration.PrineRo2Calvanix.Managers.Variables;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.WebElements;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.DesktopElements;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks;
+using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Folders;
 
 namespace Calvanix.Migration
 {
@@ -99,6 +100,7 @@ namespace Calvanix.Migration
                 WebElementsMapper.TemplateFieldIds?.Clear();
                 DesktopElementsMapper.TemplateFieldIds?.Clear();
                 GroupBBsImport.TemplateFlowPropertyIds?.Clear();
+                FolderImport.CollectionIds.Clear();
 
                 GC.Collect();
             }

@@ -33,7 +33,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Environments
                 case OldConnectionType.RemoteAgent:
                     return new EnvironmentAgent { ConnectionType = EnvironmentConnectionType.Agent, HostName = model.HostName };
                 case OldConnectionType.SeleniumGrid:
-                    return new EnvironmentGrid { ConnectionType = EnvironmentConnectionType.Selenium };
+                    return new EnvironmentGrid { ConnectionType = EnvironmentConnectionType.Selenium, HostName = model.HostName };
                 case OldConnectionType.SauceLabs:
                     return new EnvironmentSauceLab { ConnectionType = EnvironmentConnectionType.SauceLabs };
                 case OldConnectionType.BrowserStack:

@@ -401,12 +401,13 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
             }
 
             // Under a root shared folder, the asset is attached by the parent's MetadataId rather
-            // than its hierarchy Id. Folder description files there produce no asset.
+            // than its hierarchy Id.
             if (parenType == PrineRo.Entities.Enums.EnumAssetHierarchyType.RootSharedFolder)
             {
                 parentId = flowHierarchyId;
-                if (filePath.EndsWith(IOHelper.FolderFileExtension)) return;
             }
+            // A folder description file only creates its folder above and produces no asset.
+            if (filePath.EndsWith(IOHelper.FolderFileExtension)) return;
 
             buildImportDataFunc.Invoke(type, projectId, parentId, parenType, filePath, sortorder, projectImportQueue);
         }

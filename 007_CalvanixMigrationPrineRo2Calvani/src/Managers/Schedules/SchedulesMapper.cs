@@ -32,6 +32,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Schedules
             info.Id = model.Id;
             info.Title = model.Title;
             info.Description = model.Description;
+            info.Type = EnumAssetHierarchyType.Schedule;
             info.DateCreation = new DapperDateTimeOffset(model.CreatedAt.UtcDateTimeAsUtcOffset());
             info.DateModify = new DapperDateTimeOffset(model.ModifiedAt.UtcDateTimeAsUtcOffset());
             info.DailyWindowPeriodEnd = model.DailyWindow.End;

@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using PrineRo.Entities;
 using PrineRo.DB.Manager.UnitsOfWork;
 using PrineRo.Entities.Enums;
@@ -24,10 +25,17 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Folders
             if (model?.IsCollection == true)
             {
                 ImageCollectionInfo collection = InteractiveImageCollectionMapper.Map(model, metadata);
+                CollectionIds[hierarchy.Id] = collection.Id;
                 return ProjectImportData.Set(parentType, hierarchy, metadata, collection, projectImportQueue);
             }
 
             return ProjectImportData.Set(parentType, hierarchy, metadata, projectImportQueue);
         }
+
+        /// <summary>
+        /// Collection ids by the hierarchy id of their folder; the images of a collection are
+        /// nested under the collection's own id.
+        /// </summary>
+        public static ConcurrentDictionary<System.Guid, System.Guid> CollectionIds = new ConcurrentDictionary<System.Guid, System.Guid>();
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Entities;
+using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Folders;
 using Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlocks;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager;
@@ -53,7 +54,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.InteractiveImage
                         var nested = new ImageCollectionNestingItem
                         {
                             MetadataId = info.Id,
-                            CollectionId = parentId
+                            CollectionId = FolderImport.CollectionIds[parentId]
                         };
                         projectImportQueue.ImageCollectionNestingItem.Item1.Enqueue(nested);
                     }

@@ -34,9 +34,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlo
             // The title is rewritten with the sub-flow vocabulary before the model is handed on,
             // so the stored block already carries the new wording.
             model.Title = TitleHelper.Get(model.Title, jsonPath, CustomBBsMapper.ReplaceWords, false);
-            // The model's TemplateId is passed as the template, so a block without one reaches the
-            // module import with that empty value.
-            return ModuleBBsImport.GetImportData(parentId, parentType, model, model.TemplateId, projectImportQueue);
+            return ModuleBBsImport.GetImportData(parentId, parentType, model, model.Id, projectImportQueue);
         }
     }
 }
