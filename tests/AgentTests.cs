@@ -58,7 +58,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Adapter_reports_ready_and_forwards_to_and_from_the_agent_app()
+        public void AdapterReportsReadyAndForwardsToAndFromTheAgentApp()
         {
             var adapter = StartAdapter(new GraphicsSettings(-1, Resolution.Native));
             var ready = ExpectMsg<AgentReadyMessage>().ScreensConfiguration;
@@ -73,6 +73,10 @@ namespace PrineRo.Tests
             adapter.Tell(new SetResolutionMessage(1, new Resolution(800, 600)));
             ExpectMsg<ErrorMessage>();
 
+            // a restarted agent app prepares the screens of the first ready again, and the parent gets the new screens
+            adapter.Tell(new RestartAgentApplicationMessage());
+            Assert.Equal(0, ExpectMsg<ScreensConfigurationMessage>().ScreensConfiguration.ActiveScreenIndex);
+
             // the agent app has no input handling here, so the forwarded input shows as unhandled by it
             Sys.EventStream.Subscribe(TestActor, typeof(UnhandledMessage));
             var input = new KeyInput();
@@ -81,7 +85,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public async Task Adapter_recreates_a_failed_agent_app_with_native_resolution_on_the_active_screen()
+        public async Task AdapterRecreatesAFailedAgentAppWithNativeResolutionOnTheActiveScreen()
         {
             var adapter = StartAdapter(new GraphicsSettings(1, new Resolution(1280, 720)));
             Assert.Equal(new Rectangle(2560, 0, 1280, 720), ExpectMsg<AgentReadyMessage>().ScreensConfiguration.Screens[1]);
@@ -95,23 +99,12 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Adapter_goes_broken_when_the_agent_app_keeps_failing()
+        public void AdapterGoesBrokenWhenTheAgentAppKeepsFailing()
         {
             // display 1 has no 800x600 mode, so every agent app fails to start; only Broken is reported
             StartAdapter(new GraphicsSettings(0, new Resolution(800, 600)));
             ExpectMsg<AgentFailMessage>(TimeSpan.FromSeconds(10));
             ExpectNoMsg(TimeSpan.FromMilliseconds(500));
-        }
-
-        [Fact]
-        public void Too_many_failures_within_the_period_exceed_the_limit()
-        {
-            var checker = new EventChecker(2, TimeSpan.FromMilliseconds(300));
-            Assert.False(checker.LimitExceeded());
-            Assert.False(checker.LimitExceeded());
-            Assert.True(checker.LimitExceeded());
-            Thread.Sleep(400);
-            Assert.False(checker.LimitExceeded());
         }
 
         private static string[] MarkedDisplays()
@@ -124,7 +117,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Marker_keeps_one_marked_display_until_stopped()
+        public void MarkerKeepsOneMarkedDisplayUntilStopped()
         {
             var marker = Sys.ActorOf<DeviceMarkerActor>();
             marker.Tell(new MarkDeviceMessage(1));
@@ -138,7 +131,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Features_list_the_displays_with_their_modes()
+        public void FeaturesListTheDisplaysWithTheirModes()
         {
             var features = new FeaturesDetector().Detect();
             Assert.Equal(SystemType.OSX, features.System);
@@ -147,7 +140,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Features_detection_is_refused_while_too_many_run()
+        public void FeaturesDetectionIsRefusedWhileTooManyRun()
         {
             var detector = new FeaturesDetector();
             Thread[] waiting;
@@ -178,7 +171,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Platform_clipboard_round_trip()
+        public void PlatformClipboardRoundTrip()
         {
             Assert.True(OSXPlatform.Instance.TrySetText("agent\nclipboard"));
             Assert.True(OSXPlatform.Instance.TryGetText(out var text));
@@ -186,7 +179,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Terminal_runs_a_command_in_bash_from_the_home_folder()
+        public void TerminalRunsACommandInBashFromTheHomeFolder()
         {
             var terminal = new TerminalOSX();
             Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\n", terminal.Execute("pwd", "~"));

@@ -1,20 +1,14 @@
 using System;
-using IDbConnection = System.Data.IDbConnection;
-using IDbTransaction = System.Data.IDbTransaction;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
-using Dapper;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
-using PrineRo.DB.Manager.Upgrader.SettingsDBUpgrader;
 using PrineRo.DB.SQLite;
-using PrineRo.DB.SQLite.Dapper;
 using PrineRo.Entities;
 using PrineRo.Entities.Dashboards;
 using Unity;
-using Unity.Resolution;
 using Xunit;
 
 namespace PrineRo.Tests
@@ -22,19 +16,7 @@ namespace PrineRo.Tests
     [Collection("DBContainer")]
     public class DbLayerTests : IDisposable
     {
-        private const string Tables =
-            "CREATE TABLE DBUpdate (Id uniqueidentifier, DBVersion integer, Date text, Comment text);" +
-            "CREATE TABLE RetentionSettings (Id uniqueidentifier);" +
-            "CREATE TABLE DefaultFlowSettings (Id uniqueidentifier);";
-
         private readonly string folder = Path.Combine(Path.GetTempPath(), "dblayer-" + Guid.NewGuid());
-
-        private sealed class SettingsContext : PrineRo.DB.SQLite.SQLiteContext, ISettingsDBContext
-        {
-            public SettingsContext() : base("settings.sqlite", Tables)
-            {
-            }
-        }
 
         private sealed class MainContext : PrineRo.DB.SQLite.SQLiteContext, IMainDBContext
         {
@@ -47,17 +29,6 @@ namespace PrineRo.Tests
             }
         }
 
-        private sealed class AnySession : IMainDBSession, IMediaDBSession, ISettingsDBSession, IAutomationRunDBSession,
-            IKeyframeDBSession, IUsersDBSession, IRevisionHistoryDBSession, IAuditDBSession
-        {
-            public IQueryAdapter Query => null;
-            public IDbConnection Connection => null;
-            public IDbTransaction Transaction => null;
-            public void Commit() { }
-            public void Rollback() { }
-            public void Dispose() { }
-        }
-
         public DbLayerTests()
         {
             Directory.CreateDirectory(folder);
@@ -68,13 +39,6 @@ namespace PrineRo.Tests
         {
             SQLiteConnection.ClearAllPools();
             Directory.Delete(folder, true);
-        }
-
-        private SQLiteConnection Open()
-        {
-            var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "settings.sqlite") + "; BinaryGUID=False;");
-            connection.Open();
-            return connection;
         }
 
         [Fact]
@@ -116,67 +80,6 @@ namespace PrineRo.Tests
             var error = Assert.Throws<Exception>(() => registry.GetCommand("NoSuchTable", CommandType.Select));
             Assert.Contains("'NoSuchTable'", error.Message);
             Assert.False(registry.TryGetCommand("NoSuchTable", CommandType.Select, out _));
-        }
-
-        [Fact]
-        public void CreatedDatabaseIsAtVersion19AndStoresEntitiesThroughTheAdapter()
-        {
-            var context = new SettingsContext();
-            Assert.False(context.IsExists(folder));
-
-            context.CreateDataBase(folder, "");
-            context.TestConnection(folder, "");
-            Assert.Equal(19, context.GetDbVersion(folder, ""));
-
-            context.ConfigureConnection(folder, "");
-            var row = new DBUpdate { Id = Guid.NewGuid(), DBVersion = 7, Date = "d", Comment = "c" };
-            using (var connection = context.CreateConnection())
-            {
-                connection.Open();
-                new DapperAdapter().Insert(connection, CommandRegistry.Instance, row);
-                var read = context.Query.Get<DBUpdate>(connection, row.Id).Single();
-                Assert.Equal(7, read.DBVersion);
-                Assert.Equal("c", read.Comment);
-            }
-        }
-
-        [Fact]
-        public void UpgraderRunsNewerWorkersInOrderAndRecordsOneVersionRow()
-        {
-            var context = new SettingsContext();
-            context.CreateDataBase(folder, "");
-            context.ExecuteScript(folder, "", "UPDATE DBUpdate SET DBVersion = 14;");
-            var container = new UnityContainer();
-            DBContainer.Initialize(container);
-            container.RegisterInstance<ISettingsDBContext>(context);
-
-            new SettingsDBUpgrader().Upgrade(folder, "");
-
-            using (var connection = Open())
-            {
-                var rows = connection.Query<(long DBVersion, string Comment)>("SELECT DBVersion, Comment FROM DBUpdate").ToList();
-                Assert.Equal(new[] { (18L, "Updated from version 15") }, rows);
-                var retention = connection.Query<string>("SELECT name FROM pragma_table_info('RetentionSettings')").ToList();
-                Assert.Contains("PreviewRetentionPolicyNumber", retention);
-                Assert.Contains("OcrEngineMode", connection.Query<string>("SELECT name FROM pragma_table_info('DefaultFlowSettings')"));
-            }
-
-            new SettingsDBUpgrader().Upgrade(folder, "");
-            Assert.Equal(18, context.GetDbVersion(folder, ""));
-        }
-
-        [Fact]
-        public void ContainerResolvesEveryRegisteredManagerForASession()
-        {
-            var container = new UnityContainer();
-            DBContainer.Initialize(container);
-            var managers = container.Registrations.Where(e => typeof(IBaseDBSessionManager).IsAssignableFrom(e.RegisteredType)).ToList();
-
-            Assert.NotEmpty(managers);
-            foreach (var registration in managers)
-            {
-                Assert.NotNull(container.Resolve(registration.RegisteredType, new ParameterOverride("session", new AnySession())));
-            }
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Upgrade_OldCase_RunsNewerWorkers_WritesCurrentVersion()
+        public void UpgradeOfAnOldCaseRunsTheNewerWorkersAndWritesTheCurrentVersion()
         {
             var file = CopyCase();
 
@@ -52,7 +52,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Upgrade_CaseAtCurrentVersion_LeavesFileUntouched()
+        public void UpgradeOfACaseAtTheCurrentVersionLeavesTheFileUntouched()
         {
             var file = CopyCase(root => root["Flowchart"]["Version"] = FlowchartVersion.CurrentString);
             var before = File.ReadAllText(file);
@@ -63,7 +63,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void Upgrade_FlowchartFailingValidation_IsNotSaved()
+        public void UpgradedFlowchartFailingValidationIsNotSaved()
         {
             var file = CopyCase(root => root["Flowchart"]["BuildingBlockMs"][0]["$type"] = "PrineRo.Models.Models.BuildingBlocks.Unknown, PrineRo.Models");
             var before = File.ReadAllText(file);

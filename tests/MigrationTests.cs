@@ -69,10 +69,10 @@ namespace PrineRo.Tests
                 Copy(folder, Path.Combine(target, Path.GetFileName(folder)));
         }
 
-        public List<T> Query<T>(string database, string sql)
+        public List<T> Query<T>(string database, string sql, object parameters = null)
         {
             using (var connection = new SQLiteConnection($"Data Source={Path.Combine(Assets, database)}; BinaryGUID=False;"))
-                return connection.Query<T>(sql).ToList();
+                return connection.Query<T>(sql, parameters).ToList();
         }
 
         protected override void Dispose(bool disposing)
@@ -134,6 +134,9 @@ namespace PrineRo.Tests
             Assert.Superset(new HashSet<string> { "Team", "Billing", "Demo", "Smoke", "Login", "Old smoke", "Login Sub-flow", "Greeting group",
                 "Login button", "OK button", "Logo", "Icons", "Star", "users.csv" },
                 new HashSet<string>(run.Query<string>(Main, "SELECT m.Title FROM FlowTreeHierarchyItem h JOIN HierarchyItemMetadata m ON m.Id = h.MetadataId")));
+            // The items of each folder form one chain of siblings.
+            Assert.All(run.Query<long>(Main, "SELECT COUNT(*) FROM FlowTreeHierarchyItem h JOIN FlowTreeHierarchyItemSortOrder s ON s.Id = h.Id "
+                + "WHERE s.PreviousSiblingId IS NULL GROUP BY h.ParentId"), heads => Assert.Equal(1, heads));
             Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM FlowInfo").Single());
             Assert.Equal(2, run.Query<long>(Main, "SELECT COUNT(*) FROM SubFlowInfo").Single());
             Assert.Equal(4, run.Query<long>(Main, "SELECT COUNT(*) FROM Flowchart").Single());
@@ -151,7 +154,7 @@ namespace PrineRo.Tests
             Assert.Equal("name,password\nadmin,admin\nguest,guest\n",
                 System.Text.Encoding.UTF8.GetString(run.Query<byte[]>("CALVANIX.DB.Media.sqlite", "SELECT Raw FROM DataFileSource").Single()));
             var logo = run.Query<Guid>(Main, "SELECT i.RawId FROM InteractiveImageInfo i JOIN HierarchyItemMetadata m ON m.Id = i.Id WHERE m.Title = 'Logo'").Single();
-            using (var preview = new System.Drawing.Bitmap(new MemoryStream(run.Query<byte[]>("CALVANIX.DB.Media.sqlite", $"SELECT Raw FROM PreviewImageSource WHERE Id = '{logo}'").Single())))
+            using (var preview = new System.Drawing.Bitmap(new MemoryStream(run.Query<byte[]>("CALVANIX.DB.Media.sqlite", "SELECT Raw FROM PreviewImageSource WHERE Id = @logo", new { logo }).Single())))
                 Assert.Equal(new System.Drawing.Size(126, 126), preview.Size);
         }
 

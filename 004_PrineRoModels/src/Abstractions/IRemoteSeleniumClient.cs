@@ -2,8 +2,6 @@ using System.Threading.Tasks;
 using PrineRo.Common.Abstractions.MobileWeb;
 using PrineRo.Common.BusinessEntities;
 using PrineRo.Common.Global.Web;
-using PrineRo.Common.Parameters;
-using PrineRo.Models.BusinessModels.Environments;
 using PrineRo.Models.Models.Web;
 using PrineRo.Models.Models.Web.Platform.Base;
 

@@ -1,9 +1,7 @@
 using PrineRo.Common.Abstractions;
 using PrineRo.Common.Constants;
 using PrineRo.Common.Global.Web;
-using PrineRo.Models.Actions.Results;
 using PrineRo.Models.Dictionaries.Library;
-using PrineRo.Models.Metadata;
 using System;
 using System.Collections.Generic;
 

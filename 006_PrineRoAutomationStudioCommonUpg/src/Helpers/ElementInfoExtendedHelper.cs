@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Force.DeepCloner.Helpers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PrineRo.Entities.UIElements.Desktop;
@@ -19,53 +20,24 @@ namespace PrineRo.AutomationStudio.Common.Helpers
     {
         public static DesktopElementInfoExtended ConvertToExtended(this DesktopElementInfo info)
         {
-            var holders = ToHolders<DesktopStrategyHolder>(info.StrategyListSource, info.Id, out var selected);
-            return new DesktopElementInfoExtended
-            {
-                Id = info.Id,
-                IsDeleted = info.IsDeleted,
-                DateCreation = info.DateCreation,
-                DateModify = info.DateModify,
-                Title = info.Title,
-                Description = info.Description,
-                Type = info.Type,
-                SelectedStrategyId = selected?.Id ?? Guid.Empty,
-                ClickPointX = info.ClickPointX,
-                ClickPointY = info.ClickPointY,
-                InspectedHight = info.InspectedHight,
-                InspectedWidth = info.InspectedWidth,
-                HasImage = info.HasImage,
-                RawId = info.RawId,
-                DefaultMethod = info.DefaultMethod,
-                StrategyListSource = info.StrategyListSource,
-                SelectedStrategyHolder = selected,
-                StrategyHolders = holders,
-                Fields = info.Fields,
-                SupportedMethods = info.SupportedMethods
-            };
+            return ToExtended<DesktopElementInfo, DesktopElementInfoExtended, DesktopStrategyHolder>(info, info.StrategyListSource);
         }
 
         public static WebElementInfoExtended ConvertToExtended(this WebElementInfo info)
         {
-            var holders = ToHolders<WebStrategyHolder>(info.StrategyListSource, info.Id, out var selected);
-            return new WebElementInfoExtended
-            {
-                Id = info.Id,
-                IsDeleted = info.IsDeleted,
-                DateCreation = info.DateCreation,
-                DateModify = info.DateModify,
-                Title = info.Title,
-                Description = info.Description,
-                Type = info.Type,
-                SelectedStrategyId = selected?.Id ?? Guid.Empty,
-                Uri = info.Uri,
-                HasImage = info.HasImage,
-                RawId = info.RawId,
-                StrategyListSource = info.StrategyListSource,
-                SelectedStrategyHolder = selected,
-                StrategyHolders = holders,
-                Fields = info.Fields
-            };
+            return ToExtended<WebElementInfo, WebElementInfoExtended, WebStrategyHolder>(info, info.StrategyListSource);
+        }
+
+        private static TExtended ToExtended<TInfo, TExtended, THolder>(TInfo info, byte[] strategyListSource)
+            where TInfo : IStrategyOwnerAsset<THolder>
+            where TExtended : TInfo, IStrategyOwnerAssetExtended<THolder>, new()
+            where THolder : StrategyHolder, new()
+        {
+            var extended = info.DuckShallowCopyProperties(new TExtended());
+            extended.StrategyHolders = ToHolders<THolder>(strategyListSource, info.Id, out var selected);
+            extended.SelectedStrategyHolder = selected;
+            extended.SelectedStrategyId = selected?.Id ?? Guid.Empty;
+            return extended;
         }
 
         private static List<THolder> ToHolders<THolder>(byte[] strategyListSource, Guid elementId, out THolder selected)

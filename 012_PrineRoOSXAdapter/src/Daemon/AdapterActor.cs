@@ -98,6 +98,7 @@ namespace PrineRo.OSX.Adapter.Daemon
         private void RestartAgentApplication()
         {
             StopUserApp(thisName);
+            ChangeState(State.Starting);
             StartUserApp();
         }
 

@@ -61,7 +61,10 @@ namespace PrineRo.OSX.Adapter.Infrastructure
             return new PrineRo.Common.BusinessEntites.Display(device.Position, device.Resolution, bounds, device.DPI);
         }
 
-        public SystemType SystemType { get; } = SystemType.OSX;
+        /// <summary>
+        /// Never assigned, so it keeps the enum's default value.
+        /// </summary>
+        public SystemType SystemType { get; }
 
         public int GetParentPID(int processId)
         {

@@ -7,6 +7,9 @@ namespace Calvanix.Models.Extensions
     {
         /// <summary>
         /// Cancelled and erroneous runs count as failed; statuses with no result yet give NA.
+        /// The widget aggregation calls this on the stored runs' FlowStatusEnum and counts
+        /// Inconclusive runs, which ModelsExtensions.ToAggregationStatus (over the old models'
+        /// CaseStatusEnum) maps to NA.
         /// </summary>
         public static AggregationStatusEnum ToAggregationStatus(this FlowStatusEnum status)
         {

@@ -114,12 +114,6 @@ namespace PrineRo.Models.Models.LDataTypes
         public LText AsLText => Convert<LText>();
 
         [JsonIgnore]
-        public LNumber AsLNumber => Convert<LNumber>();
-
-        [JsonIgnore]
-        public LBoolean AsLBoolean => Convert<LBoolean>();
-
-        [JsonIgnore]
         public LFile AsLFile => Convert<LFile>();
 
         [JsonIgnore]

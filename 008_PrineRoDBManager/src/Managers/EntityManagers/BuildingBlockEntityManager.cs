@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calvanix.Common.Constants;
+using BuildingBlockType = Calvanix.Common.Constants.BuildingBlockEnum;
 using PrineRo.Base.DB;
 using PrineRo.DB.Manager.Interfaces.EntityManagers;
 using PrineRo.DB.Manager.Managers.Base;
@@ -96,8 +96,8 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         }
 
         /// <summary>
-        /// Blocks of the types that carry the OCR engine property, outside locked flowcharts; only
-        /// Id and FlowchartId are filled.
+        /// Blocks of the listed types outside locked flowcharts; only Id and FlowchartId are
+        /// filled.
         /// </summary>
         public List<BuildingBlockInfo> GetOcrBuildingBlockIds(IDBSession session, List<Guid> lockedFlows)
         {
@@ -106,8 +106,8 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
             var query = $@"SELECT {nameof(BuildingBlockInfo.Id)}, {nameof(BuildingBlockInfo.FlowchartId)} 
 FROM {nameof(BuildingBlockInfo)} 
 WHERE {nameof(BuildingBlockInfo.Type)} 
-IN ({((int)BuildingBlockEnum.FindText)},{((int)BuildingBlockEnum.GetText)}, {((int)BuildingBlockEnum.GetNumber)}, 
-    {((int)BuildingBlockEnum.SelectText)}, {((int)BuildingBlockEnum.HoverText)}, {((int)BuildingBlockEnum.ClickText)})
+IN ({((int)BuildingBlockType.Ocr)},{((int)BuildingBlockType.Text)}, {((int)BuildingBlockType.Password)}, 
+    {((int)BuildingBlockType.Hotkey)}, {((int)BuildingBlockType.Click)}, {((int)BuildingBlockType.Attach)})
 AND {nameof(BuildingBlockInfo.FlowchartId)} NOT IN ({string.Join(",", lockedFlowchartIds.Select(e => $"'{e}'"))})";
 
             return session.Query.Get<BuildingBlockInfo>(session.Connection, query).ToList();

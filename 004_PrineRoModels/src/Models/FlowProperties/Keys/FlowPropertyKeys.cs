@@ -1,5 +1,3 @@
-using System;
-
 namespace PrineRo.Models.Models.FlowProperties.Keys
 {
     /// <summary>
@@ -8,6 +6,5 @@ namespace PrineRo.Models.Models.FlowProperties.Keys
     public abstract class FlowPropertyKeys<TModel> : IFlowPropertyKeys
     {
         public string Key { get; protected set; }
-        public Type ModelType => typeof(TModel);
     }
 }

@@ -1,10 +1,7 @@
-using System;
-
 namespace PrineRo.Models.Models.FlowProperties.Keys
 {
     public interface IFlowPropertyKeys
     {
         string Key { get; }
-        Type ModelType { get; }
     }
 }

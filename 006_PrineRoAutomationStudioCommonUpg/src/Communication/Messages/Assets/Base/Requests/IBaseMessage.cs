@@ -1,12 +1,9 @@
-using System;
-
 namespace PrineRo.AutomationStudio.Common.Communication.Messages.Assets.Base.Requests
 {
     /// <summary>
-    /// A message of the editor protocol, answered under the same MessageId.
+    /// A message of the editor protocol.
     /// </summary>
     public interface IBaseMessage
     {
-        Guid MessageId { get; set; }
     }
 }
