@@ -172,7 +172,7 @@ namespace PrineRo.Tests
         public void MigratesSchedulesWithTheirFlowsEnvironmentsAndVariables()
         {
             var schedules = run.Query<(string Title, long Flows)>(Main, "SELECT m.Title, (SELECT COUNT(*) FROM ScheduleFlow f WHERE f.AssetId = s.Id) FROM ScheduleInfo s "
-                + $"JOIN ScheduleHierarchyItemMetadata m ON m.Id = s.Id WHERE m.Type = {(int)EnumAssetHierarchyType.Schedule} ORDER BY m.Title");
+                + "JOIN ScheduleHierarchyItemMetadata m ON m.Id = s.Id WHERE m.Type = @type ORDER BY m.Title", new { type = (int)EnumAssetHierarchyType.Schedule });
             // A schedule without cases runs its whole project.
             Assert.Equal(new[] { ("Nightly", 2L), ("Weekly", 1L) }, schedules);
             Assert.Equal(3, run.Query<long>(Main, "SELECT COUNT(*) FROM ScheduleEnvironment").Single());
