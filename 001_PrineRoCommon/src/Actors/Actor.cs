@@ -96,7 +96,12 @@ namespace PrineRo.Common.Actors {
             // children are aborted.
             _mailbox.Stop();
 
-            Context.Parent.Tell(new ChildStoppedMessage(), Self);
+            if (Context.Parent is Actor parentActor) {
+                parentActor._mailbox.AddPriority(new Envelope(Self, new ChildStoppedMessage()));
+            }
+            else {
+                Context.Parent.Tell(new ChildStoppedMessage(), Self);
+            }
 
             foreach (var child in Context.Children) {
                 child.Value.Abort();
