@@ -110,7 +110,7 @@ namespace PrineRo.Common.Actors
                 }
                 // Rechecks for items that came in during the switch to IDLE; if another thread
                 // already claimed the work, this worker exits.
-                if (_normalQueue.HasItems())
+                if (_normalQueue.HasItems() || _priorityQueue.HasItems())
                 {
                     if (Interlocked.CompareExchange(
                             ref _status,
