@@ -23,6 +23,7 @@ namespace PrineRo.Common.Actors
         private const int IDLE = 0;
         private volatile int _status;
         private ITaskDispatcher _dispatcher;
+        private readonly object _dequeueLock = new object();
 
         public SelfMultExeLockFreeDoubleQueue(
             ITaskDispatcher dispatcher,
@@ -50,7 +51,7 @@ namespace PrineRo.Common.Actors
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         private void Enqueue(TValue action, MPSCQueue<TValue> queue)
         {
-            if (_status == STOPPED)
+            if (_status >= STOPPED)
             {
                 return;
             }
@@ -73,28 +74,33 @@ namespace PrineRo.Common.Actors
         public void Stop()
         {
             _status = STOPPED;
-            while (_normalQueue.Dequeue() != null) ;
-            while (_priorityQueue.Dequeue() != null) ;
+            lock (_dequeueLock)
+            {
+                while (_normalQueue.Dequeue() != null) ;
+                while (_priorityQueue.Dequeue() != null) ;
+            }
         }
 
         private void Exe()
         {
             while (true)
             {
-                // Several workers call Dequeue here concurrently on queues meant for one consumer
-                // at a time.
+                // Several workers run here at once; their Dequeue calls are serialised because the
+                // queues are meant for one consumer at a time.
                 if ((_normalQueue.HasItems() ||
                      _priorityQueue.HasItems()
                     ) &&
                     _status < STOPPED)
                 {
-                    var nPriority = _priorityQueue.Dequeue();
+                    TValue nPriority;
+                    lock (_dequeueLock) { nPriority = _priorityQueue.Dequeue(); }
                     if (nPriority != null)
                     {
                         _priorityValueHandler(nPriority);
                         continue;
                     }
-                    var value = _normalQueue.Dequeue();
+                    TValue value;
+                    lock (_dequeueLock) { value = _normalQueue.Dequeue(); }
                     if (value != null)
                     {
                         _valueHandler(value);
@@ -119,6 +125,18 @@ namespace PrineRo.Common.Actors
             }
             // Releases this worker's slot once both queues look empty.
             Interlocked.Decrement(ref _status);
+            if (_normalQueue.HasItems() || _priorityQueue.HasItems())
+            {
+                var reclaim = Interlocked.Increment(ref _status);
+                if (reclaim <= MAX_EXECUTORS)
+                {
+                    _dispatcher.Dispatch(Exe);
+                }
+                else if (reclaim < STOPPED)
+                {
+                    Interlocked.Decrement(ref _status);
+                }
+            }
         }
     }
 }
