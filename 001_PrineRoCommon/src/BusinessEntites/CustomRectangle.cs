@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
@@ -130,12 +131,12 @@ namespace PrineRo.Common.BusinessEntites
         }
 
         /// <summary>
-        /// Reads "x, y, w, h" as ToString writes it, parsing numbers with the current culture.
+        /// Reads "x, y, w, h" as ToString writes it, parsing numbers with the invariant culture.
         /// Fewer than four parts throws; extra parts are ignored.
         /// </summary>
         public static CustomRectangle Parse(string replace)
         {
-            var parts = replace.Split(',').Select(a => Convert.ToDouble(a)).ToList();
+            var parts = replace.Split(',').Select(a => Convert.ToDouble(a, CultureInfo.InvariantCulture)).ToList();
             return new CustomRectangle(parts[0], parts[1], parts[2], parts[3]);
         }
 
@@ -210,7 +211,7 @@ namespace PrineRo.Common.BusinessEntites
 
         public override string ToString()
         {
-            return string.Format("{0}, {1}, {2}, {3}", this.X, this.Y, this.Width, this.Height);
+            return string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}", this.X, this.Y, this.Width, this.Height);
         }
 
         /// <summary>
