@@ -32,16 +32,17 @@ namespace PrineRo.Common.BusinessEntites
         {
             // A fresh token source per Start lets the stopwatch be started again after Stop has
             // cancelled the previous loop.
-            cts = new CancellationTokenSource();
+            var source = new CancellationTokenSource();
+            cts = source;
             stopWatch.Start();
-            Task.Run(() => ActionExecute(), cts.Token);
+            Task.Run(() => ActionExecute(source.Token), source.Token);
         }
         
         
-        void ActionExecute()
+        void ActionExecute(CancellationToken token)
         {
             // The loop runs until Stop cancels the token, calling the action after each delay.
-            while (!cts.IsCancellationRequested)
+            while (!token.IsCancellationRequested)
             {
                 DelayHelper.DelayMilliseconds(1);
                 _action.Invoke();
