@@ -107,16 +107,20 @@ namespace PrineRo.Common.Extensions
         public static bool TryAdd<TKey, TValue>(this ConcurrentDictionary<TKey, List<TValue>> dictionary, TKey key, TValue value, bool addEvenIfExist = true)
         {
             // Only the creation of the list goes through the concurrent dictionary. The List
-            // itself is changed directly.
+            // itself is changed under a lock on that list.
             _ = dictionary.TryAdd(key, new List<TValue>());
+            var list = dictionary[key];
 
-            if (!addEvenIfExist && dictionary[key].Contains(value))
+            lock (list)
             {
-                return false;
-            }
+                if (!addEvenIfExist && list.Contains(value))
+                {
+                    return false;
+                }
 
-            dictionary[key].Add(value);
-            return true;
+                list.Add(value);
+                return true;
+            }
         }
 
         public static void Remove<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, Func<KeyValuePair<TKey, TValue>, bool> predicat)
