@@ -241,10 +241,10 @@ namespace PrineRo.Common.Global.Web
             "var DOMChangedIndex = 0; " +
             "var observer = new MutationObserver(function(mutations) { DOMChangedIndex++;}); " +
             "var configObserver = { childList: true, subtree: true, attributes: true, characterData: true }; "+
-            "function StartMutationObserver() {DOMChangedIndex = 0; observer.observe(arguments[0], configObserver); } "+
+            "function StartMutationObserver() {DOMChangedIndex = 0; observer.observe(arguments[0] || document, configObserver); } "+
             "function StopMutationObserver() { observer.disconnect(); }; ";
 
-        public static string StartWatchDogDOMChanges = "StartMutationObserver();";
+        public static string StartWatchDogDOMChanges = "StartMutationObserver(arguments[0]);";
 
         public static string StopWatchdogDOMChanges = "StopMutationObserver();";
 
@@ -257,10 +257,11 @@ namespace PrineRo.Common.Global.Web
         /// <summary>
         /// Wraps XMLHttpRequest.prototype.open so every request opened afterwards adjusts
         /// XHRLoadingCount on each readystatechange. Ready states 0, 2 and 4 subtract one, and the
-        /// others add one. Requests opened before StartXHRInterceptor runs are not counted.
+        /// others add one, the loading state only once per request. Requests opened before
+        /// StartXHRInterceptor runs are not counted.
         /// </summary>
         public static string XHRListener =
-            "var XHRLoadingCount = 0; function StartXHRInterceptor() { var nativeOpenWrapper = XMLHttpRequest.prototype.open; XMLHttpRequest.prototype.open = function() {  this.addEventListener(\"readystatechange\", function(response) { if(this.readyState === 4 || this.readyState === 2 || this.readyState === 0) {XHRLoadingCount--;} else {XHRLoadingCount++;}}); return nativeOpenWrapper.apply(this, arguments); }; };";
+            "var XHRLoadingCount = 0; function StartXHRInterceptor() { var nativeOpenWrapper = XMLHttpRequest.prototype.open; XMLHttpRequest.prototype.open = function() { var loadingCounted = false; this.addEventListener(\"readystatechange\", function(response) { if(this.readyState === 4 || this.readyState === 2 || this.readyState === 0) {XHRLoadingCount--;} else if (this.readyState !== 3 || !loadingCounted) { if (this.readyState === 3) { loadingCounted = true; } XHRLoadingCount++;}}); return nativeOpenWrapper.apply(this, arguments); }; };";
 
         public static string StartXHRInterceptor = "StartXHRInterceptor();";
 
@@ -287,7 +288,7 @@ namespace PrineRo.Common.Global.Web
         /// hand-made dataTransfer object, so data set in dragstart is readable in drop.
         /// </summary>
         public static string DragDropWebElement =
-            "var src=arguments[0],tgt=arguments[1];var dataTransfer={dropEffect:'',effectAllowed:'all',files:[],items:{},types:[],setData:function(format,data){this.items[format]=data;this.types.append(format);},getData:function(format){return this.items[format];},clearData:function(format){}};var emit=function(event,target){var evt=document.createEvent('Event');evt.initEvent(event,true,false);evt.dataTransfer=dataTransfer;target.dispatchEvent(evt);};emit('dragstart',src);emit('dragenter',tgt);emit('dragover',tgt);emit('drop',tgt);emit('dragend',src);";
+            "var src=arguments[0],tgt=arguments[1];var dataTransfer={dropEffect:'',effectAllowed:'all',files:[],items:{},types:[],setData:function(format,data){this.items[format]=data;this.types.push(format);},getData:function(format){return this.items[format];},clearData:function(format){}};var emit=function(event,target){var evt=document.createEvent('Event');evt.initEvent(event,true,false);evt.dataTransfer=dataTransfer;target.dispatchEvent(evt);};emit('dragstart',src);emit('dragenter',tgt);emit('dragover',tgt);emit('drop',tgt);emit('dragend',src);";
 
         /// <summary>
         /// A naturalWidth above zero means the image has decoded. An image that failed to load or
@@ -378,7 +379,7 @@ namespace PrineRo.Common.Global.Web
 
         public static string SetValueElementScript =
             "var elem = arguments[0]; " +
-            " if (\"textContent\" in elem) { " +
+            " if (\"textContent\" in elem && !(\"value\" in elem)) { " +
             "elem.textContent = elem.textContent + arguments[1]; " +
             "} " +
             " elem.value = elem.value + arguments[1]; ";
@@ -416,7 +417,7 @@ namespace PrineRo.Common.Global.Web
         /// Nothing happens when the active element has no form.
         /// </summary>
         public static string SendTabKey =
-            " var focussableElements = 'a:not([disabled]), button:not([disabled]), input:not([disabled]), [tabindex]:not([disabled]):not([tabindex=\"-1\"])'; if (document.activeElement && document.activeElement.form) { var focussable = Array.prototype.filter.call(document.activeElement.form.querySelectorAll(focussableElements), function(element) { return element.offsetWidth > 0 || element.offsetHeight > 0 || element === document.activeElement }); var index = focussable.indexOf(document.activeElement); focussable[index + 1].focus(); }";
+            " var focussableElements = 'a:not([disabled]), button:not([disabled]), input:not([disabled]), [tabindex]:not([disabled]):not([tabindex=\"-1\"])'; if (document.activeElement && document.activeElement.form) { var focussable = Array.prototype.filter.call(document.activeElement.form.querySelectorAll(focussableElements), function(element) { return element.offsetWidth > 0 || element.offsetHeight > 0 || element === document.activeElement }); var index = focussable.indexOf(document.activeElement); if (focussable[index + 1]) { focussable[index + 1].focus(); } }";
 
         public static string GetActiveElement = "return document.activeElement;";
 
