@@ -60,10 +60,10 @@ namespace PrineRo.Common.Helpers
                 return minValue;
             }
             
-            // Rejection sampling keeps every result equally likely. For minValue 1 and maxValue 6,
+            // Rejection sampling keeps every result equally likely. For minValue 1 and maxValue 7,
             // diff is 6 and upperBound is 4294967296 - 4 = 4294967292. Draws at or above that are
             // retried, and the rest map to 1 through 6.
-            long diff = maxValue - minValue + 1;
+            long diff = (long)maxValue - minValue;
             long upperBound = 4294967296L - (4294967296L % diff);
             uint randomUInt;
 
@@ -109,7 +109,7 @@ namespace PrineRo.Common.Helpers
                         InitializeBuffer();
                     }
 
-                    if (IsRandomPoolEnabled && this.buffer.Length <= buffer.Length)
+                    if (IsRandomPoolEnabled && buffer.Length <= this.buffer.Length)
                     {
                         var inputLength = buffer.Length;
                         EnsureBuffer(inputLength);

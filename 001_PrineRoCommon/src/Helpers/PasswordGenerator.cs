@@ -85,9 +85,9 @@ namespace PrineRo.Common.Helpers
 
             using (var cryptoRandom = new CryptoRandom())
             {
-                foreach (var byteValue in Generate(resultLength < 4 ? 1 : cryptoRandom.Next(1, resultLength / 4)))
+                foreach (var byteValue in Generate(resultLength < 4 ? 1 : cryptoRandom.Next(1, resultLength / 4 + 1)))
                 {
-                    result[cryptoRandom.Next(resultLength - 1)] = Symbols[byteValue % Symbols.Length];
+                    result[cryptoRandom.Next(resultLength)] = Symbols[byteValue % Symbols.Length];
                 }
             }
 
