@@ -49,7 +49,10 @@ namespace PrineRo.Common.Helpers
         public static void Write(string text, string filepath)
         {
             var folder = Path.GetDirectoryName(filepath);
-            DiskHelper.EnsureFolder(folder);
+            if (!string.IsNullOrEmpty(folder))
+            {
+                DiskHelper.EnsureFolder(folder);
+            }
             var fileName = Path.GetFileName(filepath);
 
             // Backup rule: copy the current file to "<name>.old", write the new text, then delete
