@@ -67,6 +67,10 @@ namespace PrineRo.Common.Helpers
                     case "DELETE":
                         responseExpander = Delete(requestUrl, requestHeaders, httpProxy, securityCancellationToken, acceptAnyCertificate);
                         break;
+                    default:
+                        responseExpander.IsInternalErrorOccur = true;
+                        responseExpander.InternalErrorMessage = "Unsupported request method: " + requestMethod;
+                        break;
                 }
             }
 
