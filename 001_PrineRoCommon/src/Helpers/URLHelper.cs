@@ -108,7 +108,7 @@ namespace PrineRo.Common.Helpers
                 url = url.Substring(http.Length);
             }
 
-            return prefix + username + ':' + password + '@' + url;
+            return prefix + Uri.EscapeDataString(username ?? string.Empty) + ':' + Uri.EscapeDataString(password ?? string.Empty) + '@' + url;
         }
 
         public static string UrlStringTrimStart(CancellationToken cancellationToken, string normalUrl, char c)
