@@ -55,7 +55,7 @@ namespace PrineRo.Common.Helpers.Web
             for (var i = 0; i < items.Length - 1; i++)
             {
                 var param = items[i].Split(' ').LastOrDefault();
-                var value = items[i + 1].TrimStart('"').Split('"').FirstOrDefault();
+                var value = items[i + 1].Split('"').FirstOrDefault();
 
                 if (!string.IsNullOrEmpty(param))
                 {
