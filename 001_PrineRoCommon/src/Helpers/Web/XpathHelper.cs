@@ -35,6 +35,7 @@ namespace PrineRo.Common.Helpers.Web
         private const string emptyXPath = "//*[string-length(.) > 0 or string-length(@value) > 0]";
         private const string OperatorAnd = "and";
         private const string OperatorOr = "or";
+        private readonly Func<string, string> toSearchCase = text => text;
 
         public XPathHelper(bool isCaseSensitivity)
         {
@@ -51,6 +52,7 @@ namespace PrineRo.Common.Helpers.Web
 
                 ValuePattern = $"translate({ValuePattern}, '{capital}', '{lowercase}')";
                 TextPattern = $"translate({TextPattern}, '{capital}', '{lowercase}')";
+                toSearchCase = text => text == null ? null : new string(text.Select(c => capital.IndexOf(c) < 0 ? c : lowercase[capital.IndexOf(c)]).ToArray());
             }
         }
 
@@ -124,10 +126,10 @@ namespace PrineRo.Common.Helpers.Web
                     continue;
                 }
 
-                // The operator is placed only when the next part is non-empty. An empty part in
-                // the middle therefore drops the joiner, and a and b would run together.
-                var optr = i < parts.Length - 1 && !string.IsNullOrEmpty(parts[i + 1]) ? $" {@operator} " : "";
-                builder.Append($"({parts[i]}){optr}");
+                // The operator is placed before a non-empty part whenever an earlier part was
+                // already written, so empty parts in the middle keep the joiner between a and b.
+                var optr = builder.Length > 0 ? $" {@operator} " : "";
+                builder.Append($"{optr}({parts[i]})");
             }
 
             return builder.ToString();
@@ -135,13 +137,13 @@ namespace PrineRo.Common.Helpers.Web
 
         private string GetPartOfXPathForValue(string findText, string method = Method.Contains)
         {
-            var valueToSearch = findText.ToXPathEscapedValue();
+            var valueToSearch = toSearchCase(findText).ToXPathEscapedValue();
             return GetContainsPartOfXPathForText(ValuePattern, valueToSearch, method);
         }
 
         private string GetPartOfXPathForText(string findText, string method = Method.Contains)
         {
-            var textToSearch = findText.ToXPathEscapedValue();
+            var textToSearch = toSearchCase(findText).ToXPathEscapedValue();
             return GetContainsPartOfXPathForText(TextPattern, textToSearch, method);
         }
 
@@ -150,7 +152,7 @@ namespace PrineRo.Common.Helpers.Web
             if (!string.IsNullOrEmpty(findText))
             {
                 // An empty escaped search string gives null, so that part drops out of the union.
-                return $"{method}({pattern}, {findText})";
+                return method == Method.EtartsWith ? XPathEndsWithExpression(pattern, findText) : $"{method}({pattern}, {findText})";
             }
 
             return null;
