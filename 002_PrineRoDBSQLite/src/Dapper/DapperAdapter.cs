@@ -128,7 +128,7 @@ namespace PrineRo.DB.SQLite.Dapper
 			if (entity != null)
 			{
 				// Runs the insert through QueryMultiple; nothing is read from the result.
-				SqlMapper.QueryMultiple(connection, command, entity, transaction, commandTimeout);
+				SqlMapper.QueryMultiple(connection, command, entity, transaction, commandTimeout).Dispose();
 			}
 		}
 
