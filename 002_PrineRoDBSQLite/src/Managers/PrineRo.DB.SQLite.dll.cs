@@ -403,7 +403,7 @@ namespace PrineRo.DB.SQLite.Mappers
         /// </summary>
         private static string deletePartOfTree = "\r\n                CREATE TEMP TABLE _TempTable(Id uniqueidentifier PRIMARY KEY, ParentId uniqueidentifier, MetadataId uniqueidentifier);\r\n \r\n                WITH RECURSIVE[temp_tree] AS \r\n                ( SELECT p0."
             + idName + ", p0." + parentIdName + ", p0." + metadataIdName + " FROM[" + hierarchyTable + "] AS p0 WHERE p0." + idName
-            + "{0}\r\n                UNION ALL  SELECT p." + idName + ", p." + parentIdName + ", p." + metadataIdName + " FROM[" + hierarchyTable
+            + "{0}\r\n                UNION  SELECT p." + idName + ", p." + parentIdName + ", p." + metadataIdName + " FROM[" + hierarchyTable
             + "] \r\n                  AS p JOIN[temp_tree] AS t ON(p." + parentIdName + " = t." + idName
             + ")) \r\n                INSERT INTO _TempTable SELECT * FROM temp_tree;\r\n\r\n                DELETE FROM [" + hierarchyTable + "] WHERE " + idName + " IN (SELECT " + idName
             + " FROM _TempTable);\r\n                DELETE FROM [" + sortOrderTableName + "] WHERE " + idSOName + " IN\r\n                (SELECT so." + idSOName
