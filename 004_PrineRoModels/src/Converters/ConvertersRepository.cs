@@ -161,11 +161,10 @@ namespace PrineRo.Models.Converters
                 }
                 return result;
             }
-            else if (typeof(TType1) != typeof(LSignal))
+            else if (!key.Equals(GetKey(typeof(TType2), typeof(LSignal))))
             {
-                // Recursing with LSignal as the source stops the chain after one retry. The public
-                // overloads that take an LSignal value pass TType1 as LSignal, so they never reach
-                // this retry.
+                // Recursing with the signal-to-target key stops the chain after one retry. The
+                // retry is skipped only when that key was already the one tried.
                 return Convert(GetKey(typeof(TType2), typeof(LSignal)), value as LSignal, notConvertedValue);
             }
             else
@@ -186,7 +185,7 @@ namespace PrineRo.Models.Converters
             {
                 return converter.Convert<TType1, LSignal>(value, notConvertedValue) ?? notConvertedValue;
             }
-            else if (typeof(TType1) != typeof(LSignal))
+            else if (!key.Equals(GetKey(toType, typeof(LSignal))))
             {
                 return Convert(GetKey(toType, typeof(LSignal)), value as LSignal, toType, notConvertedValue);
             }

@@ -9,11 +9,11 @@ namespace PrineRo.Models.Converters.Abstractions
         TType IConverter.Convert<TValue, TType>(TValue value, TType notConvertedValue)
         {
             // Value must be non-null; types are matched exactly, so subclasses get
-            // notConvertedValue.
+            // notConvertedValue, except that a converter from LSignal takes any signal.
             var type = value.GetType();
             if (typeof(TType1) == type)
                 return Convert(value as TType1) as TType;
-            if (typeof(TType2) == type)
+            if (typeof(TType2) == type || typeof(TType2) == typeof(LSignal))
                 return Convert(value as TType2) as TType;
             return notConvertedValue;
         }
