@@ -25,8 +25,8 @@ namespace PrineRo.Models.Converters.Library
         public override LText Convert(LPosition value)
         {
             if (value != null)
-                return new LText($"X:{value.Value.X}" +
-                                 $"; Y:{value.Value.Y}");
+                return new LText(FormattableString.Invariant($"X:{value.Value.X}") +
+                                 FormattableString.Invariant($"; Y:{value.Value.Y}"));
             return null;
         }
 
