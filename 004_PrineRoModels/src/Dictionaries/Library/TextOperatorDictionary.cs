@@ -32,6 +32,7 @@ namespace PrineRo.Models.Dictionaries.Library
                 { Concat, new LText("Concat")},
                 { Uppercase, new LText("Uppercase")},
                 { Lowercase, new LText("Lowercase")},
+                { Split, new LText("Split")},
                 { IndexOf, new LText("Index of")},
                 { LastIndexOf, new LText("Last index of")},
                 { Length, new LText("Length")},
