@@ -59,11 +59,11 @@ namespace PrineRo.Models.Extensions
                 daysOfWeek,
                 dailyWindow,
                 nextRunTime);
-            // A time already past is moved to now, so an overdue run starts at once instead of
-            // being skipped.
+            // A time already past is moved to now, kept to the window, so an overdue run starts as
+            // soon as allowed instead of being skipped.
             if(localNextRunTime != null && localNextRunTime < DateTime.Now)
             {
-                localNextRunTime = DateTime.Now;
+                localNextRunTime = AdjustNextRunTime(daysOfWeek, dailyWindow, DateTimeOffset.Now);
             }
             return localNextRunTime?.UtcDateTime;
         }
