@@ -86,6 +86,8 @@ namespace PrineRo.Models.Models.Cases
         {
             connectedIds = new List<Tuple<Guid, Guid>>();
             connectedIds.AddRange(newConnectedIds);
+
+            UpdateIsConnected();
         }
 
         public void Connect(ConnectorM target, bool connectTarget)
