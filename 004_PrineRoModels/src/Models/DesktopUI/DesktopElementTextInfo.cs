@@ -42,7 +42,7 @@ namespace PrineRo.Models.Models.DesktopUI
             rightWidthSize.Width = System.Math.Abs(right - left);
             rightWidthSize.Height = System.Math.Abs(bottom - top);
             LocationOnDisplay = GetElementDisplayPosition(new Point(left, top), GetDisplay(Rect.Location));
-            Rect = new Rect(LocationOnDisplay, rightWidthSize);
+            Rect = new Rect(new Point(left, top), rightWidthSize);
         }
 
         protected System.Windows.Forms.Screen GetDisplay(Point position)
