@@ -37,7 +37,7 @@ namespace PrineRo.Models.Models.DesktopUI.Runtime
 
         public override int GetHashCode()
         {
-            return Conditions?.GetHashCode() ?? 0;
+            return Conditions?.Aggregate(17, (h, c) => unchecked(h * 31 + (c?.GetHashCode() ?? 0))) ?? 0;
         }
 
         public IDesktopElementCondition[] Conditions { get; set; }
