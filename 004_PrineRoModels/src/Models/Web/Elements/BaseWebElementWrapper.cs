@@ -959,14 +959,14 @@ namespace PrineRo.Models.Models.Web.Elements
 
                 var by = selectionType == WebDropdownSelectionType.ByText ? XPathHelper.By.Text : XPathHelper.By.Value;
                 var method = filterMethod == WebTextFilterEnum.EndsWith
-                                                ? "starts-with"
+                                                ? "contains"
                                                 : ((filterMethod == WebTextFilterEnum.StartsWith)
                                                                         ? "starts-with" : "contains");
 
-                var xPath = "." + xPathHelper.GetXPath(new[] { value }, method, by) + "[1]";
+                var xPath = "." + xPathHelper.GetXPath(new[] { value }, method, by) + (filterMethod == WebTextFilterEnum.EndsWith ? "" : "[1]");
 
                 // The search runs from SourceWebElement rather than from the webElement parameter.
-                var foundedChild = FindElementsByXPath(SourceWebElement, xPath).FirstOrDefault();
+                var foundedChild = FindElementsByXPath(SourceWebElement, xPath).FirstOrDefault(c => filterMethod != WebTextFilterEnum.EndsWith || GetStringComparator(filterMethod)(value, (selectionType == WebDropdownSelectionType.ByText ? c.Text : c.GetAttribute("value")) ?? ""));
 
                 if (foundedChild == null)
                 {
