@@ -87,7 +87,7 @@ namespace PrineRo.Models.Models.Web.Elements
             {
                 var xPathHelper = new XPathHelper(true);
                 var searchType = selectionType == WebDropdownSelectionType.ByText ? XPathHelper.By.Text : XPathHelper.By.Value;
-                var mode = filterMethod == WebTextFilterEnum.EndsWith ? "starts-with" : filterMethod == WebTextFilterEnum.StartsWith ? "starts-with" : "contains";
+                var mode = filterMethod == WebTextFilterEnum.EndsWith ? "ends-with" : filterMethod == WebTextFilterEnum.StartsWith ? "starts-with" : "contains";
                 // The leading dot scopes the search to this dropdown, and [1] keeps only the first
                 // matching option.
                 var xPath = "." + xPathHelper.GetXPath(new[] { value }, mode, searchType) + "[1]";
