@@ -112,7 +112,7 @@ namespace PrineRo.Models.Models.Web.MobileEmulation
 
 
 		/// <summary>
-		/// Two devices are equal when their hashes match. Name, frame offsets, button height, touch
+		/// Two devices are equal when the fields used in the hash match. Name, frame offsets, button height, touch
 		/// flag and DeviceType are not part of the hash.
 		/// </summary>
 		public override bool Equals(object obj)
@@ -126,7 +126,10 @@ namespace PrineRo.Models.Models.Web.MobileEmulation
 			if (obj.GetType() != GetType())
 				return false;
 
-			return GetHashCode() == obj.GetHashCode();
+			var other = (MobileEmulatedDevice)obj;
+			return Key == other.Key && Width == other.Width && Height == other.Height &&
+				   PixelRatio.Equals(other.PixelRatio) && UserAgent == other.UserAgent &&
+				   Orientation == other.Orientation && IsRotateLandscapeScreenshots == other.IsRotateLandscapeScreenshots;
 		}
 
 		public override int GetHashCode()
