@@ -44,12 +44,12 @@ namespace PrineRo.Models.Models.Web.Platform.Simulators
         public static IMobileEmulatedDevice iPhone = new MobileEmulatedDevice("iPhone Simulator", 375, 667, 2, "", MobileDeviceOrientation.Portrait, true, false, 128, 88, 0);
 
         /// <summary>
-        /// iPhone7 and iPhone7Plus pass 0 as the fifth numeric argument, as the iPads do. The other
-        /// phones in this class pass 88 or 131 there.
+        /// iPhone7 and iPhone7Plus pass 88 and 131 as the fifth numeric argument, like the other
+        /// phones in this class.
         /// </summary>
-        public static IMobileEmulatedDevice iPhone7 = new MobileEmulatedDevice("iPhone 7 Simulator", 375, 667, 2, "", MobileDeviceOrientation.Portrait, true, false, 128, 0, 0);
+        public static IMobileEmulatedDevice iPhone7 = new MobileEmulatedDevice("iPhone 7 Simulator", 375, 667, 2, "", MobileDeviceOrientation.Portrait, true, false, 128, 88, 0);
 
-        public static IMobileEmulatedDevice iPhone7Plus = new MobileEmulatedDevice("iPhone 7 Plus Simulator", 414, 736, 3, "", MobileDeviceOrientation.Portrait, true, false, 190, 0, 0);
+        public static IMobileEmulatedDevice iPhone7Plus = new MobileEmulatedDevice("iPhone 7 Plus Simulator", 414, 736, 3, "", MobileDeviceOrientation.Portrait, true, false, 190, 131, 0);
         public static IMobileEmulatedDevice iPadPro9_7 = new MobileEmulatedDevice("iPad Pro (9.7 inch) Simulator", 768, 1024, 2, "", MobileDeviceOrientation.Portrait, true, false, 128, 0, 0);
 
         public static IMobileEmulatedDevice iPadPro12_9 = new MobileEmulatedDevice("iPad Pro (12.9 inch) Simulator", 1024, 1366, 2, "", MobileDeviceOrientation.Portrait, true, false, 128, 0, 0);
