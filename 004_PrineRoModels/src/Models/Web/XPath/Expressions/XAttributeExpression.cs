@@ -25,7 +25,7 @@ namespace PrineRo.Models.Models.Web.XPath.Expressions
             Name = name;
             Value = value;
             Condition = condition;
-            IsPositive = condition.IsPositive();
+            IsPositive = isPositive && condition.IsPositive();
         }
 
         public XConditionEnum Condition { get; set; }
@@ -45,7 +45,7 @@ namespace PrineRo.Models.Models.Web.XPath.Expressions
             {
                 var xExpr = Value.ToXPathEscapedValue();
                 // Each Not* case builds the same test as its positive pair. The negation comes
-                // only from IsPositive, which the constructor derives from the condition.
+                // only from IsPositive, which the constructor derives from the condition and isPositive.
                 switch (Condition)
                 {
                     case XConditionEnum.Contains:
