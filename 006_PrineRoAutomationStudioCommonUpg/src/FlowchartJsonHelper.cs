@@ -40,14 +40,14 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools
                 Guid outVariableId;
                 // Value can be a bare Guid or an object holding an Id; the bare form is tried
                 // first.
-                if (Guid.TryParse(tokenObject["Value"].ToString(), out outVariableId))
+                if (Guid.TryParse(tokenObject["Value"]?.ToString(), out outVariableId))
                 {
                     ids.Add(outVariableId);
                     continue;
                 }
 
                 Guid outId;
-                if (Guid.TryParse(tokenObject["Value"]["Id"].ToString(), out outId))
+                if (Guid.TryParse((tokenObject["Value"] as JObject)?["Id"]?.ToString(), out outId))
                 {
                     ids.Add(outId);
                 }
