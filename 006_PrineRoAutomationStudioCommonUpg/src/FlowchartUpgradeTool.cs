@@ -20,9 +20,8 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools
         private Version fileVersion = new Version();
         protected override void UpdateVersion()
         {           
-            // Takes the first Version at any depth under the flowchart, which may be a nested one
-            // rather than the flowchart's own.
-            var versionElement = flowChart.SelectTokens($"$..Version").FirstOrDefault();
+            // Takes only the flowchart's own Version, never a nested one.
+            var versionElement = flowChart.SelectToken("Version");
             if (versionElement == null)
             {
                 // Adds Version as the first property; this assumes the flowchart has at least one
@@ -114,7 +113,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools
             var root = JObject.Parse(json);
             // The version must be read here, before GetWorkers, because it picks which workers
             // run.
-            fileVersion = ParseVersion(root.SelectTokens($"$..Flowchart.Version").FirstOrDefault()?.Value<string>());
+            fileVersion = ParseVersion(root.SelectTokens($"$..Flowchart").FirstOrDefault()?.SelectToken("Version")?.Value<string>());
 
             // flowChart is the first Flowchart found at any depth; if there is none,
             // ShouldBeUpgraded stops the upgrade.
