@@ -31,8 +31,8 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             foreach (var t in rootToken.SelectTokens($"$..{propertyName}"))
             {
                 // Equals on the boxed value is type-sensitive; for example, a long 1 does not
-                // equal an int 1. A JSON null token has a null Value, which throws here.
-                if (t is JValue valueToken && valueToken.Value.Equals(oldValue))
+                // equal an int 1. JSON null tokens are skipped.
+                if (t is JValue valueToken && valueToken.Value != null && valueToken.Value.Equals(oldValue))
                 {
                     valueToken.Value = newValue;
                 }
