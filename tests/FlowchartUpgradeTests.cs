@@ -52,6 +52,24 @@ namespace PrineRo.Tests
         }
 
         [Fact]
+        public void UpgradeOfACaseWithoutItsOwnVersionRunsTheWorkersDespiteANestedVersion()
+        {
+            var file = CopyCase(root =>
+            {
+                root["Flowchart"]["Version"].Parent.Remove();
+                root["Flowchart"]["BuildingBlockMs"][0]["Flowchart"] = new JObject { ["Version"] = FlowchartVersion.CurrentString };
+                root["Flowchart"]["BuildingBlockMs"][0]["FlowProperties"][1]["EditorValue"]["Value"] = "%%LeftCtrl+1%%";
+            });
+
+            new FlowchartUpgradeTool().Upgrade<FlowchartM>(file);
+
+            var flowchart = JObject.Parse(File.ReadAllText(file))["Flowchart"];
+            Assert.Equal(FlowchartVersion.CurrentString, (string)flowchart["Version"]);
+            // 2.02: a digit names its digit key.
+            Assert.Equal("%%PC_LEFTCTRL+PC_D1%%", (string)flowchart["BuildingBlockMs"][0]["FlowProperties"][1]["EditorValue"]["Value"]);
+        }
+
+        [Fact]
         public void UpgradeOfACaseAtTheCurrentVersionLeavesTheFileUntouched()
         {
             var file = CopyCase(root => root["Flowchart"]["Version"] = FlowchartVersion.CurrentString);

@@ -38,9 +38,9 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             {
                 var texValToken = property["EditorValue"];
 
-                if (texValToken != null)
+                if (texValToken != null && texValToken.Type != JTokenType.Null)
                 {
-                    var value = (texValToken["Value"] as JValue)?.Value.ToString();
+                    var value = (texValToken["Value"] as JValue)?.Value?.ToString();
 
                     if (!string.IsNullOrEmpty(value))
                     {
@@ -71,7 +71,10 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                                         // Only names that parse as a Key are converted; anything
                                         // else, including an empty part from "++", is copied
                                         // verbatim.
-                                        if (Enum.TryParse(partialHotKey, true, out Key key))
+                                        // A single digit names its digit key ("1" is Key.D1);
+                                        // other numbers are no key names.
+                                        var keyName = partialHotKey.Length == 1 && char.IsDigit(partialHotKey[0]) ? "D" + partialHotKey : partialHotKey;
+                                        if (!int.TryParse(keyName, out _) && Enum.TryParse(keyName, true, out Key key))
                                         {
                                             var k = Helpers.KeyboardKeyHelper.Convert(key);
 
