@@ -88,8 +88,8 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
         /// <summary>
         /// Builds a DictionaryFlowProperty linked both to its block and to its wrapping flow
-        /// property; a null or empty value yields a "$ref" to the latest id rather than a new value
-        /// object.
+        /// property; a null or empty editor value yields an empty text value, and a null or empty
+        /// default value yields a "$ref" to the latest id rather than a new value object.
         /// </summary>
         private JToken GetDictionaryFlowProperty(ref long maxId, string parentBlockId, string parentFlowPropertyId, string key, string dictionaryKey, string editorValue = null, string defaultValue = null)
         {
@@ -112,11 +112,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                 {
                     new JProperty("$ref", parentFlowPropertyId)
                 }),
-                new JProperty("EditorValue", !string.IsNullOrEmpty(editorValue) ?
-                    (JToken)GetTextEditorValue(ref maxId, editorValue) : new JObject
-                    {
-                        new JProperty("$ref", maxId.ToString())
-                    }),
+                new JProperty("EditorValue", GetTextEditorValue(ref maxId, editorValue ?? string.Empty)),
                 new JProperty("DefaultValue", !string.IsNullOrEmpty(defaultValue) ?
                     (JToken)GetTextEditorValue(ref maxId, defaultValue) : new JObject
                     {
