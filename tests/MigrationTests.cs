@@ -126,6 +126,8 @@ namespace PrineRo.Tests
             Assert.Equal(("smtp.example.com", 587L, "mailer"), smtp);
             Assert.Equal(200L, run.Query<long>("CALVANIX.DB.Settings.sqlite", "SELECT RetentionPolicyNumber FROM RetentionSettings").Single());
             Assert.Equal("proxy.example.com:8080", run.Query<string>("CALVANIX.DB.Settings.sqlite", "SELECT HttpProxy FROM WebCaseProxySettings").Single());
+            // A controller proxy without credentials keeps its address.
+            Assert.Equal(("gateway.example.com:3128", false), run.Query<(string, bool)>("CALVANIX.DB.Settings.sqlite", "SELECT Address, BypassProxyInLocalConnection FROM HttpProxySettings").Single());
         }
 
         [Fact]

@@ -24,7 +24,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Settings
 
         /// <summary>
         /// The controller HTTP proxy record is saved only when the mapper created one, that is,
-        /// when the old proxy had an address and non-empty credentials.
+        /// when the old proxy had an address.
         /// </summary>
         private static void Insert(IDBWorkContext context, SettingsModel settings)
         {

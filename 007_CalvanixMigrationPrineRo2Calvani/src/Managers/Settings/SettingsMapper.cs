@@ -55,18 +55,20 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Settings
             settingsModel.SchedulerSettings.CountOfRangeResultKeyframes = preferencesData.CountOfRangeResultKeyframes;
             settingsModel.SchedulerSettings.SchedulerMaxParallelExecutionsCount = preferencesData.SchedulerMaxParallelExecutionsCount;
 
-            // A proxy with an address but empty or missing credentials is dropped entirely,
-            // leaving ControllerHttpProxySettings null.
+            // A proxy without an address is dropped entirely, leaving ControllerHttpProxySettings
+            // null; credentials are copied only when present.
             if(preferencesData.ControllerHttpProxySettings != null
-                && preferencesData.ControllerHttpProxySettings.Address.NotIsNullOrEmpty()
-                && preferencesData.ControllerHttpProxySettings.Credentials != null && !preferencesData.ControllerHttpProxySettings.Credentials.IsEmpty)
+                && preferencesData.ControllerHttpProxySettings.Address.NotIsNullOrEmpty())
             {
                 settingsModel.ControllerHttpProxySettings = new HttpProxySettings();
                 settingsModel.ControllerHttpProxySettings.BypassProxyInLocalConnection = preferencesData.ControllerHttpProxySettings.BypassProxyInLocalConnection;
                 settingsModel.ControllerHttpProxySettings.Address = preferencesData.ControllerHttpProxySettings.Address;
-                settingsModel.ControllerHttpProxySettings.UserName = preferencesData.ControllerHttpProxySettings.Credentials.UserName;
-                settingsModel.ControllerHttpProxySettings.Domain = preferencesData.ControllerHttpProxySettings.Credentials.Domain;
-                settingsModel.ControllerHttpProxySettings.Password = preferencesData.ControllerHttpProxySettings.Credentials.Password;
+                if(preferencesData.ControllerHttpProxySettings.Credentials != null && !preferencesData.ControllerHttpProxySettings.Credentials.IsEmpty)
+                {
+                    settingsModel.ControllerHttpProxySettings.UserName = preferencesData.ControllerHttpProxySettings.Credentials.UserName;
+                    settingsModel.ControllerHttpProxySettings.Domain = preferencesData.ControllerHttpProxySettings.Credentials.Domain;
+                    settingsModel.ControllerHttpProxySettings.Password = preferencesData.ControllerHttpProxySettings.Credentials.Password;
+                }
             }
 
             // These two are left null so nothing is saved for them.
