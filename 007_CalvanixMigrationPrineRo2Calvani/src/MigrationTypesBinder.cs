@@ -9,7 +9,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
         public Dictionary<string, Type> JsonMapTypes { get; set; }
         public Type BindToType(string assemblyName, string typeName)
         {
-            if (assemblyName.ToLower().Equals("mscorlib") &&
+            if (assemblyName != null && assemblyName.ToLower().Equals("mscorlib") &&
                 typeName.ToLower().Contains("system.collections.generic.list"))
             {
                 var inner = typeName.Split("[[".ToCharArray(), StringSplitOptions.RemoveEmptyEntries)[1].Replace("]]", "");
