@@ -135,16 +135,15 @@ namespace Calvanix.Migration.PrineRo2Calvanix
 
         private static void ReplaceIdTokens(JToken[] tokens, Guid? projectId, Guid? fileId, bool searchInAllFiles)
         {
-            // Tokens are handled in parallel; all reads and writes of Managers happen under
-            // managersLock, so the order between tokens does not change which new id an old id
-            // gets.
-            Parallel.ForEach(tokens, b =>
+            // Tokens are handled one after another, since neighbouring tokens may share a parent;
+            // all reads and writes of Managers happen under managersLock.
+            foreach (var b in tokens)
             {
                 ReplaceIdToken(b,
                     projectId,
                     fileId,
                     searchInAllFiles);
-            });
+            }
         }
 
         private static void ReplaceSubFlowFlowPropertyIds(JToken[] tokens, Guid? projectId, Guid? subFlowId)
@@ -414,9 +413,8 @@ namespace Calvanix.Migration.PrineRo2Calvanix
 
         private static (Guid id, bool success) ParseId(JToken token)
         {
-            // Only JValue tokens can parse; a JValue with a null Value throws here, and in the
-            // public ReplaceIds the catch returns (null, null).
-            var success = Guid.TryParse(token is JValue value ? value.Value.ToString() : null, out var id);
+            // Only JValue tokens can parse; a JValue with a null Value does not parse.
+            var success = Guid.TryParse(token is JValue value ? value.Value?.ToString() : null, out var id);
 
             return success ? (id, true) : (Guid.Empty, false);
         }
