@@ -60,7 +60,7 @@ namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy.Abstractions
             // Each item receives a new id, and its parent is only looked up. Parents listed
             // earlier or seeded in the map resolve to their new ids; any other parent keeps its
             // old id.
-            hierarchyItems.ForEach(e => { e.Id = GetNewId(e.Id); e.ParentId = GetMappedId(e.ParentId); });
+            hierarchyItems.ForEach(e => { e.Id = GetNewId(e.Id); e.ParentId = GetMappedId(e.ParentId); e.MetadataId = GetNewId(e.MetadataId); });
         }
     }
 }
