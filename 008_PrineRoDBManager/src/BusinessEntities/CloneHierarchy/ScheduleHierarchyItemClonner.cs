@@ -67,21 +67,21 @@ namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy
             Parallel.ForEach(ScheduleFullInfos, info =>
             {
                 info.Id = GetNewId(info.Id);
-                // Child ids come from GetNewId on the already remapped schedule id, and each
-                // child's ScheduleId is set to that new schedule id.
+                // Child ids come from GetNewId on each child's own id, and each
+                // child's ScheduleId is set to the new schedule id.
                 info.Actions.ForEach(e =>
                 {
-                    e.Id = GetNewId(info.Id);
+                    e.Id = GetNewId(e.Id);
                     e.ScheduleId = info.Id;
                 });
                 info.History.ForEach(e =>
                 {
-                    e.Id = GetNewId(info.Id);
+                    e.Id = GetNewId(e.Id);
                     e.ScheduleId = info.Id;
                 });
                 info.Variables.ForEach(e =>
                 {
-                    e.Id = GetNewId(info.Id);
+                    e.Id = GetNewId(e.Id);
                     e.ScheduleId = info.Id;
                 });
             });
