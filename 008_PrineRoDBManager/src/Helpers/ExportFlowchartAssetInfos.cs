@@ -89,10 +89,9 @@ namespace PrineRo.DB.Manager.Helpers
             if (imageCollectionNestingItems.NotIsNullOrEmpty())
             {
                 // Loads the images that collection items point to through MetadataId. The nesting
-                // items are added once more even though line 205 already holds them, so each item
-                // appears twice in the result.
+                // items replace the list gathered above, so each item appears once in the result.
                 var collecitonIntemsAndElements = GetAllNestingItemsFromAllCollections<ImageCollectionInfo, ImageCollectionNestingItem, InteractiveImageInfo>(imagesCollectionsInfos);
-                imageCollectionNestingItems.AddRange(collecitonIntemsAndElements.Item1);
+                imageCollectionNestingItems = collecitonIntemsAndElements.Item1;
                 inreractiveImagesInfos.AddRange(collecitonIntemsAndElements.Item2);
             }
 
