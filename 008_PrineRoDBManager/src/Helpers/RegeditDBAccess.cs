@@ -37,10 +37,10 @@ namespace PrineRo.DB.Manager.Helpers
             try
             {
                 registryKey = DBRegeditStorage.Load();
-                key = LoadNewAccessKey(registryKey);
-                // A missing value, an empty value or one that cannot be read all cause a new
-                // 16-character key to be generated and saved.
-                if (key.IsNullOrWhiteSpace())
+                key = LoadNewAccessKey(registryKey) ?? "";
+                // Only a missing or empty stored value causes a new 16-character key to be
+                // generated and saved.
+                if (key.IsNullOrWhiteSpace() && registryKey != null && (registryKey.GetValue(newValueName)?.ToString()).IsNullOrWhiteSpace())
                 {
                     key = PasswordGenerator.Generate(defaultAccessKeyLenght, true, true, true, false);
                     Set(key);
