@@ -38,7 +38,7 @@ namespace PrineRo.DB.Manager.Managers.Base
 
             // Flags are set first, then each entity goes through the single-item Delete above, so
             // each one is updated.
-            base.Delete(entity);
+            entity.ForEach(it => Delete(it));
         }
     }
 }
