@@ -155,9 +155,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                     var widgetManager = DBContainer.GetManager<IBaseEntityManager<Widget>>(mainSession);
 
                     // The same dictionary serves both the editor names and the user-asset events,
-                    // so user assets are resolved only for ids that also appear as EditorId
-                    // somewhere in the list.
-                    var usersDictionary = UsersUnitOfWork.GetUsersShortInfo(items.Where(e => e.EditorId.HasValue).Select(e => e.EditorId.Value).Distinct().ToList());
+                    // so it is fetched for every EditorId and for the AssetId of each user event.
+                    var usersDictionary = UsersUnitOfWork.GetUsersShortInfo(items.Where(e => e.EditorId.HasValue).Select(e => e.EditorId.Value)
+                        .Concat(items.Where(e => e.AssetId.HasValue && (e.AuditEventType == AuditEventType.UserCreate || e.AuditEventType == AuditEventType.UserUpdate
+                            || e.AuditEventType == AuditEventType.UserDelete || e.AuditEventType == AuditEventType.UserPasswordReset)).Select(e => e.AssetId.Value))
+                        .Distinct().ToList());
 
                     foreach (var item in items)
                     {
