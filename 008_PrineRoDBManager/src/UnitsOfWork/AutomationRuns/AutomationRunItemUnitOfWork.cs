@@ -253,8 +253,10 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
             using var automationDBSession = AutomationRunDbSession;
             using var mainDBSession = MainDbSession;
             var manager = DBContainer.GetManager<IBaseEntityManager<AutomationRun>>(automationDBSession);
-            // If the run does not exist, entity is null and reading entity.Id throws.
+            // If the run does not exist, null is returned before any item query runs.
             var entity = manager.Get(id);
+            if (entity == null)
+                return null;
             // Items are read on the caller's automation session, while their keyframes open
             // separate keyframe sessions.
             var items = GetAutomationRunItemByRunId(automationDBSession, mainDBSession, entity.Id);
