@@ -344,7 +344,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                     env.IsDisabled = true;
                 }
 
-                return agents.Select(e => e.Id).ToList();
+                return disabled.Select(e => e.Id).ToList();
             }
 
             return new List<Guid>();
@@ -371,7 +371,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 
         private static void InsertCloneScheduleHierarchyItems(IDBWorkContext context, CloneScheduleHierarchyItemsMessage message)
         {
-            if (message.HierarchyItem.Type == EnumAssetHierarchyType.Report)
+            if (message.HierarchyItem.Type == EnumAssetHierarchyType.Schedule)
             {
                 var scheduleInfo = message.ScheduleInfos.First(e => e.Id == message.HierarchyItem.MetadataId);
                 scheduleInfo.Title = message.HierarchyItem.Title;
