@@ -26,6 +26,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 return true;
             }
 
+            if (subflow.FlowchartId == targetFlowchartId)
+            {
+                return false;
+            }
+
             var flowchartIds = new List<Guid>() { subflow.FlowchartId };
 
             return CanAddSubflowToFlowchart(buildingBlockManager, flowchartIds, subflowmanager, targetFlowchartId);
@@ -34,8 +39,8 @@ namespace PrineRo.DB.Manager.UnitsOfWork
         private static bool CanAddSubflowToFlowchart(IBuildingBlockEntityManager buildingBlockManager, List<Guid> flowchartIds,
             IBaseEntityManager<SubFlowInfo> subflowmanager, Guid targetFlowchartId)
         {
-            // Walks one level of nesting per call: blocks in the current flowcharts that carry a
-            // TemplateId are subflow references.
+            // Widens the reached set by one level of nesting per call: blocks in the flowcharts
+            // reached so far that carry a TemplateId are subflow references.
             var templates = buildingBlockManager
                 .GetByFlowchartId(flowchartIds)
                 .Where(e => e.TemplateId.HasValue)
@@ -57,9 +62,15 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 return false;
             }
 
-            // Recursion ends only when a level holds no template blocks; a cycle already present
-            // among the stored subflows that excludes the target keeps recursing.
-            return CanAddSubflowToFlowchart(buildingBlockManager, childFlowchartIds, subflowmanager, targetFlowchartId);
+            // Recursion ends when a level reaches no flowchart that was not already visited, so a
+            // cycle already present among the stored subflows also ends it.
+            var newFlowchartIds = childFlowchartIds.Except(flowchartIds).ToList();
+            if (!newFlowchartIds.Any())
+            {
+                return true;
+            }
+
+            return CanAddSubflowToFlowchart(buildingBlockManager, flowchartIds.Concat(newFlowchartIds).ToList(), subflowmanager, targetFlowchartId);
         }
     }
 }
