@@ -104,8 +104,10 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 
 		public static DesktopElementInfo Get(IDBSession session, Guid elementId)
 		{
-			// When the id is not found, the list holds a null and that null is returned.
-			return Get(session, manager => new List<DesktopElementInfo> { manager.Get(elementId) }).FirstOrDefault();
+			// When the id is not found, the list is empty and null is returned.
+			return Get(session, manager => manager.Get(elementId) is DesktopElementInfo found
+				? new List<DesktopElementInfo> { found }
+				: new List<DesktopElementInfo>()).FirstOrDefault();
 		}
 
 		public static List<DesktopElementInfo> Get(IDBSession session, List<Guid> flowchartIds)
