@@ -96,7 +96,10 @@ namespace PrineRo.DB.Manager.UnitsOfWork
             foreach (var item in result)
             {
                 // remove deleted items from flowTreeItems
-                hierarchyItems.Remove(item);
+                if (!dirtyUsageIds.Contains(item.MetadataId))
+                {
+                    hierarchyItems.Remove(item);
+                }
             }
 
             //remove empty folders
@@ -302,6 +305,12 @@ namespace PrineRo.DB.Manager.UnitsOfWork
         /// <returns></returns>
         public static List<FlowTreeHierarchyItem> GetInfoTreeItems(List<FlowTreeHierarchyItem> entities)
         {
+            return GetInfoTreeItems(entities, new HashSet<Guid>(entities.Where(e => e.Type == EnumAssetHierarchyType.Subflow)
+                                                                        .Select(e => e.Id)));
+        }
+
+        private static List<FlowTreeHierarchyItem> GetInfoTreeItems(List<FlowTreeHierarchyItem> entities, HashSet<Guid> visitedSubflowIds)
+        {
             return DBSessionHelper.Main.Execute(session =>
             {
                 var flowInfoManager = DBContainer.GetManager<IFlowInfoEntityManager>(session);
@@ -325,11 +334,12 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 var infoTreeItems3 = infoTreeItems1.Concat(infoTreeItems2).ToList();
 
                 var subflows = infoTreeItems3.Where(e => e.Type == EnumAssetHierarchyType.Subflow).ToList()
-                                             .DistinctBy(e => e.Id).ToList();
+                                             .DistinctBy(e => e.Id)
+                                             .Where(e => visitedSubflowIds.Add(e.Id)).ToList();
 
                 if (subflows.NotIsNullOrEmpty())
                 {
-                    var infoTreeItems4 = GetInfoTreeItems(subflows);
+                    var infoTreeItems4 = GetInfoTreeItems(subflows, visitedSubflowIds);
                     infoTreeItems3 = infoTreeItems3.Concat(infoTreeItems4).ToList();
                 }
 
@@ -410,11 +420,10 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 {
                     // A subflow is expanded only the first time it is seen. That stops infinite
                     // recursion on cyclic subflow references, and each subflow's assets are walked
-                    // once. A flow or subflow listed twice in entities makes Add throw on the
-                    // duplicate key.
+                    // once. A flow or subflow reached more than once is stored once.
                     if (assetIdUsedByIdMap.TryGetValue(infoTreeHierarchyItem.Id, out var flowAndTitleMap))
                     {
-                        flowAndTitleMap.Add(flowOrSubFlowTreeHierarchyItem.Id, (flowOrSubFlowTreeHierarchyItem.Type, flowOrSubFlowTreeHierarchyItem.Title));
+                        flowAndTitleMap.TryAdd(flowOrSubFlowTreeHierarchyItem.Id, (flowOrSubFlowTreeHierarchyItem.Type, flowOrSubFlowTreeHierarchyItem.Title));
                     }
                     else
                     {
