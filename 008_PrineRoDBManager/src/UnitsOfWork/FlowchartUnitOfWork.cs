@@ -256,7 +256,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 resultInfos.AddRange(sInfos);
                 var fcs = sInfos
                    .Select(e => e.FlowchartId).ToList()
-                   .Select(e => Get(session, e)).ToList();
+                   .Select(e => Get(session, e)).Where(e => e != null).ToList();
                 resultFcs.AddRange(fcs);
 
                 // Only ids not already processed are queued, so a cycle of subflows referencing
