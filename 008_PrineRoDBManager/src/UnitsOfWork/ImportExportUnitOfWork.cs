@@ -44,6 +44,13 @@ namespace PrineRo.DB.Manager.UnitsOfWork
             if (attachToItemId.HasValue)
             {
                 item = UnitOfWorkFactory.Get<FlowTreeHierarchyItem>(attachToItemId.Value);
+                if (item != null)
+                {
+                    var attachTargetId = item.Id;
+                    var topLevelItems = flowTreeHierarchyItems
+                        .Where(e => flowTreeHierarchyItems.All(_ => _.Id != e.ParentId)).ToList();
+                    topLevelItems.ForEach(e => { e.ParentId = attachTargetId; });
+                }
             }
 
             if (item == null)
