@@ -128,6 +128,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 			// hash matches the settings written below.
 			fullInfo.Hash = fullInfo.GetHashCode();
 			ReportHierarchy reportHierarchy = reportHierarchyEntityManager.GetFirstByMetadataId(fullInfo.Id);
+			reportHierarchy.Title = fullInfo.Title;
 			reportHierarchy.Description = fullInfo.Description;
 			// Runs the hierarchy update first, so a changed title or description is written to the
 			// metadata and audited before the report settings themselves.
