@@ -29,7 +29,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
 
             var flowProperties = revision.FlowProperties?.Select(e => e.Restore()).ToList();
 
-            foreach (var flowProperty in flowProperties)
+            foreach (var flowProperty in flowProperties ?? Enumerable.Empty<FlowPropertyInfo>())
             {
                 if (flowProperty.ValueId.HasValue)
                 {
@@ -43,7 +43,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
 
                 // Only the property on the output side of a connector gets ConnectedTo. A property
                 // that is only ever an input keeps whatever ConnectedTo its constructor gave it.
-                if (connectors.TryGetValue(flowProperty.Id, out var connectedTo)) 
+                if (connectors != null && connectors.TryGetValue(flowProperty.Id, out var connectedTo)) 
                 {
                     flowProperty.ConnectedTo = connectedTo;
                 }
