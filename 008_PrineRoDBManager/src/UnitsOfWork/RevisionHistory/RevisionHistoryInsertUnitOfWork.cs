@@ -82,7 +82,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
 
             // Linking happens only after the rows are inserted, because each linked row must
             // already exist.
-            if (isRestored)
+            if (isRestored && entities != null)
             {
                 var manager = DBContainer.GetManager<IRevisionHistoryDBBaseFlowRevisionManager<T>>(session);
                 entities.ForEach(e => manager.LinkBrokenFlowToFlowchartRevision(e));
