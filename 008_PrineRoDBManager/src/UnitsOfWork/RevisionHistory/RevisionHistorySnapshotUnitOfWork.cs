@@ -87,7 +87,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
             result.ReferencedFlowcharts = referencedFlowcharts.ToList();
             // Only subflow flowcharts are resolved here; referenced task flowcharts are kept as
             // flowcharts without their flow infos.
-            result.ReferencedSubflowInfos = GetSubFlowsSnapshot(session, revisionInfo, referencedFlowcharts.Where(e => e.Type == FlowchartType.Subflow).Select(e => e.Id).ToList(), mode);
+            result.ReferencedSubflowInfos = GetSubFlowsSnapshot(session, revisionInfo, referencedFlowcharts.Where(e => e.Type == FlowchartType.Subflow).Select(e => e.Id).ToList(), CreateRevisionSnapshotMode.Import);
 
             result.RevisionInfo = new RevisionInfo()
             {
