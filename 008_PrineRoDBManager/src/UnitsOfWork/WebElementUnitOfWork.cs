@@ -111,7 +111,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 
 		public static WebElementInfo Get(IDBSession session, Guid elementId)
 		{
-			return Get(session, manager => new List<WebElementInfo> { manager.Get(elementId) })
+			return Get(session, manager => new List<WebElementInfo> { manager.Get(elementId) }.Where(e => e != null).ToList())
 				.FirstOrDefault();
 		}
 
