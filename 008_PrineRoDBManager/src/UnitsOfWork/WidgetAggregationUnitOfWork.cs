@@ -175,7 +175,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                     if (startDate.Day > 1)
                     {
                         periods.Add(startDate);
-                        startDate = startDate.AddMonths(1).AddDays(1 - startDate.Day);
+                        startDate = startDate.AddDays(1 - startDate.Day).AddMonths(1);
                     }
                     while (startDate <= DateTime.Today)
                     {
