@@ -41,7 +41,7 @@ namespace PrineRo.DB.Manager.Upgrader.MainDbUpgrader.Workers
                     // Skip header row
                     for (int row = 2; row <= lTextEntityLastUsedRow; row++)
                     {
-                        if (cells[row, lTextEntityValueColIndex].GetValue<string>().Equals("Default (new)", StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(cells[row, lTextEntityValueColIndex].GetValue<string>(), "Default (new)", StringComparison.OrdinalIgnoreCase))
                         {
                             cells[row, lTextEntityValueColIndex].Value = "OCR 2.0";
                         }
