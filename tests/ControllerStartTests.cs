@@ -4,6 +4,8 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Calvanix.Common.Constants;
+using Calvanix.Common.Helpers;
 using Dapper;
 using NLog;
 using NLog.Config;
@@ -14,6 +16,7 @@ using PrineRo.Common.Helpers;
 using PrineRo.DB.SQLite;
 using PrineRo.Entities;
 using PrineRo.Models.Models.DesktopUI;
+using PrineRo.Models.Models.FlowProperties.Keys;
 using Xunit;
 
 namespace PrineRo.Tests
@@ -66,6 +69,25 @@ CREATE TABLE WebElementInfo (Id uniqueidentifier, IsDeleted boolean, DateCreatio
             Query(settings, @"CREATE TABLE DBUpdate (Id uniqueidentifier, DBVersion integer, Date text, Comment text);
 INSERT INTO DBUpdate VALUES (@Id, 17, '2020-01-01 00:00:00', 'Updated from version 15');
 CREATE TABLE DefaultFlowSettings (Id uniqueidentifier, OcrEngineMode integer);", new { Id = Guid.NewGuid() });
+            // A revision database before worker 9, with one database block in two revisions; only
+            // the first has the Password input type.
+            var revisions = Path.Combine(folder, "CALVANIX.DB.RevisionHistory.sqlite");
+            var block = new { Id = Guid.NewGuid(), Type = (int)BuildingBlockEnum.DBOpen, R1 = Guid.NewGuid(), R2 = Guid.NewGuid(), Input = Guid.NewGuid(), Text = Guid.NewGuid(),
+                InputType = DictionaryFlowPropertyKeys.InputType.Key, Password = TextFlowPropertyKeys.Password.Key, TokenizedText = TokenizedTextFlowPropertyKeys.TokenizedText.Key,
+                T1 = Guid.NewGuid(), T2 = Guid.NewGuid(), T3 = Guid.NewGuid(), T4 = Guid.NewGuid() };
+            Query(revisions, @"CREATE TABLE DBUpdate (Id uniqueidentifier, DBVersion integer, Date text, Comment text);
+INSERT INTO DBUpdate VALUES (@Id, 8, '2020-01-01 00:00:00', 'Updated from version 5');
+CREATE TABLE BuildingBlockRevision (EntityId uniqueidentifier, Type integer);
+INSERT INTO BuildingBlockRevision VALUES (@Id, @Type);
+CREATE TABLE FlowPropertyRevision (ParentBuildingBlockId uniqueidentifier, RevisionHistoryId uniqueidentifier, ValueId uniqueidentifier, Key text);
+INSERT INTO FlowPropertyRevision VALUES (@Id, @R1, @Input, @InputType), (@Id, @R1, @Text, @TokenizedText), (@Id, @R2, @Input, @InputType), (@Id, @R2, @Text, @TokenizedText);
+CREATE TABLE LTextEntityRevision (Id uniqueidentifier, EntityId uniqueidentifier, RevisionHistoryId uniqueidentifier, Value text);
+INSERT INTO LTextEntityRevision VALUES (@T1, @Input, @R1, @Password), (@T2, @Text, @R1, 'secret'), (@T3, @Input, @R2, 'Text'), (@T4, @Text, @R2, 'plain');
+CREATE TABLE FlowInfoRevision (FlowchartId uniqueidentifier, Version integer, TimeStamp datetimeoffset);
+CREATE TABLE SubFlowRevision (FlowchartId uniqueidentifier, Version integer, TimeStamp datetimeoffset);
+CREATE TABLE FlowchartRevision (Id uniqueidentifier, EntityId uniqueidentifier, Version integer, TimeStamp datetimeoffset);
+CREATE TABLE LDateRevision (Value datetimeoffset);
+CREATE TABLE LDateTimeRevision (Value datetimeoffset);", block);
 
             // Mono swaps Console.Out when the console target sets its encoding, so the output is
             // taken once the start has set up its log.
@@ -91,6 +113,7 @@ CREATE TABLE DefaultFlowSettings (Id uniqueidentifier, OcrEngineMode integer);",
             Assert.Equal(new[] { "0", "1" }, Query(main, "SELECT ListIndex FROM DesktopStrategyHolder ORDER BY ListIndex"));
             Assert.Equal(new[] { "1" }, Query(main, "SELECT ListIndex FROM DesktopElementInfo JOIN DesktopStrategyHolder ON DesktopStrategyHolder.Id = SelectedStrategyId"));
             Assert.Empty(Query(main, "SELECT name FROM sqlite_master WHERE name = 'EnvironmentGridlastic'"));
+            Assert.Equal(new[] { CryptoUnicode.Encrypt("secret"), "plain" }, Query(revisions, "SELECT Value FROM LTextEntityRevision WHERE EntityId = @Text ORDER BY RevisionHistoryId = @R2", block));
         }
 
         private static string NewFolder()

@@ -119,10 +119,10 @@ namespace PrineRo.DB.Manager.Upgrader.RevisionHistoryDBUpgrader.Workers
             // Password; the outer part then takes those blocks' tokenized text values from the
             // same revision.
             var query = $@"SELECT te.Id,te.Value 
-FROM FlowPropertyRevision as fp JOIN LTextEntityRevision as te ON te.EntityId = fp.ValueId
+FROM FlowPropertyRevision as fp JOIN LTextEntityRevision as te ON te.EntityId = fp.ValueId AND te.RevisionHistoryId = fp.RevisionHistoryId
 JOIN 
 (SELECT fp.ParentBuildingBlockId as bbId, fp.RevisionHistoryId as rId FROM FlowPropertyRevision as fp JOIN LTextEntityRevision as te
-            ON te.EntityId = fp.ValueId
+            ON te.EntityId = fp.ValueId AND te.RevisionHistoryId = fp.RevisionHistoryId
             WHERE fp.Key = ""{DictionaryFlowPropertyKeys.InputType.Key}""
             AND te.Value = ""{TextFlowPropertyKeys.Password.Key}""
             AND fp.ParentBuildingBlockId in ({string.Format(getBBsQueryFormat, (int)type)})) as blocks
