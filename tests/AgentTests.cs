@@ -184,6 +184,8 @@ namespace PrineRo.Tests
             var terminal = new TerminalOSX();
             Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\n", terminal.Execute("pwd", "~"));
             Assert.Throws<InvalidOperationException>(() => terminal.Execute("exit 3", null));
+            // Quotes inside the command keep their arguments whole.
+            Assert.Equal("a  b a\"b\n", terminal.Execute("echo \"a  b\" a\\\"b", null));
         }
     }
 }

@@ -18,9 +18,9 @@ namespace PrineRo.OSX.Adapter.Infrastructure
 
         public override string ParseExecutionArgumets(string arguments)
         {
-            // Wraps the whole command in double quotes for -c; quotes inside arguments are not
-            // escaped.
-            return "-c \"" + arguments + "\"";
+            // Wraps the whole command in double quotes for -c; quotes inside arguments are
+            // escaped, as are backslashes.
+            return "-c \"" + arguments?.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
 
         protected override string PrepareWorkingFolder(string workingFolder)
