@@ -26,10 +26,10 @@ namespace PrineRo.Models.Converters.Library
         public override LText Convert(LArea value)
         {
             if (value != null)
-                return new LText($"X:{value.Value.X}" +
-                                $"; Y:{value.Value.Y}" +
-                                $"; Width:{value.Value.Width}" +
-                                $"; Height:{value.Value.Height}");
+                return new LText(FormattableString.Invariant($"X:{value.Value.X}") +
+                                FormattableString.Invariant($"; Y:{value.Value.Y}") +
+                                FormattableString.Invariant($"; Width:{value.Value.Width}") +
+                                FormattableString.Invariant($"; Height:{value.Value.Height}"));
             return null;
         }
 
