@@ -88,7 +88,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
             Dictionary<Guid, List<ConnectedPropertyInfo>> connectorsByOutput = RestorFlowchartFromRevisionExtension.RestoreConnectorsAndGroupByOutput(e.Connectors);
             foreach (FlowPropertyInfo entity in item1.FlowProperties)
             {
-                if (connectorsByOutput.TryGetValue(entity.Id, out var value))
+                if (connectorsByOutput != null && connectorsByOutput.TryGetValue(entity.Id, out var value))
                 {
                     entity.ConnectedTo = value;
                 }
