@@ -87,7 +87,7 @@ namespace PrineRo.DB.Manager.Upgrader.MainDbUpgrader.Workers
 
                 for (int i = 2; i <= rowsCount; i++)// 1 - header
                 {
-                    if (cells[i, keyIndex].GetValue<string>().Equals("DragToDesktopElementBlock", StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(cells[i, keyIndex].GetValue<string>(), "DragToDesktopElementBlock", StringComparison.OrdinalIgnoreCase))
                     {
                         // Throws if a matching row has an empty or malformed
                         // ParentBuildingBlockId.
