@@ -24,7 +24,7 @@ namespace PrineRo.Common.Helpers.Web
         public static class Method
         {
             public const string StartsWith = "starts-with";
-            public const string EtartsWith = "ends-with";
+            public const string EndsWith = "ends-with";
             public const string Contains = "contains";
         }
 
@@ -152,7 +152,7 @@ namespace PrineRo.Common.Helpers.Web
             if (!string.IsNullOrEmpty(findText))
             {
                 // An empty escaped search string gives null, so that part drops out of the union.
-                return method == Method.EtartsWith ? XPathEndsWithExpression(pattern, findText) : $"{method}({pattern}, {findText})";
+                return method == Method.EndsWith ? XPathEndsWithExpression(pattern, findText) : $"{method}({pattern}, {findText})";
             }
 
             return null;
