@@ -27,7 +27,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Extensions
         internal static readonly string SubFlowBlocks = $"$..BuildingBlockMs[?(@.$type == '{CustomBuildingBlockMType}')]";
 
 
-        public static (JToken Main, JToken[] Template, JToken[] All)
+        public static (JToken Main, JToken[] All, JToken[] SubFlowFlowPropertyIds)
             GetIds(this JObject jObject)
         {
             // Null when the document has no top-level Id.
