@@ -21,7 +21,6 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Extensions
             List<ProjectHierarchyMap> mapProjects, List<ScheduleHierarchyMap> mapRunSchedules)
         {
 
-            var x = report;
             var commonFilter = new ReportCommonFilter
             {
                 Id = report.Id,
@@ -33,7 +32,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Extensions
                 RuntimeGreaterThan = filter.RuntimeGreaterThan
             };
 
-            x.CommonFilter = commonFilter;
+            report.CommonFilter = commonFilter;
 
             // Groups are sorted by Order and Schedules groups are dropped. Tasks becomes TestSet,
             // and other values are matched by name, with an unknown name becoming 0.

@@ -79,21 +79,20 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
                 FlowchartId = e.Element.FlowchartId,
                 Title = e.Element.Title
             };
-            SubFlowInfo item1 = item;
             // FlowProperties must be populated before the loop below, because connectors are
             // attached by matching each property's Id.
-            item1.FlowProperties = e.FlowProperties?.Select(x => RestorFlowchartFromRevisionExtension.Restore(x)).ToList() ?? new List<FlowPropertyInfo>();
+            item.FlowProperties = e.FlowProperties?.Select(x => RestorFlowchartFromRevisionExtension.Restore(x)).ToList() ?? new List<FlowPropertyInfo>();
             // Connectors are grouped by output property id. A property with no entry in the
             // dictionary keeps its ConnectedTo value unchanged rather than getting an empty list.
             Dictionary<Guid, List<ConnectedPropertyInfo>> connectorsByOutput = RestorFlowchartFromRevisionExtension.RestoreConnectorsAndGroupByOutput(e.Connectors);
-            foreach (FlowPropertyInfo entity in item1.FlowProperties)
+            foreach (FlowPropertyInfo entity in item.FlowProperties)
             {
                 if (connectorsByOutput != null && connectorsByOutput.TryGetValue(entity.Id, out var value))
                 {
                     entity.ConnectedTo = value;
                 }
             }
-            return item1;
+            return item;
         }
 
         private static DesktopElementInfo Restore(this DesktopElementFullRevision efull)
@@ -122,12 +121,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
                 HasImage = e.HasImage
             };
 
-            var item2 = item;
             // Unlike flow properties and image items, a null Methods or Fields list stays null
             // here instead of becoming an empty list.
-            item2.SupportedMethods = efull.Methods?.Select(m => Restore(m)).ToList();
-            item2.Fields = efull.Fields?.Select(f => Restore(f)).ToList();
-            return item2;
+            item.SupportedMethods = efull.Methods?.Select(m => Restore(m)).ToList();
+            item.Fields = efull.Fields?.Select(f => Restore(f)).ToList();
+            return item;
         }
 
         private static DesktopElementPatternMethodEntity Restore(this DesktopPatternMethodRevision e)
@@ -171,10 +169,9 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
                 HasImage = e.Element.HasImage
             };
 
-            WebElementInfoExtended x = item;
             // A null Fields list stays null, and web elements restore no supported methods.
-            x.Fields = e.Fields?.Select(f => Restore(f)).ToList();
-            return x;
+            item.Fields = e.Fields?.Select(f => Restore(f)).ToList();
+            return item;
         }
 
         private static WebDynamicFieldEntity Restore(this WebFieldRevision e)
@@ -196,12 +193,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
                 Id = e.Element.EntityId,
                 Title = e.Element.Title
             };
-            ImageCollectionInfo item1 = item;
             // A missing item list becomes empty. Order within a collection is kept through
             // PreviousSiblingId, not through list position, so the order of the returned items
             // carries no meaning.
-            item1.Items = e.Items?.Select(p => Restore(p)).ToList() ?? new List<ImageCollectionNestingItem>();
-            return item1;
+            item.Items = e.Items?.Select(p => Restore(p)).ToList() ?? new List<ImageCollectionNestingItem>();
+            return item;
         }
 
         private static ImageCollectionNestingItem Restore(this ImageCollectionItemRevision e)
