@@ -131,6 +131,6 @@ namespace PrineRo.Common.Abstractions
         /// <summary>
         /// Maps a screen point to a handle. The parameter type is System.Drawing.Point.
         /// </summary>
-        IntPtr GetFromPoint(Point pount);
+        IntPtr GetFromPoint(Point point);
     }
 }

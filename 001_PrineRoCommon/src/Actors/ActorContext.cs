@@ -46,11 +46,11 @@ namespace PrineRo.Common.Actors {
             return result;
         }
 
-        public void Stop(ILeapActorRef sender) {
+        public void Stop(ILeapActorRef actor) {
             // Removing before aborting keeps the child out of Children, so a later Kill will not
             // abort it again.
-            Children.Remove(sender.Id);
-            sender.Abort();
+            Children.Remove(actor.Id);
+            actor.Abort();
         }
     }
 }

@@ -16,8 +16,8 @@ namespace PrineRo.Common.Actors {
             tail = node;
         }
 
-        public void Enqueue(T n) {
-            var newNode = new MPSCQueueNode { state = n };
+        public void Enqueue(T item) {
+            var newNode = new MPSCQueueNode { state = item };
             newNode.next = null; //we don't care about a race condition here.
 
             // The atomic swap orders producers; the previous last node is linked only afterwards,

@@ -34,18 +34,18 @@ namespace PrineRo.Common.Actors
             _priorityValueHandler = priorityValueHandler;
         }
 
-        public void Add(TValue action)
+        public void Add(TValue value)
         {
-            Enqueue(action, _normalQueue);
+            Enqueue(value, _normalQueue);
         }
 
-        public void AddPriority(TValue action)
+        public void AddPriority(TValue value)
         {
-            Enqueue(action, _priorityQueue);
+            Enqueue(value, _priorityQueue);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
-        private void Enqueue(TValue action, MPSCQueue<TValue> queue)
+        private void Enqueue(TValue value, MPSCQueue<TValue> queue)
         {
             // Values added after Stop are dropped.
             if (_status == STOPPED)
@@ -53,7 +53,7 @@ namespace PrineRo.Common.Actors
                 return;
             }
 
-            queue.Enqueue(action);
+            queue.Enqueue(value);
 
             if (Interlocked.CompareExchange(
                     ref _status,
@@ -84,16 +84,16 @@ namespace PrineRo.Common.Actors
                     ) &&
                     _status != STOPPED)
                 {
-                    var nPriority = _priorityQueue.Dequeue();
-                    if (nPriority != null)
+                    var priorityValue = _priorityQueue.Dequeue();
+                    if (priorityValue != null)
                     {
-                        _priorityValueHandler(nPriority);
+                        _priorityValueHandler(priorityValue);
                         continue;
                     }
-                    var n = _normalQueue.Dequeue();
-                    if (n != null)
+                    var value = _normalQueue.Dequeue();
+                    if (value != null)
                     {
-                        _valueHandler(n);
+                        _valueHandler(value);
                     }
                     continue;
                 }

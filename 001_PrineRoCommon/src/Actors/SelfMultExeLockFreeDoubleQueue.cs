@@ -38,24 +38,24 @@ namespace PrineRo.Common.Actors
             _priorityValueHandler = priorityValueHandler;
         }
 
-        public void Add(TValue action)
+        public void Add(TValue value)
         {
-            Enqueue(action, _normalQueue);
+            Enqueue(value, _normalQueue);
         }
 
-        public void AddPriority(TValue action)
+        public void AddPriority(TValue value)
         {
-            Enqueue(action, _priorityQueue);
+            Enqueue(value, _priorityQueue);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
-        private void Enqueue(TValue action, MPSCQueue<TValue> queue)
+        private void Enqueue(TValue value, MPSCQueue<TValue> queue)
         {
             if (_status >= STOPPED)
             {
                 return;
             }
-            queue.Enqueue(action);
+            queue.Enqueue(value);
 
             // Each add claims a worker slot; past the limit the slot is given back unless the
             // queue is stopped.
@@ -92,11 +92,11 @@ namespace PrineRo.Common.Actors
                     ) &&
                     _status < STOPPED)
                 {
-                    TValue nPriority;
-                    lock (_dequeueLock) { nPriority = _priorityQueue.Dequeue(); }
-                    if (nPriority != null)
+                    TValue priorityValue;
+                    lock (_dequeueLock) { priorityValue = _priorityQueue.Dequeue(); }
+                    if (priorityValue != null)
                     {
-                        _priorityValueHandler(nPriority);
+                        _priorityValueHandler(priorityValue);
                         continue;
                     }
                     TValue value;

@@ -134,9 +134,9 @@ namespace PrineRo.Common.BusinessEntites
         /// Reads "x, y, w, h" as ToString writes it, parsing numbers with the invariant culture.
         /// Fewer than four parts throws; extra parts are ignored.
         /// </summary>
-        public static CustomRectangle Parse(string replace)
+        public static CustomRectangle Parse(string text)
         {
-            var parts = replace.Split(',').Select(a => Convert.ToDouble(a, CultureInfo.InvariantCulture)).ToList();
+            var parts = text.Split(',').Select(a => Convert.ToDouble(a, CultureInfo.InvariantCulture)).ToList();
             return new CustomRectangle(parts[0], parts[1], parts[2], parts[3]);
         }
 

@@ -10,9 +10,9 @@ namespace PrineRo.Common.Components
         /// <summary>
         /// Stored unchanged and returned by Name. Subclasses may override Name or set NameValue.
         /// </summary>
-        public BrowserNameCapabilityAttribute(string processName)
+        public BrowserNameCapabilityAttribute(string browserName)
         {
-            this.NameValue = processName;
+            this.NameValue = browserName;
         }
 
         public virtual string Name

@@ -19,12 +19,12 @@ namespace PrineRo.Common.Exceptions
                 if (error.Contains(" (Line:") && error.Contains(" Column:"))
                 {
                     // Example: " B (Line:9 Column:2)" gives Message "B", Line "9", Column "2".
-                    var file = error.Split(new string[] { " (Line:" }, System.StringSplitOptions.RemoveEmptyEntries);
-                    var position = file[1].Split(new string[] { " Column:" }, System.StringSplitOptions.RemoveEmptyEntries);
+                    var parts = error.Split(new string[] { " (Line:" }, System.StringSplitOptions.RemoveEmptyEntries);
+                    var position = parts[1].Split(new string[] { " Column:" }, System.StringSplitOptions.RemoveEmptyEntries);
                     list.Add(new CSharpCodeException()
                     {
                         
-                        Message = file[0].TrimStart(' '),
+                        Message = parts[0].TrimStart(' '),
                         Line = System.Int32.TryParse(position[0], out var line) ? line.ToString() : "0",
                         Column = System.Int32.TryParse(position[1].TrimEnd(')'), out var column) ? column.ToString() : "0"
                     });

@@ -1,11 +1,12 @@
 using System.Linq;
 using System;
+using PrineRo.Common.Constants;
 
 namespace PrineRo.Common.Extensions
 {
     public static class AutomationElementHelper
     {
-        private static readonly int sapframeworcHashCode;
+        private static readonly int _sapFrameworkHashCode;
         private const string SAP_LOGON = "saplogon";
         private static readonly int _currentProcessId;
 
@@ -15,12 +16,12 @@ namespace PrineRo.Common.Extensions
 	        _currentProcessId = System.Diagnostics.Process.GetCurrentProcess().Id;
             // Computed once. Frameworks are compared by this hash, and a null FrameworkId maps to
             // 0.
-            sapframeworcHashCode = "SAP".GetHashCode();
+            _sapFrameworkHashCode = AutomationPropertyConstants.SAPFramework.GetHashCode();
         }
 
         public static bool IsSapFramework(this IAutomationElement element)
         {
-            return (element.FrameworkId?.GetHashCode() ?? 0) == sapframeworcHashCode;
+            return (element.FrameworkId?.GetHashCode() ?? 0) == _sapFrameworkHashCode;
         }
 
         public static bool IsCurrentProcess(this IAutomationElement element)

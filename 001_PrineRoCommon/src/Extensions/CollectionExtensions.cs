@@ -252,10 +252,10 @@ namespace PrineRo.Common.Extensions
                 }
                 else
                 {
-                    int num;
-                    dictionary.TryGetValue(element, out num);
-                    num++;
-                    dictionary[element] = num;
+                    int count;
+                    dictionary.TryGetValue(element, out count);
+                    count++;
+                    dictionary[element] = count;
                 }
             }
 

@@ -39,7 +39,7 @@ namespace PrineRo.Common.Extensions
         /// <param name="minLimit">Min limit value.</param>
         /// <param name="maxLimit">Max limit value.</param>
         /// <returns>Cut to limit value.</returns>
-        public static int СutToLimit(this int i, int minLimit, int maxLimit)
+        public static int CutToLimit(this int i, int minLimit, int maxLimit)
         {
             if (minLimit > maxLimit)
             {

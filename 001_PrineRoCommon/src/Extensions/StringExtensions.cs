@@ -20,7 +20,7 @@ namespace PrineRo.Common.Extensions
         /// Built once for the default wrap. SplitTokens uses it only when the wrap equals
         /// GlobalConstants.TOKEN_WRAP, so the two strings must stay the same.
         /// </summary>
-        private static readonly Regex TokenPattern = CreateTokenRegex("%%");
+        private static readonly Regex TokenPattern = CreateTokenRegex(GlobalConstants.TOKEN_WRAP);
         private static readonly Regex CategorySplitterRegex = new Regex("[A-Z][a-z]*", RegexOptions.Compiled);
         
         public static bool IsNullOrEmpty(this string str)
@@ -204,7 +204,7 @@ namespace PrineRo.Common.Extensions
         /// removed, so adjacent tokens give no empty strings. Null or empty input gives an empty
         /// array.
         /// </summary>
-        public static string[] SplitTokens(this string str, string tokenWrap = "%%")
+        public static string[] SplitTokens(this string str, string tokenWrap = GlobalConstants.TOKEN_WRAP)
         {
             if (string.IsNullOrEmpty(str))
             {

@@ -112,7 +112,7 @@ namespace PrineRo.Common.Extensions
 
                 if (includeText && !result.Any() && !string.IsNullOrWhiteSpace(element.Text))
                 {
-                    AddAttrbiute(result, "text", element.Text);
+                    AddAttribute(result, "text", element.Text);
                 }
             }
             catch (NoSuchElementException)
@@ -132,14 +132,14 @@ namespace PrineRo.Common.Extensions
             string value = element.GetAttribute(attributeName);
             if (!string.IsNullOrWhiteSpace(value))
             {
-                AddAttrbiute(list, attributeName, value);
+                AddAttribute(list, attributeName, value);
             }
         }
 
         /// <summary>
         /// Only the exact Environment.NewLine sequence is replaced by a space.
         /// </summary>
-        private static void AddAttrbiute(ICollection<Tuple<string, string>> list, string key, string value)
+        private static void AddAttribute(ICollection<Tuple<string, string>> list, string key, string value)
         {
             list.Add(new Tuple<string, string>(
                 key.Trim(),
@@ -357,9 +357,9 @@ namespace PrineRo.Common.Extensions
 
             // Any other input simply loses its first two characters, so it must be at least two
             // characters long.
-            string modifiedValue2 = xPath.Substring(2);
+            string remainder = xPath.Substring(2);
 
-            return "(self::*" + modifiedValue2 + "|following-sibling::*" + modifiedValue2 + ")";
+            return "(self::*" + remainder + "|following-sibling::*" + remainder + ")";
         }
 
         /// <summary>

@@ -27,21 +27,21 @@ namespace PrineRo.Common.Helpers
         {
             const int c_PeHeaderOffset = 60;
             const int c_LinkerTimestampOffset = 8;
-            byte[] b = new byte[2048];
-            FileStream s = null;
+            byte[] header = new byte[2048];
+            FileStream stream = null;
             try
             {
-                s = new FileStream(filePath, FileMode.Open, FileAccess.Read);
+                stream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
                 // Only 2048 bytes are read, so the header must lie within them.
-                s.Read(b, 0, 2048);
+                stream.Read(header, 0, 2048);
             }
             finally
             {
-                if (s != null) s.Close();
+                if (stream != null) stream.Close();
             }
-            int offset = BitConverter.ToInt32(b, c_PeHeaderOffset);
+            int offset = BitConverter.ToInt32(header, c_PeHeaderOffset);
             // The timestamp counts seconds since 1970-01-01 UTC.
-            var compileDate = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(BitConverter.ToInt32(b, offset + c_LinkerTimestampOffset));
+            var compileDate = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(BitConverter.ToInt32(header, offset + c_LinkerTimestampOffset));
             return compileDate.AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(compileDate).Hours);
         }
     }

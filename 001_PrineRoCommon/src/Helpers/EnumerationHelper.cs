@@ -402,8 +402,8 @@ namespace PrineRo.Common.Helpers
                 string value = Enum.GetName(type, iValue);
                 if (useDescriptionAsValue)
                 {
-                    var a = GetAttribute<DescriptionAttribute>(item);
-                    value = a != null ? a.Description : value;
+                    var descriptionAttribute = GetAttribute<DescriptionAttribute>(item);
+                    value = descriptionAttribute != null ? descriptionAttribute.Description : value;
                 }
 
                 dict.Add(iValue, value);

@@ -15,8 +15,8 @@ namespace PrineRo.Common.Helpers
 		public static string GetPathByGACDisplayName(string path)
 		{
 			// Loads the assembly only to read where it was loaded from.
-			var assemblyName = Assembly.Load(path);
-			return assemblyName.Location;
+			var assembly = Assembly.Load(path);
+			return assembly.Location;
 		}
 	}
 }

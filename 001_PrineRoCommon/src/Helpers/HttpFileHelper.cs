@@ -26,7 +26,7 @@ namespace PrineRo.Common.Helpers
                 {
                     if (stream != null)
                     {
-                        uint isNoLimit = lenght;
+                        uint limit = lenght;
                         while (stream.CanRead)
                         {
                             int readByte = stream.ReadByte();
@@ -37,7 +37,7 @@ namespace PrineRo.Common.Helpers
 
                             result.Add((byte)readByte);
                             lenght--;
-                            if (isNoLimit > 0 && lenght == 0)
+                            if (limit > 0 && lenght == 0)
                             {
                                 break;
                             }

@@ -114,16 +114,16 @@ namespace PrineRo.Common.Helpers
             req.Method = "POST";
             req.ContentType = DefaultContentType;
 
-            foreach (KeyValuePair<string, string> items in headers)
+            foreach (KeyValuePair<string, string> header in headers)
             {
-                PropertyInfo foundProperty = req.GetType().GetProperty(items.Key);
+                PropertyInfo foundProperty = req.GetType().GetProperty(header.Key);
                 if (foundProperty != null)
                 {
-                    foundProperty.SetValue(req, items.Value, null);
+                    foundProperty.SetValue(req, header.Value, null);
                 }
                 else
                 {
-                    req.Headers.Add(items.Key, items.Value);
+                    req.Headers.Add(header.Key, header.Value);
                 }
             }
 
@@ -248,10 +248,10 @@ namespace PrineRo.Common.Helpers
             try
             {
                 return UseHttpClient(
-                           a =>
+                           client =>
                                {
                                    var request = new HttpRequestMessage { Method = method };
-                                   return a.SendAsync(request, token).Result;
+                                   return client.SendAsync(request, token).Result;
                                },
                            httpProxy);
             }

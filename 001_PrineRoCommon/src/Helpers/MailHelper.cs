@@ -335,8 +335,8 @@ namespace PrineRo.Common.Helpers
         private static void Authenticate(SmtpClient client, string smtpUserName, string smtpPassword)
         {
             // Authenticate only if server supports authentication
-            var mailKitDoesNotSupportAuthentication = (client.Capabilities & SmtpCapabilities.Authentication) == 0;
-            if (mailKitDoesNotSupportAuthentication)
+            var serverDoesNotSupportAuthentication = (client.Capabilities & SmtpCapabilities.Authentication) == 0;
+            if (serverDoesNotSupportAuthentication)
             {
                 return;
             }
@@ -354,8 +354,8 @@ namespace PrineRo.Common.Helpers
         private static async Task AuthenticateAsync(SmtpClient client, string smtpUserName, string smtpPassword)
         {
             // Authenticate only if server supports authentication
-            var mailKitDoesNotSupportAuthentication = (client.Capabilities & SmtpCapabilities.Authentication) == 0;
-            if (mailKitDoesNotSupportAuthentication)
+            var serverDoesNotSupportAuthentication = (client.Capabilities & SmtpCapabilities.Authentication) == 0;
+            if (serverDoesNotSupportAuthentication)
             {
                 return;
             }

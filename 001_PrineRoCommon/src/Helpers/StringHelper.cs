@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using PrineRo.Common.Constants;
 using PrineRo.Common.Extensions;
 
 namespace PrineRo.Common.Helpers
@@ -116,10 +117,10 @@ namespace PrineRo.Common.Helpers
         public static string GetUnwrappedSeparator(this string separator)
         {
             return separator?
-                .Replace("@@", "")
+                .Replace(GlobalConstants.UNDELETABLE_TOKEN_WRAP, "")
                 .Replace("TAB", "\t")
                 .Replace("SPACE", " ")
-                .Replace("ad21034a-061e-4559-a4c0-df1e04874bd3", "@");
+                .Replace(GlobalConstants.INNER_WRAP_SYMBOL, "@");
         }
     }
 }

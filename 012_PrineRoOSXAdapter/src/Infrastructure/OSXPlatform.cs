@@ -320,7 +320,7 @@ namespace PrineRo.OSX.Adapter.Infrastructure
             return null;
         }
 
-        public IntPtr GetFromPoint(Point pount)
+        public IntPtr GetFromPoint(Point point)
         {
             throw new NotSupportedException();
         }

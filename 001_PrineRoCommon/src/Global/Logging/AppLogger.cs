@@ -6,6 +6,7 @@ using NLog;
 using NLog.Config;
 using NLog.Layouts;
 using NLog.Targets;
+using PrineRo.Common.Constants;
 
 #pragma warning disable 1591
 namespace PrineRo.Common.Global.Logging
@@ -102,8 +103,8 @@ namespace PrineRo.Common.Global.Logging
             config.AddTarget("eventlog", eventLogTarget);
             eventLogTarget.Layout = layout;
             eventLogTarget.Source = app;
-            eventLogTarget.Log = "Application";
-            eventLogTarget.EventId = 7777.ToString();
+            eventLogTarget.Log = EventLogConstants.LOG_NAME;
+            eventLogTarget.EventId = EventLogConstants.EVENT_ID.ToString();
 
             var eventLogRule = new LoggingRule("*", LogLevel.Error, eventLogTarget);
             config.LoggingRules.Add(eventLogRule);

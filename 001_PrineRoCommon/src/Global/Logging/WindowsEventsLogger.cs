@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using PrineRo.Common.Constants;
 
 namespace PrineRo.Common.Global.Logging
 {
@@ -23,10 +24,10 @@ namespace PrineRo.Common.Global.Logging
             // them these calls may throw.
             if (!EventLog.SourceExists(source))
             {
-                EventLog.CreateEventSource(source, "Application");
+                EventLog.CreateEventSource(source, EventLogConstants.LOG_NAME);
             }
 
-            EventLog.WriteEntry(source, message, entryType, 7777);
+            EventLog.WriteEntry(source, message, entryType, EventLogConstants.EVENT_ID);
         }
     }
 }

@@ -70,7 +70,7 @@ namespace PrineRo.Common.Global.Web
             string userProfile,
             IMobileEmulatedDevice emulatedDevice,
             bool ignoreIESecurity = false,
-            bool cleanIEHsitory = true,
+            bool cleanIEHistory = true,
             string chromeBinaryLocation = null)
         {
             this.Type = type;
@@ -84,7 +84,7 @@ namespace PrineRo.Common.Global.Web
             this.IgnoreIESecurity = ignoreIESecurity;
             this.UserProfile = userProfile;
             this.EmulatedDevice = emulatedDevice;
-            this.CleanIEHistory = cleanIEHsitory;
+            this.CleanIEHistory = cleanIEHistory;
             this.ChromeBinaryLocation = chromeBinaryLocation;
         }
     }

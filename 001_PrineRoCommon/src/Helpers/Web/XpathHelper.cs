@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using PrineRo.Common.Constants;
 using PrineRo.Common.Extensions;
 
 namespace PrineRo.Common.Helpers.Web
@@ -102,12 +103,12 @@ namespace PrineRo.Common.Helpers.Web
         private string GetXPathFromParts(string[] partsByValue, string[] partsByText)
         {
             var maybeText = UnionParts(partsByText, OperatorAnd);
-            var maybeXpath = UnionParts(partsByValue, OperatorAnd);
+            var maybeValue = UnionParts(partsByValue, OperatorAnd);
             // The value group comes before the text group. A group that is null or empty is
             // skipped, so only one group may remain.
-            var maybeTextOrXpath = UnionParts(new[] { maybeXpath, maybeText }, OperatorOr);
+            var maybeValueOrText = UnionParts(new[] { maybeValue, maybeText }, OperatorOr);
 
-            return !string.IsNullOrEmpty(maybeTextOrXpath) ? $"//*[{maybeTextOrXpath}]" : emptyXPath;
+            return !string.IsNullOrEmpty(maybeValueOrText) ? $"//*[{maybeValueOrText}]" : emptyXPath;
         }
 
         private string UnionParts(string[] parts, string @operator)
@@ -167,7 +168,7 @@ namespace PrineRo.Common.Helpers.Web
             xpath = "";
 
             const string separator = " and ";
-            const string anyMarker = "&&";
+            const string anyMarker = GlobalConstants.WILDCARD_TOKEN_WRAP;
 
             var listTokens = value?.SplitTokens(anyMarker)?.ToList();
 
@@ -180,7 +181,7 @@ namespace PrineRo.Common.Helpers.Web
                 if (listTokens.Any(x => x.SurroundedBy(anyMarker, StringComparison.OrdinalIgnoreCase)))
                 {
                     var indexMax = listTokens.Count - 1;
-                    var indexContaiLast = listTokens.FindLastIndex(x => !x.SurroundedBy(anyMarker, StringComparison.OrdinalIgnoreCase));
+                    var lastLiteralIndex = listTokens.FindLastIndex(x => !x.SurroundedBy(anyMarker, StringComparison.OrdinalIgnoreCase));
 
                     for (var i = 0; i < listTokens.Count; i++)
                     {
@@ -208,7 +209,7 @@ namespace PrineRo.Common.Helpers.Web
                         {
                             endWith = XPathEndsWithExpression(parentTokenName, token);
                         }
-                        else if (i == indexContaiLast)
+                        else if (i == lastLiteralIndex)
                         {
                             endWith = $"contains({parentTokenName},{token})";
                         }
