@@ -23,24 +23,24 @@ namespace PrineRo.DB.SQLite.Dapper
 
 		public T GetFirstOrDefault<T>(IDbConnection connection) where T : class, new()
 		{
-			Type tt = typeof(T);
-			string script = CommandRegistry.Instance.GetCommand(tt.Name, CommandType.SingleOrDefault);
+			Type entityType = typeof(T);
+			string script = CommandRegistry.Instance.GetCommand(entityType.Name, CommandType.SingleOrDefault);
 			return GetFirstOrDefault<T>(connection, script);
 		}
 
 		public IEnumerable<T> Get<T>(IDbConnection connection) where T : class, new()
 		{
-			Type tt = typeof(T);
-			string script = CommandRegistry.Instance.GetCommand(tt.Name, CommandType.Select);
+			Type entityType = typeof(T);
+			string script = CommandRegistry.Instance.GetCommand(entityType.Name, CommandType.Select);
 			return Get<T>(connection, script);
 		}
 
 		public IEnumerable<T> Get<T>(IDbConnection connection, Guid id) where T : class, new()
 		{
-			Type tt = typeof(T);
+			Type entityType = typeof(T);
 			// The id is inlined as quoted text in place of @Id, so the stored form must match
 			// Guid.ToString().
-			string script = CommandRegistry.Instance.GetCommand(tt.Name, CommandType.SingleOrDefault).Replace("@Id", $"'{id}'");
+			string script = CommandRegistry.Instance.GetCommand(entityType.Name, CommandType.SingleOrDefault).Replace("@Id", $"'{id}'");
 			return Get<T>(connection, script);
 		}
 
@@ -57,12 +57,12 @@ namespace PrineRo.DB.SQLite.Dapper
 			{
 				return Enumerable.Empty<T>();
 			}
-			Type tt = typeof(T);
+			Type entityType = typeof(T);
 			// Values are quoted as text with single quotes doubled; for O'Neil this gives
 			// 'O''Neil'.
 			string rangeString = string.Join(", ", range.Select(value => "'" + value.ToString().Replace("'", "''") + "'"));
 			// The column name is put in as given, with no quoting or escaping.
-			string script = CommandRegistry.Instance.GetCommand(tt.Name, CommandType.Range).Replace("@ColumnName", columnName).Replace("@Range", rangeString ?? "");
+			string script = CommandRegistry.Instance.GetCommand(entityType.Name, CommandType.Range).Replace("@ColumnName", columnName).Replace("@Range", rangeString ?? "");
 			return Get<T>(connection, script);
 		}
 
@@ -93,8 +93,8 @@ namespace PrineRo.DB.SQLite.Dapper
 		{
 			if (entity != null)
 			{
-				Type tt = typeof(T);
-				string script = commandRegistry.GetCommand(tt.Name, CommandType.Insert);
+				Type entityType = typeof(T);
+				string script = commandRegistry.GetCommand(entityType.Name, CommandType.Insert);
 				Insert(connection, script, entity, commandTimeout, transaction);
 			}
 		}
@@ -103,8 +103,8 @@ namespace PrineRo.DB.SQLite.Dapper
 		{
 			if (entity != null && entity.Any())
 			{
-				Type tt = typeof(T);
-				string script = commandRegistry.GetCommand(tt.Name, CommandType.Insert);
+				Type entityType = typeof(T);
+				string script = commandRegistry.GetCommand(entityType.Name, CommandType.Insert);
 				Insert(connection, script, entity, commandTimeout, transaction);
 			}
 		}
@@ -136,8 +136,8 @@ namespace PrineRo.DB.SQLite.Dapper
 		{
 			if(entity != null)
 			{
-				Type tt = typeof(T);
-				string script = commandRegistry.GetCommand(tt.Name, CommandType.InsertOrReplace);
+				Type entityType = typeof(T);
+				string script = commandRegistry.GetCommand(entityType.Name, CommandType.InsertOrReplace);
 				SqlMapper.Execute(connection, script, entity, transaction, commandTimeout);
 			}
 		}
@@ -173,8 +173,8 @@ namespace PrineRo.DB.SQLite.Dapper
 		{
 			if(entity != null)
 			{
-				Type tt = typeof(T);
-				string script = commandRegistry.GetCommand(tt.Name, CommandType.Update);
+				Type entityType = typeof(T);
+				string script = commandRegistry.GetCommand(entityType.Name, CommandType.Update);
 				Execute(connection, script, entity, commandTimeout, transaction);
 			}
 
@@ -185,8 +185,8 @@ namespace PrineRo.DB.SQLite.Dapper
 		{
 			if(entity != null)
 			{
-				Type tt = typeof(T);
-				string script = commandRegistry.GetCommand(tt.Name, CommandType.Delete);
+				Type entityType = typeof(T);
+				string script = commandRegistry.GetCommand(entityType.Name, CommandType.Delete);
 				Execute(connection, script, entity, commandTimeout, transaction);
 			}
 
@@ -197,10 +197,10 @@ namespace PrineRo.DB.SQLite.Dapper
 		{
 			if(entities != null && entities.Any())
 			{
-				Type tt = typeof(T);
+				Type entityType = typeof(T);
 				// Guids contain no quotes, so they are inlined without escaping.
 				string rangeString = string.Join(", ", entities.Select(id => $"'{id}'"));
-				string script = commandRegistry.GetCommand(tt.Name, CommandType.DeleteRange).Replace("@Range", rangeString ?? "");
+				string script = commandRegistry.GetCommand(entityType.Name, CommandType.DeleteRange).Replace("@Range", rangeString ?? "");
 				// The id list is passed as the parameter object as well, though the script carries
 				// the ids inline.
 				Execute<List<Guid>>(connection, script, entities, commandTimeout, transaction);

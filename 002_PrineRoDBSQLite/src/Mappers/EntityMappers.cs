@@ -87,19 +87,19 @@ namespace PrineRo.DB.SQLite.Mappers
         public override System.Collections.Generic.List<string> GetSaveParameters()
         {
             System.Reflection.PropertyInfo[] properties = typeof(TAsset).GetProperties();
-            System.Collections.Generic.IEnumerable<string> propsOfMetadata = ((System.Collections.Generic.IEnumerable<string>)(typeof(THierarchyMetadata).GetProperties().Select(@as => @as.Name)));
+            System.Collections.Generic.IEnumerable<string> propsOfMetadata = typeof(THierarchyMetadata).GetProperties().Select(property => property.Name);
             // Columns written on save are the hierarchy type's own properties, minus those it
             // shares with the metadata type (except Id, which stays as the key).
             // PreviousSiblingId, Type, Title and Description are also dropped, since they come
             // from the joined metadata and sort-order tables. For example, if the asset has Id,
             // ParentId, MetadataId, Title and the metadata has Id, Title, Type, the result is Id,
             // ParentId, MetadataId.
-            return ((System.Collections.Generic.List<string>)(properties.Select(@as => @as.Name).Except(propsOfMetadata.Except(new[] {
+            return properties.Select(property => property.Name).Except(propsOfMetadata.Except(new[] {
                             "Id"})).Except(new[] {
                             "PreviousSiblingId",
                             "Type",
                             "Title",
-                            "Description"}).ToList()));
+                            "Description"}).ToList();
         }
         
         /// <summary>

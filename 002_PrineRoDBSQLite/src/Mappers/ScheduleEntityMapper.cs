@@ -15,9 +15,9 @@ namespace PrineRo.DB.SQLite.Mappers
 		public override List<string> GetSaveParameters()
 		{
 			var properties = typeof(ScheduleInfo).GetProperties();
-			var baseAssetPropertiesNames = typeof(BaseAsset).GetProperties().Select(@as => @as.Name);
-			var hierarchyItemMetadataNames = typeof(ScheduleHierarchy).GetProperties().Select(@as => @as.Name).Except(new[] { "IsDeleted" });
-			var extraProps = properties.Select(@as => @as.Name).Except(hierarchyItemMetadataNames);
+			var baseAssetPropertiesNames = typeof(BaseAsset).GetProperties().Select(property => property.Name);
+			var scheduleHierarchyNames = typeof(ScheduleHierarchy).GetProperties().Select(property => property.Name).Except(new[] { "IsDeleted" });
+			var extraProps = properties.Select(property => property.Name).Except(scheduleHierarchyNames);
 			// Union removes duplicates, so a name found both on BaseAsset and on ScheduleInfo
 			// appears only once in the column list.
 			return baseAssetPropertiesNames.Union(extraProps).ToList();

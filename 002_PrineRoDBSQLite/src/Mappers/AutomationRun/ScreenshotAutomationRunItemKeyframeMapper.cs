@@ -28,10 +28,10 @@ namespace PrineRo.DB.SQLite.Mappers.AutomationRun
 		{
 			// Each screenshot row shares its Id with a base keyframe row; the join rebuilds the
 			// full record.
-			return "SELECT * FROM  " + screenshtTable + " JOIN " + runTable + " ON " + screenshtTable + ".Id=" + runTable + ".Id";
+			return "SELECT * FROM  " + screenshtTable + " JOIN " + keyframeTable + " ON " + screenshtTable + ".Id=" + keyframeTable + ".Id";
 		}
 
-		private string runTable = "AutomationRunItemKeyframe";
+		private string keyframeTable = "AutomationRunItemKeyframe";
 
 		private string screenshtTable = "ScreenshotAutomationRunItemKeyframe";
 	}

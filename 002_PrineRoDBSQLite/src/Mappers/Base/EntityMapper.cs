@@ -100,24 +100,24 @@ namespace PrineRo.DB.SQLite.Mappers.Base
 		public override string GetInsertQuery(IQueryAdapter adapter)
 		{
 			string tableName = typeof(T).Name;
-			(string columns, string columnsNames) insertParts = GetInsertQueryInternal(adapter);
-			return "INSERT INTO " + tableName + " (" + insertParts.Item1 + ") VALUES (" + insertParts.Item2 + ");";
+			(string columns, string values) insertParts = GetInsertQueryInternal(adapter);
+			return "INSERT INTO " + tableName + " (" + insertParts.columns + ") VALUES (" + insertParts.values + ");";
 		}
 
 		public override string GetInsertOrReplaceQuery(IQueryAdapter adapter)
 		{
 			string tableName = typeof(T).Name;
-			(string columns, string columnsNames) insertParts = GetInsertQueryInternal(adapter);
-			return "INSERT OR REPLACE INTO " + tableName + " (" + insertParts.Item1 + ") VALUES (" + insertParts.Item2 + ");";
+			(string columns, string values) insertParts = GetInsertQueryInternal(adapter);
+			return "INSERT OR REPLACE INTO " + tableName + " (" + insertParts.columns + ") VALUES (" + insertParts.values + ");";
 		}
 
-		private (string columns, string columnsNames) GetInsertQueryInternal(IQueryAdapter adapter)
+		private (string columns, string values) GetInsertQueryInternal(IQueryAdapter adapter)
 		{
 			List<string> parameters = GetSaveParameters();
 			// Both lists are built in the same order in one pass, so column i always matches value
 			// i.
-			StringBuilder columnsBuilder = new StringBuilder((string)null);
-			StringBuilder valuesBuilder = new StringBuilder((string)null);
+			StringBuilder columnsBuilder = new StringBuilder();
+			StringBuilder valuesBuilder = new StringBuilder();
 			for (int i = 0; i < parameters.Count; i++)
 			{
 				string parameter = parameters[i];
@@ -140,8 +140,8 @@ namespace PrineRo.DB.SQLite.Mappers.Base
 		{
 			string tableName = typeof(T).Name;
 			List<string> parameters = GetSaveRevisionHistoryParameters();
-			StringBuilder columnsBuilder = new StringBuilder((string)null);
-			StringBuilder valuesBuilder = new StringBuilder((string)null);
+			StringBuilder columnsBuilder = new StringBuilder();
+			StringBuilder valuesBuilder = new StringBuilder();
 			for (int i = 0; i < parameters.Count; i++)
 			{
 				string parameter = parameters[i];

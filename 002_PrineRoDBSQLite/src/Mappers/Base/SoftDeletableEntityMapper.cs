@@ -15,7 +15,7 @@ namespace PrineRo.DB.SQLite.Mappers.Base
 	{
 		public override List<string> GetSaveParameters()
 		{
-			return typeof(T).GetProperties().Select(@as => @as.Name).Except(new[] { "PreviousSiblingId" }).ToList();
+			return typeof(T).GetProperties().Select(property => property.Name).Except(new[] { "PreviousSiblingId" }).ToList();
 		}
 
 		protected override string GetSelectQueryInternal()

@@ -12,7 +12,7 @@ namespace PrineRo.DB.SQLite.Mappers.Base
 	{
 		public override List<string> GetSaveParameters()
 		{
-			return typeof(T).GetProperties().Select(@as => @as.Name).ToList();
+			return typeof(T).GetProperties().Select(property => property.Name).ToList();
 		}
 	}
 }

@@ -14,11 +14,11 @@ namespace PrineRo.DB.SQLite.Mappers.Environment
 		public override List<string> GetSaveParameters()
 		{
 			var properties = typeof(EnvironmentInfo).GetProperties();
-			var baseAssetPropertiesNames = typeof(BaseAsset).GetProperties().Select(@as => @as.Name);
+			var baseAssetPropertiesNames = typeof(BaseAsset).GetProperties().Select(property => property.Name);
 			// The exclusion list skips IsDeleted and IsDisabled, so both stay among the saved
 			// EnvironmentInfo columns even though EnvironmentHierarchy also declares them.
-			var environmentHierarchyNames = typeof(EnvironmentHierarchy).GetProperties().Select(@as => @as.Name).Except(new[] { "IsDeleted", "IsDisabled" });
-			var extraProps = properties.Select(@as => @as.Name).Except(environmentHierarchyNames);
+			var environmentHierarchyNames = typeof(EnvironmentHierarchy).GetProperties().Select(property => property.Name).Except(new[] { "IsDeleted", "IsDisabled" });
+			var extraProps = properties.Select(property => property.Name).Except(environmentHierarchyNames);
 			return baseAssetPropertiesNames.Union(extraProps).Except(new[] { "PreviousSiblingId" }).ToList();
 		}
 

@@ -24,11 +24,11 @@ namespace PrineRo.DB.SQLite.Mappers.Environment
 		public override List<string> GetSaveParameters()
 		{
 			var properties = type.GetProperties();
-			var baseAssetPropertiesNames = baseAssetType.GetProperties().Select(@as => @as.Name);
+			var baseAssetPropertiesNames = baseAssetType.GetProperties().Select(property => property.Name);
 			// Only the properties a subtype adds beyond EnvironmentInfo are saved, plus the
 			// BaseAsset columns. IsDeleted is kept for the soft-delete update.
-			var environmentHierarchyNames = environmentInfoType.GetProperties().Select(@as => @as.Name).Except(new[] { "IsDeleted" });
-			var extraProps = properties.Select(@as => @as.Name).Except(environmentHierarchyNames);
+			var environmentInfoNames = environmentInfoType.GetProperties().Select(property => property.Name).Except(new[] { "IsDeleted" });
+			var extraProps = properties.Select(property => property.Name).Except(environmentInfoNames);
 			return baseAssetPropertiesNames.Union(extraProps).Except(new[] { namePreviousSiblingId }).ToList();
 		}
 

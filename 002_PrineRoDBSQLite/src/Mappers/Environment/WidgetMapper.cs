@@ -21,10 +21,10 @@ namespace PrineRo.DB.SQLite.Mappers.Environment
 
 		protected override string GetSelectQueryInternal()
 		{
-			var previousSiblingId = typeof(DashboardWidgetSortOrder).Name ?? "";
+			var sortOrderTable = typeof(DashboardWidgetSortOrder).Name ?? "";
 			// The query already ends in a WHERE clause, so callers can only append AND conditions
 			// to it.
-			return $"SELECT *, {previousSiblingId}.PreviousSiblingId FROM {typeof(Widget).Name} LEFT JOIN {previousSiblingId} ON {typeof(Widget).Name}.Id={previousSiblingId}.Id WHERE {typeof(Widget).Name}.{nameof(Widget.IsDeleted)} = 0";
+			return $"SELECT *, {sortOrderTable}.PreviousSiblingId FROM {typeof(Widget).Name} LEFT JOIN {sortOrderTable} ON {typeof(Widget).Name}.Id={sortOrderTable}.Id WHERE {typeof(Widget).Name}.{nameof(Widget.IsDeleted)} = 0";
 		}
 
 		public override string GetSelectOneQuery()
