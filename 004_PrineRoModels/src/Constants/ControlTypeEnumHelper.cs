@@ -65,10 +65,10 @@ namespace PrineRo.Models.Constants
             var controlType = value as ControlType;
             if (controlType != null)
             {
-                return Convert(((System.Windows.Automation.AutomationIdentifier)controlType).Id).ToString();
+                return Convert(controlType.Id).ToString();
             }
 
-            var controlTypeId = value as int? ?? (!(value is int) ? (int?)null : (int)value);
+            var controlTypeId = value as int?;
             if (controlTypeId != null)
             {
                 return Convert(controlTypeId.Value).ToString();
@@ -80,7 +80,7 @@ namespace PrineRo.Models.Constants
         public static ControlTypeEnum ConvertToEnum(this ControlType controlType)
         {
             // A null control type gives 0 instead of throwing.
-            return controlType == null ? 0 : Convert(((System.Windows.Automation.AutomationIdentifier)controlType).Id);
+            return controlType == null ? 0 : Convert(controlType.Id);
         }
 
         #endregion

@@ -179,7 +179,7 @@ namespace PrineRo.Models.Converters
             // Subclasses of toType count as already converted.
             if (toType.IsInstanceOfType(value))
             {
-                return value as LSignal;
+                return value;
             }
             else if (repository.TryGetValue(key, out var converter))
             {

@@ -9,8 +9,8 @@ namespace PrineRo.Models.Dictionaries
     {
         public static readonly Dictionary<int, string> Messages = new Dictionary<int, string>()
         {
-            {0, ""},
-            {-1, "The command did not finish running within timeout and has been terminated." },
+            {(int) Codes.Complete, ""},
+            {(int) Codes.Abort, "The command did not finish running within timeout and has been terminated." },
             {(int) Codes.IncorrectUserCredentials, "The user name or password is incorrect." },
             {(int) Codes.EmptyWorkingFolder, "The working folder does not exist." },
         };

@@ -47,10 +47,10 @@ namespace PrineRo.Models.Extensions
         {
             var result = new List<IFlowPropertyM>(flowPropertList);
 
-            foreach (var x in flowPropertList)
+            foreach (var property in flowPropertList)
             {
-                if (x is IBlockFlowPropertyM bbProp)
-                    result.AddRange(GetAllProperties(bbProp.FlowProperties));
+                if (property is IBlockFlowPropertyM blockProperty)
+                    result.AddRange(GetAllProperties(blockProperty.FlowProperties));
             }
 
             return result;
@@ -62,10 +62,10 @@ namespace PrineRo.Models.Extensions
         /// </summary>
         public static void DisconnectAllProperties(this List<IFlowPropertyM> flowPropertList, ConnectorM connector)
         {
-            foreach (var bb in flowPropertList.GetAllProperties())
+            foreach (var property in flowPropertList.GetAllProperties())
             {
-                bb.InputConnector?.Disconnect(connector, true, true);
-                bb.OutputConnector?.Disconnect(connector, true, true);
+                property.InputConnector?.Disconnect(connector, true, true);
+                property.OutputConnector?.Disconnect(connector, true, true);
             }
         }
 

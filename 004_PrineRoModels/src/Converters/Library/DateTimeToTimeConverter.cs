@@ -21,12 +21,12 @@ namespace PrineRo.Models.Converters.Library
         /// </summary>
         public override LDateTime Convert(LTime value)
         {
-            var datetime = value.Value;
+            var time = value.Value;
             var dateTime = new DateTimeOffset();
-            dateTime = dateTime.AddHours(datetime.Hours);
-            dateTime = dateTime.AddMinutes(datetime.Minutes);
-            dateTime = dateTime.AddSeconds(datetime.Seconds);
-            dateTime = dateTime.AddMilliseconds(datetime.Milliseconds);
+            dateTime = dateTime.AddHours(time.Hours);
+            dateTime = dateTime.AddMinutes(time.Minutes);
+            dateTime = dateTime.AddSeconds(time.Seconds);
+            dateTime = dateTime.AddMilliseconds(time.Milliseconds);
 
             return new LDateTime(dateTime);
         }

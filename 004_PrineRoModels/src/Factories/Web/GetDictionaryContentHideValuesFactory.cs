@@ -191,11 +191,11 @@ namespace PrineRo.Models.Factories.Web
             var contentFlowPropertyList = model.FlowProperties.Where(c => c.Key != model.DictionaryKey);
             const string descriptionGet = "GET";
             const string descriptionDelete = "DELETE";
-            var x = new List<string>() { descriptionGet, descriptionDelete };
+            var choices = new List<string>() { descriptionGet, descriptionDelete };
             var hidepropertyKeys = contentFlowPropertyList.Select(c => c.Key).ToList();
             // Both choices are given the same list instance, so a change made through one is seen
             // through the other.
-            x.ForEach(c => dictionaryHideValues.Add(c, hidepropertyKeys));
+            choices.ForEach(c => dictionaryHideValues.Add(c, hidepropertyKeys));
 
             return dictionaryHideValues;
         }
@@ -212,11 +212,11 @@ namespace PrineRo.Models.Factories.Web
             const string descriptionGoBack = "Go back";
             const string descriptionGoForward = "Go forward";
             const string descriptionRefresh = "Refresh page";
-            var x = new List<string>() { descriptionGoBack, descriptionGoForward, descriptionRefresh };
+            var choices = new List<string>() { descriptionGoBack, descriptionGoForward, descriptionRefresh };
             var hidepropertyKeys = contentFlowPropertyList.Select(c => c.Key).ToList();
             // All three navigation choices share a single list that hides every setting except the
             // selector.
-            x.ForEach(c => dictionaryHideValues.Add(c, hidepropertyKeys));
+            choices.ForEach(c => dictionaryHideValues.Add(c, hidepropertyKeys));
 
             return dictionaryHideValues;
         }
@@ -231,11 +231,11 @@ namespace PrineRo.Models.Factories.Web
             var dictionaryHideValues = new Dictionary<string, List<string>>();
             var contentFlowPropertyList = model.FlowProperties.Where(c => c.Key != model.DictionaryKey);
             const string descriptionSetByIndex = "Set by index";
-            var x = new List<string>() { descriptionSetByIndex };
+            var choices = new List<string>() { descriptionSetByIndex };
             var hidepropertyKeys = contentFlowPropertyList.Select(c => c.Key).ToList();
             // Only "Set by index" is listed. Any other choice of this option gets no entry and
             // hides nothing.
-            x.ForEach(c => dictionaryHideValues.Add(c, hidepropertyKeys));
+            choices.ForEach(c => dictionaryHideValues.Add(c, hidepropertyKeys));
 
             return dictionaryHideValues;
         }
@@ -436,10 +436,10 @@ namespace PrineRo.Models.Factories.Web
             const string descriptionThree = "3";
             const string descriptionFour = "4";
             const string descriptionFive = "5";
-            var x = new List<string>() { descriptionOne, descriptionTwo, descriptionThree, descriptionFour, descriptionFive };
+            var choices = new List<string>() { descriptionOne, descriptionTwo, descriptionThree, descriptionFour, descriptionFive };
             var hidepropertyKeys = contentFlowPropertyList.Select(c => c.Key).ToList();
 
-            x.ForEach(c => dictionaryHideValues.Add(c, hidepropertyKeys));
+            choices.ForEach(c => dictionaryHideValues.Add(c, hidepropertyKeys));
 
             return dictionaryHideValues;
         }
@@ -525,11 +525,11 @@ namespace PrineRo.Models.Factories.Web
                     // Works on a copy so that removals never reach the shared
                     // contentFlowPropertyList. List.Remove drops only the first match and ignores
                     // keys that are absent.
-                    var x = contentFlowPropertyList.ToList();
-                    foreach (var i in keys)
-                        x.Remove(i);
+                    var hiddenKeys = contentFlowPropertyList.ToList();
+                    foreach (var key in keys)
+                        hiddenKeys.Remove(key);
 
-                    return x;
+                    return hiddenKeys;
                 }
 
                 // Methods not listed here fall to the default and hide every non-selector setting.
@@ -581,11 +581,11 @@ namespace PrineRo.Models.Factories.Web
             {
                 // Copies before removing, so each choice's list is independent of the others and
                 // of contentFlowPropertyList.
-                var x = contentFlowPropertyList.ToList();
-                foreach (var i in keys)
-                    x.Remove(i);
+                var hiddenKeys = contentFlowPropertyList.ToList();
+                foreach (var key in keys)
+                    hiddenKeys.Remove(key);
 
-                return x;
+                return hiddenKeys;
             }
 
             return new Dictionary<string, List<string>>

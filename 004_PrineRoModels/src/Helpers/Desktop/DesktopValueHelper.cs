@@ -47,7 +47,7 @@ namespace PrineRo.Models.Helpers.Desktop
         {
             var conditions = (condition.Condition as AndDesktopElementCondition)?.GetConditions();
             // The name is the first string condition whose PropertyId is 0.
-            var bbName = conditions?
+            var name = conditions?
                 .OfType<StringDesktopElementCondition>()
                 .FirstOrDefault(c => c.PropertyId == 0)?
                     .Value;
@@ -55,7 +55,7 @@ namespace PrineRo.Models.Helpers.Desktop
                 .Select(c => c.Value)
                 .FirstOrDefault();
             var checkRootCondition = type != null
-                                     && (string.Equals(bbName, "ShellExperienceHost",
+                                     && (string.Equals(name, "ShellExperienceHost",
                                              StringComparison.OrdinalIgnoreCase) ||
                                          !Equals(type, ControlTypeEnum.ToolTip));
 

@@ -53,9 +53,9 @@ namespace PrineRo.Models.Models.Cases
             var builder = new List<CaseHierarchyItemM>(dir.Cases);
             builder.AddRange(dir.Folders.Select(x=>new CasesFolderM(x,this)));
 
-            foreach (var caseM in builder)
+            foreach (var child in builder)
             {
-                children.Add ( caseM );
+                children.Add ( child );
             }
 
         }

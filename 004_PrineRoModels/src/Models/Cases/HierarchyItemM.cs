@@ -66,9 +66,9 @@ namespace PrineRo.Models.Models.Cases
             {
                 return;
             }
-            foreach (var caseM in e.NewItems.OfType<HierarchyItemM>())
+            foreach (var child in e.NewItems.OfType<HierarchyItemM>())
             {
-                caseM.ParentModel = this;
+                child.ParentModel = this;
             }
         }
     }

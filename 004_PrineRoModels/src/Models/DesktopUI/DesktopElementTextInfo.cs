@@ -33,16 +33,16 @@ namespace PrineRo.Models.Models.DesktopUI
         /// </summary>
         public void UpdateRect(IDesktopElementInfo rightBorderElement)
         {
-            var rightWidthSize = new Size();
+            var size = new Size();
             var left = rightBorderElement.Rect.X < Rect.X ? rightBorderElement.Rect.X : Rect.X;
             var top = rightBorderElement.Rect.Y < Rect.Y ? rightBorderElement.Rect.Y : Rect.Y;
             var right = rightBorderElement.Rect.Right > Rect.Right ? rightBorderElement.Rect.Right : Rect.Right;
             var bottom = rightBorderElement.Rect.Bottom > Rect.Bottom ? rightBorderElement.Rect.Bottom : Rect.Bottom;
 
-            rightWidthSize.Width = System.Math.Abs(right - left);
-            rightWidthSize.Height = System.Math.Abs(bottom - top);
+            size.Width = System.Math.Abs(right - left);
+            size.Height = System.Math.Abs(bottom - top);
             LocationOnDisplay = GetElementDisplayPosition(new Point(left, top), GetDisplay(Rect.Location));
-            Rect = new Rect(new Point(left, top), rightWidthSize);
+            Rect = new Rect(new Point(left, top), size);
         }
 
         protected System.Windows.Forms.Screen GetDisplay(Point position)

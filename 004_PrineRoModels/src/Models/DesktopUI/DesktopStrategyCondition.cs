@@ -48,8 +48,7 @@ namespace PrineRo.Models.Models.DesktopUI
         public IRuntimeDesktopStrategyCondition GetRuntimeCopy(IReadOnlyList<IDynamicFieldsModel> fields)
         {
             var occurence = DesktopStrategyRunTimeHelper.GetRunTimeOccurrence(Occurrence, fields);
-            var conditionType = ConditionType;
-            var condition = new RuntimeDesktopStrategyCondition(AndDesktopElementCondition.Create(Expressions.Select(c => c.GetRuntimeCondition(fields)).ToArray()), conditionType, occurence);
+            var condition = new RuntimeDesktopStrategyCondition(AndDesktopElementCondition.Create(Expressions.Select(c => c.GetRuntimeCondition(fields)).ToArray()), ConditionType, occurence);
             return condition;
         }
     }

@@ -103,14 +103,14 @@ namespace PrineRo.Models.Models.LDataTypes
                 throw new ArgumentException($"Comparable value must be inherited from LSignal");
             }
 
-            var valueAsLList
+            var valueAsLImageCollection
                 = lSignal.Convert<LImageCollection>();
-            if (valueAsLList == null)
+            if (valueAsLImageCollection == null)
             {
                 throw new ArgumentException($"Comparable value must be LList");
             }
 
-            return CompareTo(valueAsLList);
+            return CompareTo(valueAsLImageCollection);
         }
 
         public int CompareTo(LImageCollection other)

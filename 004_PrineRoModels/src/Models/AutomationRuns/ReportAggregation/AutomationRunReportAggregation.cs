@@ -24,8 +24,7 @@ namespace PrineRo.Models.Models.AutomationRuns.ReportAggregation
         {
             get
             {
-                var timestamp = this.Timestamp;
-                return timestamp.ToLocalTime().Date;
+                return Timestamp.ToLocalTime().Date;
             }
         }
 
@@ -36,8 +35,7 @@ namespace PrineRo.Models.Models.AutomationRuns.ReportAggregation
         {
             get
             {
-                var timestamp = this.Timestamp;
-                return timestamp.ToLocalTime().ToString("HH:mm:ss");
+                return Timestamp.ToLocalTime().ToString("HH:mm:ss");
             }
         }
 

@@ -36,7 +36,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.Code
 
                 new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.Incorrect),
 
-                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, (LNumber)60d, false)
+                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, 60d, false)
             );
         }
 

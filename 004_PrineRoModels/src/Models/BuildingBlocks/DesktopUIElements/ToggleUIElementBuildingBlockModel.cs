@@ -43,10 +43,10 @@ namespace PrineRo.Models.Models.BuildingBlocks.DesktopUIElements
 
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Count, ConnectorDirectionEnum.Output, false, false),
 
-                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, (LNumber)10d, false),
+                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, 10d, false),
 
                 // Wait No Change 2-properties block (CheckBox + Number)
-                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitNoChanges, NumberFlowPropertyKeys.NoChangesTimeout, (LNumber)3d,
+                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitNoChanges, NumberFlowPropertyKeys.NoChangesTimeout, 3d,
                     BooleanNumberBlockFlowPropertyKeys.NoChanges)
             );
         }

@@ -26,7 +26,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                 new HeaderFlowProperty(this),
                 DictionaryContentBlockFlowProperty.CreateHandleAlertWebBlock(this, true),
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Source, ConnectorDirectionEnum.Output, true, false),
-                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, (LNumber)10, false),
+                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, 10, false),
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.BrowserWindow, ConnectorDirectionEnum.Both, true, false)
             );
         }

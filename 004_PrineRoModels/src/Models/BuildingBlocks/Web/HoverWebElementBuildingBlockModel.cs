@@ -37,11 +37,11 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.BrowserWindow, ConnectorDirectionEnum.Both, true, false),
                 DictionaryContentBlockFlowProperty.CreateUseOccurrenceBlock(this),
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.Count, ConnectorDirectionEnum.Output, false, false),
-                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, (LNumber)10, false),
+                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, 10, false),
                 DictionaryContentBlockFlowProperty.CreateScrollBlock(this),
                 new BooleanFlowProperty(this, BooleanFlowPropertyKeys.Validate, true),
-                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitDOMChange, NumberFlowPropertyKeys.WaitDOMChangeTimeout, (LNumber)3, BooleanNumberBlockFlowPropertyKeys.DOMChange),
-                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitRequests, NumberFlowPropertyKeys.WaitRequestsTimeout, (LNumber)3, BooleanNumberBlockFlowPropertyKeys.Request)
+                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitDOMChange, NumberFlowPropertyKeys.WaitDOMChangeTimeout, 3, BooleanNumberBlockFlowPropertyKeys.DOMChange),
+                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitRequests, NumberFlowPropertyKeys.WaitRequestsTimeout, 3, BooleanNumberBlockFlowPropertyKeys.Request)
 
             );
         }

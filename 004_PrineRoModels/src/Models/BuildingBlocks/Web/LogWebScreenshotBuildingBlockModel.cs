@@ -25,8 +25,8 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
             (
                 new HeaderFlowProperty(this),
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.BrowserWindow, ConnectorDirectionEnum.Both, true, false),
-                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitDOMChange, NumberFlowPropertyKeys.WaitDOMChangeTimeout, (LNumber)3, BooleanNumberBlockFlowPropertyKeys.DOMChange),
-                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitRequests, NumberFlowPropertyKeys.WaitRequestsTimeout, (LNumber)3, BooleanNumberBlockFlowPropertyKeys.Request)
+                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitDOMChange, NumberFlowPropertyKeys.WaitDOMChangeTimeout, 3, BooleanNumberBlockFlowPropertyKeys.DOMChange),
+                new BooleanNumberBlockFlowProperty(this, BooleanFlowPropertyKeys.WaitRequests, NumberFlowPropertyKeys.WaitRequestsTimeout, 3, BooleanNumberBlockFlowPropertyKeys.Request)
             );
         }
 

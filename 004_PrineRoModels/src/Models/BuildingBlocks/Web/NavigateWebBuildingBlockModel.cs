@@ -23,7 +23,7 @@ namespace PrineRo.Models.Models.BuildingBlocks.Web
                 DictionaryContentBlockFlowProperty.CreateWebNavigationModeBlock(this, true),
                 new SignalFlowProperty(this, FlowPropertyType.Value, SignalFlowPropertyKeys.BrowserWindow, ConnectorDirectionEnum.Both, true, false),
                 new SignalFlowProperty(this, FlowPropertyType.Execution, SignalFlowPropertyKeys.Incorrect, ConnectorDirectionEnum.Output),
-                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, (LNumber)10, false)
+                new NumberFlowProperty(this, NumberFlowPropertyKeys.Timeout, 10, false)
             );
         }
 

@@ -18,7 +18,7 @@ namespace PrineRo.Models.Models.FlowProperties.BlockFlowProperties
 
         public FilterableDictionaryContentBlockFlowProperty(IBuildingBlockM parentBuildingBlock, DictionaryContentBlockFlowProperty patternMethods, bool isMain = true)
         {
-            var take = new DesktopElementBlockFlowProperty(parentBuildingBlock, isMain);
+            var desktopElementBlock = new DesktopElementBlockFlowProperty(parentBuildingBlock, isMain);
 
             // A new list is assigned before adding, so any list already held is replaced rather
             // than appended to.
@@ -26,7 +26,7 @@ namespace PrineRo.Models.Models.FlowProperties.BlockFlowProperties
 
             // The element block and the pattern methods are added in one call, with this block as
             // the owner.
-            FlowProperties.AddFlowProperty(this, take, patternMethods);
+            FlowProperties.AddFlowProperty(this, desktopElementBlock, patternMethods);
         }
 
         protected override ConnectorDirectionEnum ConnectorDirection { get { return ConnectorDirectionEnum.None; } }

@@ -76,8 +76,8 @@ namespace PrineRo.Models.Models.Web.MobileEmulation
 		/// </summary>
 		public string FindDescription(string name)
 		{
-			var old = Devices.FirstOrDefault(it => it.Name == name);
-			if (old is null)
+			var device = Devices.FirstOrDefault(it => it.Name == name);
+			if (device is null)
 			{
 				// "Desktop" and "Other" are not in the list, so they are only checked after no
 				// device matched.
@@ -93,7 +93,7 @@ namespace PrineRo.Models.Models.Web.MobileEmulation
 			}
 
 			// If names repeat, the first matching device decides the type.
-			return old.DeviceType.GetDescription();
+			return device.DeviceType.GetDescription();
 		}
 
 		/// <summary>
