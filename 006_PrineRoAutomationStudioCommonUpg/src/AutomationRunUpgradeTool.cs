@@ -19,10 +19,10 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools
         public static IEnumerable<AutomationRunItemM> Upgrade(string filePath)
         {
             JObject jObject = JObject.Parse(File.ReadAllText(filePath));
-            List<JToken> letsTest = jObject.SelectTokens("$.AutomationRunItems[*]").ToList();
+            List<JToken> runItemTokens = jObject.SelectTokens("$.AutomationRunItems[*]").ToList();
 
             // A file with no items returns an empty array without reading the run-level fields.
-            if (letsTest.Count <= 0)
+            if (runItemTokens.Count <= 0)
             {
                 return new AutomationRunItemM[0];
             }
@@ -53,7 +53,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools
                 return items;
             }
 
-            foreach (var item in letsTest)
+            foreach (var item in runItemTokens)
             {
                 try
                 {

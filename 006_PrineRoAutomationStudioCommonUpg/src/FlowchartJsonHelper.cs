@@ -31,9 +31,9 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools
         public static List<Guid> GetIdsFromFlowchart<T>(JObject jObject)
             where T : LSignal
         {
-            string[] typeTypeNameSplit = typeof(T).AssemblyQualifiedName.Split(',');
-            string typeTypeName = typeTypeNameSplit[0] + "," + typeTypeNameSplit[1];
-            IEnumerable<JToken> tokenObjects = GetTokenObjectByPropertyValue(jObject, "$type", typeTypeName);
+            string[] typeNameParts = typeof(T).AssemblyQualifiedName.Split(',');
+            string typeName = typeNameParts[0] + "," + typeNameParts[1];
+            IEnumerable<JToken> tokenObjects = GetTokenObjectByPropertyValue(jObject, "$type", typeName);
             List<Guid> ids = new List<Guid>();
             foreach (JToken tokenObject in tokenObjects)
             {

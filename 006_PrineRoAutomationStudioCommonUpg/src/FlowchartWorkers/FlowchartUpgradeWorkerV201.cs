@@ -91,18 +91,18 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             defValue.Add(new JProperty("$type", "PrineRo.Models.Models.LDataTypes.LText, PrineRo.Models"));
             defValue.Add(new JProperty("Value", "Medium"));
             
-            var separatorObject = new JObject();
-            separatorObject.Add(new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.DictionaryFlowProperty, PrineRo.Models"));
-            separatorObject.Add(new JProperty("DictionaryKey", "MouseSpeed"));
-            separatorObject.Add(new JProperty("Key", "MouseSpeed"));
-            separatorObject.Add(new JProperty("Id", Guid.NewGuid()));
-            separatorObject.Add(new JProperty("ParentBuildingBlock", property["ParentBuildingBlock"]));
-            separatorObject.Add(new JProperty("EditorValue", defValue));
-            separatorObject.Add(new JProperty("DefaultValue", defValue));
+            var mouseSpeedProperty = new JObject();
+            mouseSpeedProperty.Add(new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.DictionaryFlowProperty, PrineRo.Models"));
+            mouseSpeedProperty.Add(new JProperty("DictionaryKey", "MouseSpeed"));
+            mouseSpeedProperty.Add(new JProperty("Key", "MouseSpeed"));
+            mouseSpeedProperty.Add(new JProperty("Id", Guid.NewGuid()));
+            mouseSpeedProperty.Add(new JProperty("ParentBuildingBlock", property["ParentBuildingBlock"]));
+            mouseSpeedProperty.Add(new JProperty("EditorValue", defValue));
+            mouseSpeedProperty.Add(new JProperty("DefaultValue", defValue));
 
             // Placed straight after the anchor property so the new setting sits next to it in the
             // block's property list.
-            property.AddAfterSelf(separatorObject);
+            property.AddAfterSelf(mouseSpeedProperty);
         }
 
         #endregion

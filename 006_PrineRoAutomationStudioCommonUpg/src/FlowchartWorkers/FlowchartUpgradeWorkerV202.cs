@@ -25,22 +25,22 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
         public void Upgrade(JToken rootToken)
         {
-            UpateTypeTextPropertis(rootToken);
+            UpdateTypeTextProperties(rootToken);
         }
 
         #endregion
 
         #region Private Methods
 
-        private void UpateTypeTextPropertis(JToken rootToken)
+        private void UpdateTypeTextProperties(JToken rootToken)
         {
             foreach (var property in GetTypeTextFlowProperties(rootToken))
             {
-                var texValToken = property["EditorValue"];
+                var editorValueToken = property["EditorValue"];
 
-                if (texValToken != null && texValToken.Type != JTokenType.Null)
+                if (editorValueToken != null && editorValueToken.Type != JTokenType.Null)
                 {
-                    var value = (texValToken["Value"] as JValue)?.Value?.ToString();
+                    var value = (editorValueToken["Value"] as JValue)?.Value?.ToString();
 
                     if (!string.IsNullOrEmpty(value))
                     {
@@ -76,13 +76,13 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                                         var keyName = partialHotKey.Length == 1 && char.IsDigit(partialHotKey[0]) ? "D" + partialHotKey : partialHotKey;
                                         if (!int.TryParse(keyName, out _) && Enum.TryParse(keyName, true, out Key key))
                                         {
-                                            var k = Helpers.KeyboardKeyHelper.Convert(key);
+                                            var keyboardKey = Helpers.KeyboardKeyHelper.Convert(key);
 
                                             // A recognised key that converts to null is dropped,
                                             // but its "+" separator is still appended.
-                                            if (k != null)
+                                            if (keyboardKey != null)
                                             {
-                                                v2Token.Append(k.ToString().ToUpper());
+                                                v2Token.Append(keyboardKey.ToString().ToUpper());
                                             }
                                         }
                                         else
@@ -108,7 +108,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                                 }
                             }
 
-                            ((JValue)texValToken["Value"]).Value = str.ToString();
+                            ((JValue)editorValueToken["Value"]).Value = str.ToString();
                         }
                     }
                 }

@@ -22,14 +22,14 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
         public void Upgrade(JToken rootToken)
         {
-            UpateStartBuildingBlock(rootToken);
+            UpdateStartBuildingBlock(rootToken);
         }
 
         #endregion
 
         #region Private Methods
 
-        private static void UpateStartBuildingBlock(JToken rootToken)
+        private static void UpdateStartBuildingBlock(JToken rootToken)
         {
             foreach (var block in GetTokenObjectByPropertyValue(rootToken, "$type", "PrineRo.Models.Models.BuildingBlocks.Miscellaneous.StartBuildingBlockM, PrineRo.Models", true))
             {
@@ -99,12 +99,12 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                 return valBool;
             }
 
-            var v = val?.ToString();
-            if (string.IsNullOrEmpty(v))
+            var text = val?.ToString();
+            if (string.IsNullOrEmpty(text))
             {
                 return false;
             }
-            if (!ConversionHelper.TryConvertValue(v, out bool close))
+            if (!ConversionHelper.TryConvertValue(text, out bool close))
             {
                 close = false;
             }

@@ -32,9 +32,9 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         {
             var maxId = GetPropertyValue(rootToken, "$id").Select(c => long.Parse(c.ToString())).Max();
 
-            foreach (var readTbddBlock in GetTokenObjectByPropertyValue(rootToken, "$type", "PrineRo.Models.Models.BuildingBlocks.DataDriven.ReadTabularDataBuildingBlockM, PrineRo.Models", true))
+            foreach (var readTabularDataBlock in GetTokenObjectByPropertyValue(rootToken, "$type", "PrineRo.Models.Models.BuildingBlocks.DataDriven.ReadTabularDataBuildingBlockM, PrineRo.Models", true))
             {
-                var tabularDataBlockFlowProperty = GetTokenObjectByPropertyValue(readTbddBlock, "$type", "PrineRo.Models.Models.FlowProperties.BlockFlowProperties.TabularDataBlockFlowProperty, PrineRo.Models", true).FirstOrDefault();
+                var tabularDataBlockFlowProperty = GetTokenObjectByPropertyValue(readTabularDataBlock, "$type", "PrineRo.Models.Models.FlowProperties.BlockFlowProperties.TabularDataBlockFlowProperty, PrineRo.Models", true).FirstOrDefault();
 
                 if (tabularDataBlockFlowProperty != null)
                 {
@@ -62,7 +62,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
             // Uses two new ids: for example with maxId 40, the property gets 41 and its connector
             // 42, and maxId ends at 42.
-            var jObjectRef = maxId + 1;
+            var currentIndexId = maxId + 1;
             maxId += 2;
 
             // The connector points back at its property through "$ref" to the property's new id.
@@ -70,13 +70,13 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             {
                 new JProperty("$id", maxId),
                 new JProperty("$type", "PrineRo.Models.Models.Cases.ConnectorM, PrineRo.Models"),
-                new JProperty("ParentFlowPropertyM", new JObject(new JProperty("$ref", jObjectRef.ToString()))),
+                new JProperty("ParentFlowPropertyM", new JObject(new JProperty("$ref", currentIndexId.ToString()))),
                 new JProperty("connectedIds", new JArray()),
             };
 
             var currentIndex = new JObject
             {
-                new JProperty("$id", jObjectRef),
+                new JProperty("$id", currentIndexId),
                 new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.NumberResultFlowProperty, PrineRo.Models"),
                 new JProperty("Key", "CurrentIndex"),
                 new JProperty("IsMain", true),

@@ -47,7 +47,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             // connector. With maxId 40, the property gets 41 and the connector 42, and the
             // connector's parent "$ref" points back to 41.
             maxId++;
-            var outputConnectorId = maxId;
+            var notFoundPropertyId = maxId;
             maxId++;
 
             var outputConnector = new JObject
@@ -56,7 +56,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                 new JProperty("$type", "PrineRo.Models.Models.Cases.ConnectorM, PrineRo.Models"),
                 new JProperty("ParentFlowPropertyM", new JObject()
                 {
-                    new JProperty("$ref", outputConnectorId.ToString())
+                    new JProperty("$ref", notFoundPropertyId.ToString())
                 }),
                 new JProperty("connectedIds", new JArray()),
                 new JProperty("Id", Guid.NewGuid()),
@@ -64,7 +64,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             };
             var notFoundProperty = new JObject()
             {
-                new JProperty("$id", outputConnectorId.ToString()),
+                new JProperty("$id", notFoundPropertyId.ToString()),
                 new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.SignalFlowProperty, PrineRo.Models"),
                 new JProperty("Key", "NotFound"),
                 new JProperty("IsMain", true),

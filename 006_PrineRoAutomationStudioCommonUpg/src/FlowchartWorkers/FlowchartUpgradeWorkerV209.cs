@@ -54,7 +54,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         private static JObject GetTypeAsKeysFlowProperty(JToken parentBlockProperty, ref long maxId)
         {
             maxId++;
-            var typeAsKeysFlowProperty = maxId;
+            var typeAsKeysFlowPropertyId = maxId;
             // Both connectors point back to the new property through "$ref" to its $id rather than
             // by nesting it.
             var inputConnector = new JObject
@@ -63,7 +63,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                                      {
                                          "ParentFlowPropertyM", new JObject
                                                                 {
-                                                                    {"$ref", typeAsKeysFlowProperty.ToString()}
+                                                                    {"$ref", typeAsKeysFlowPropertyId.ToString()}
                                                                 }
                                      },
                                      {"Direction", "Input"},
@@ -77,7 +77,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                                       {
                                           "ParentFlowPropertyM", new JObject
                                                                  {
-                                                                     {"$ref", typeAsKeysFlowProperty.ToString()}
+                                                                     {"$ref", typeAsKeysFlowPropertyId.ToString()}
                                                                  }
                                       },
                                       {"connectedIds", new JArray()},
@@ -86,7 +86,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
             return new JObject
                    {
-                       {"$id", typeAsKeysFlowProperty.ToString()},
+                       {"$id", typeAsKeysFlowPropertyId.ToString()},
                        {
                            "$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.BooleanFlowProperty, PrineRo.Models"
                        },

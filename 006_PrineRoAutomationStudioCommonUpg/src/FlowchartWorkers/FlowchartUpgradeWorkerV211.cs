@@ -20,21 +20,21 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
         private void AddWebNavigationModeFlowProperty(JToken rootToken)
         {
-            var validationFinds = GetTokenObjectByPropertyValue(rootToken, "$type", _findBlock, true);
-            if (validationFinds != null)
+            var navigateBlocks = GetTokenObjectByPropertyValue(rootToken, "$type", _findBlock, true);
+            if (navigateBlocks != null)
             {
-                if (validationFinds.Any())
+                if (navigateBlocks.Any())
                 {
                     var allIds = GetPropertyValue(rootToken, "$id");
                     // Ids for new objects continue from the largest numeric "$id" in the document,
                     // so "$ref" links cannot collide with existing ones.
                     var maxId = allIds.Select(c => long.Parse(c.ToString())).Max();
 
-                    foreach (var validationType in validationFinds)
+                    foreach (var navigateBlock in navigateBlocks)
                     {
-                        if (validationType["FlowProperties"] is JArray flowProperties)
+                        if (navigateBlock["FlowProperties"] is JArray flowProperties)
                         {
-                            JToken olddUrlProperty = null;
+                            JToken oldUrlProperty = null;
 
                             // Only the first text property of the given type is treated as the
                             // URL; any later ones stay where they are.
@@ -43,15 +43,15 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                                 if (fp["$type"] is JValue typeValue && typeValue.Value != null &&
                                     typeValue.Value.Equals(_urlFlowPropertyType))
                                 {
-                                    olddUrlProperty = fp;
+                                    oldUrlProperty = fp;
                                     break;
                                 }
                             }
-                            if (olddUrlProperty != null)
+                            if (oldUrlProperty != null)
                             {
                                 // The URL property is taken out of the block's list because it is
                                 // re-parented inside the new dictionary property below.
-                                flowProperties.Remove(olddUrlProperty);
+                                flowProperties.Remove(oldUrlProperty);
                                 // Skips blocks that already hold a NavigationMode dictionary, so a
                                 // repeat run does not add it twice. The URL property has already
                                 // been removed at this point, though, and is not put back in that
@@ -59,7 +59,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                                 if (!flowProperties.Any(fp => 
                                     GetTokenObjectByPropertyValue(fp, "$type", _newPropertyType, true).Any(p => p["DictionaryKey"] is JValue value && value.Value != null && value.Value.Equals("NavigationMode"))))
                                 {
-                                    var dictionaryCollection = GetWebNavigationModeFlowProperty(validationType, olddUrlProperty, ref maxId);
+                                    var dictionaryCollection = GetWebNavigationModeFlowProperty(navigateBlock, oldUrlProperty, ref maxId);
                                     // Placed at index 1; an array left empty after the removal
                                     // makes JArray.Insert throw.
                                     flowProperties.Insert(1, dictionaryCollection);
@@ -85,7 +85,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                 new JProperty("$ref", parentDictionaryId.ToString())
             };
             maxId++;
-            var textEditorId = maxId;
+            var navigationModeId = maxId;
             maxId++;
 
             // The editor and default values each need their own "$id", so two separate objects are
@@ -107,11 +107,11 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
 
 
-            // This dictionary's own id is textEditorId, and its parent is the container built
+            // This dictionary's own id is navigationModeId, and its parent is the container built
             // next. Its "DictionaryKey" and "Key" are the reverse of the container's.
             var dictionaryValue = new JObject()
             {
-                new JProperty("$id", textEditorId.ToString()),
+                new JProperty("$id", navigationModeId.ToString()),
                 new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.DictionaryFlowProperty, PrineRo.Models"),
                 new JProperty("DictionaryKey", "WebNavigationMode"),
                 new JProperty("IsVertical", true),

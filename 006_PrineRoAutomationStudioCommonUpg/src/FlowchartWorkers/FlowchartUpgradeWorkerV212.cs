@@ -19,25 +19,25 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
         private void AddColumnsBlockFlowProperty(JToken rootToken)
         {
-            var validationFinds = GetTokenObjectByPropertyValue(rootToken, "$type", _findBlock, true);
-            if (validationFinds != null)
+            var javascriptBlocks = GetTokenObjectByPropertyValue(rootToken, "$type", _findBlock, true);
+            if (javascriptBlocks != null)
             {
-                if (validationFinds.Any())
+                if (javascriptBlocks.Any())
                 {
                     var allIds = GetPropertyValue(rootToken, "$id");
                     // New ids start after the largest numeric "$id" in the whole document; a
                     // non-numeric id makes long.Parse throw.
                     var maxId = allIds.Select(c => long.Parse(c.ToString())).Max();
 
-                    foreach (var validationType in validationFinds)
+                    foreach (var javascriptBlock in javascriptBlocks)
                     {
-                        if (validationType["FlowProperties"] is JArray flowProperties)
+                        if (javascriptBlock["FlowProperties"] is JArray flowProperties)
                         {
                             // Skips blocks that already contain a Columns property, so running the
                             // upgrade twice adds nothing.
                             if (!flowProperties.Any(fp => GetTokenObjectByPropertyValue(fp, "$type", _newFlowPropertyType, true) is JToken))
                             {
-                                var dictionaryCollection = GetColumnsBlockFlowProperty(validationType, ref maxId);
+                                var dictionaryCollection = GetColumnsBlockFlowProperty(javascriptBlock, ref maxId);
                                 // Insert at index 2 expects at least two existing flow properties;
                                 // a shorter array makes JArray.Insert throw.
                                 flowProperties.Insert(2, dictionaryCollection);

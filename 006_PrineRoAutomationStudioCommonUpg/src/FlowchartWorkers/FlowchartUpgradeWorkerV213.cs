@@ -36,9 +36,9 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             }
         }
 
-        private void InsertWebElementBlockFlowProperty(JToken rootToken, string fieldBlock)
+        private void InsertWebElementBlockFlowProperty(JToken rootToken, string blockType)
         {
-            var tokens = GetTokenObjectByPropertyValue(rootToken, "$type", fieldBlock);
+            var tokens = GetTokenObjectByPropertyValue(rootToken, "$type", blockType);
 
             if (tokens != null && tokens.Any())
             {

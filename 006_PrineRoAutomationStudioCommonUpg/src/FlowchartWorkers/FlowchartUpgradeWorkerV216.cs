@@ -21,7 +21,6 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
         private void UpdateSetWebDropDownBlock(JToken rootToken)
         {
-            // The field name matches the class, and here it does name SetWebDropDown blocks.
             var tokens = GetTokenObjectByPropertyValue(rootToken, "$type", _setWebDropDownBuildingBlockModel);
 
             if (tokens != null && tokens.Any())
@@ -114,7 +113,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                 }),
                 new JProperty("EditorValue", GetTextEditorValue(ref maxId, editorValue ?? string.Empty)),
                 new JProperty("DefaultValue", !string.IsNullOrEmpty(defaultValue) ?
-                    (JToken)GetTextEditorValue(ref maxId, defaultValue) : new JObject
+                    GetTextEditorValue(ref maxId, defaultValue) : new JObject
                     {
                         new JProperty("$ref", maxId.ToString())
                     }),

@@ -11,7 +11,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
     {
         public Version Version { get; } = new Version("2.17");
 
-        private readonly string _setWebDropDownBuildingBlockModel = "PrineRo.Models.Models.BuildingBlocks.Web.TypeWebTextBuildingBlockModel, PrineRo.Models";
+        private readonly string _typeWebTextBuildingBlockModel = "PrineRo.Models.Models.BuildingBlocks.Web.TypeWebTextBuildingBlockModel, PrineRo.Models";
 
         public void Upgrade(JToken rootToken)
         {
@@ -20,8 +20,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
         private void UpdateTypeWebTextBlock(JToken rootToken)
         {
-            // The upgrade targets TypeWebText blocks, whatever the field name says.
-            var tokens = GetTokenObjectByPropertyValue(rootToken, "$type", _setWebDropDownBuildingBlockModel);
+            var tokens = GetTokenObjectByPropertyValue(rootToken, "$type", _typeWebTextBuildingBlockModel);
 
             if (tokens.Any())
             {

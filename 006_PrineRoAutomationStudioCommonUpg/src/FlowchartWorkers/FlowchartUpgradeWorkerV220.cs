@@ -54,9 +54,9 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
             // Position-based access; a block with fewer than two flow properties throws here
             // rather than being skipped.
-            var tabularBlockChildProperties = blockFlowProperties[1];
+            var tabularBlock = blockFlowProperties[1];
 
-            var tabularBlockFlowProperties = tabularBlockChildProperties["FlowProperties"] as JArray;
+            var tabularBlockFlowProperties = tabularBlock["FlowProperties"] as JArray;
             var tabularDataBlock = tabularBlockFlowProperties[0];
             var tabularRange = tabularBlockFlowProperties[1];
             var readRowMethod = tabularBlockFlowProperties[2];
@@ -71,7 +71,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             tabularBlockFlowProperties.Remove(isFirstRowAsHeaderFlowProperty);
 
             // change tabular block into file upload with dictionary, containing tabular columns block as child, and folder as the second, hidden value
-            UpgradeTabularBlockDataBlock(tabularBlockChildProperties, tabularBlockFlowProperties, ref maxId, foundBlockId);
+            UpgradeTabularBlockDataBlock(tabularBlock, tabularBlockFlowProperties, ref maxId, foundBlockId);
 
             // change tabular data block into file data block
             UpgradeTabularDataBlock(tabularDataBlock);
@@ -107,15 +107,14 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 
         /// <summary>
         /// Each column is detached from the tabular block and re-parented under one new columns
-        /// block appended to the building block. The parameter named tabularBlockChildProperties
-        /// receives the tabular block's flow property array.
+        /// block appended to the building block.
         /// </summary>
-        private void UpgradeColumnFlowProperties(JArray blockFlowProperties, ref long maxId, string foundBlockId, JArray tabularBlockChildProperties, List<JToken> columnFlowProperties)
+        private void UpgradeColumnFlowProperties(JArray blockFlowProperties, ref long maxId, string foundBlockId, JArray tabularBlockFlowProperties, List<JToken> columnFlowProperties)
         {
             var tabularDataColumnArray = new JArray();
             foreach (var columnFlowProperty in columnFlowProperties)
             {
-                tabularBlockChildProperties.Remove(columnFlowProperty);
+                tabularBlockFlowProperties.Remove(columnFlowProperty);
                 tabularDataColumnArray.Add(columnFlowProperty);
             }
 
@@ -134,18 +133,18 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         /// folder last, both pointing at the block's existing "$id" as parent, so the existing data
         /// block keeps its place between them.
         /// </summary>
-        private void UpgradeTabularBlockDataBlock(JToken tabularDataBlock, JArray tabularBlockChildProperties, ref long maxId, string foundBlockId)
+        private void UpgradeTabularBlockDataBlock(JToken tabularBlock, JArray tabularBlockFlowProperties, ref long maxId, string foundBlockId)
         {
-            tabularDataBlock["$type"] = "PrineRo.Models.Models.FlowProperties.BlockFlowProperties.DataFileSourceBlockFlowProperty, PrineRo.Models";
-            tabularDataBlock["key"] = "UploadSourceBlock";
+            tabularBlock["$type"] = "PrineRo.Models.Models.FlowProperties.BlockFlowProperties.DataFileSourceBlockFlowProperty, PrineRo.Models";
+            tabularBlock["key"] = "UploadSourceBlock";
 
-            var dictionaryId = tabularDataBlock["$id"].ToString();
+            var dictionaryId = tabularBlock["$id"].ToString();
             var folderBlockFlowProperty = GetFolderBlockFlowProperty(ref maxId, foundBlockId, dictionaryId);
             var dictionaryFlowProperty = GetUploadSourceDictionaryFlowProperty(ref maxId, foundBlockId, dictionaryId);
 
             // Insert at 0 pushes the existing data block to index 1.
-            tabularBlockChildProperties.Insert(0, dictionaryFlowProperty);
-            tabularBlockChildProperties.Add(folderBlockFlowProperty);
+            tabularBlockFlowProperties.Insert(0, dictionaryFlowProperty);
+            tabularBlockFlowProperties.Add(folderBlockFlowProperty);
         }
 
         private void UpgradeTabularDataBlock(JToken tabularData)
@@ -157,18 +156,18 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         /// The range is re-parented to the building block and carries the old header flag as
         /// IsFirstRowHeader; the flag name changes from the flow property's key to this field.
         /// </summary>
-        private void UpgradeTabularRange(JArray blockFlowProperties, JArray tabularBlockChildProperties, JToken tabularRange, bool isFirstRowAsHeader, ref long maxId)
+        private void UpgradeTabularRange(JArray blockFlowProperties, JArray tabularBlockFlowProperties, JToken tabularRange, bool isFirstRowAsHeader, ref long maxId)
         {
             (tabularRange as JObject).Remove("ParentFlowProperty");
             (tabularRange as JObject).Add("IsFirstRowHeader", isFirstRowAsHeader);
-            tabularBlockChildProperties.Remove(tabularRange);
+            tabularBlockFlowProperties.Remove(tabularRange);
 
             blockFlowProperties.Add(tabularRange);
         }
 
-        private void UpgradeReadRowMethod(JArray blockFlowProperties, JArray tabularBlockChildProperties, JToken readRowMethod)
+        private void UpgradeReadRowMethod(JArray blockFlowProperties, JArray tabularBlockFlowProperties, JToken readRowMethod)
         {
-            tabularBlockChildProperties.Remove(readRowMethod);
+            tabularBlockFlowProperties.Remove(readRowMethod);
             (readRowMethod as JObject)?.Remove("ParentFlowProperty");
 
             blockFlowProperties.Add(readRowMethod);
@@ -194,16 +193,16 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             maxId++;
             var id = maxId.ToString();
 
-            var fileUploadDictionary = new JObject();
+            var separatorProperty = new JObject();
 
-            fileUploadDictionary.Add(new JProperty("$id", id));
-            fileUploadDictionary.Add(new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.TokenizedCharFlowProperty, PrineRo.Models"));
-            fileUploadDictionary.Add(new JProperty("Key", "CSVSeparator"));
-            fileUploadDictionary.Add(new JProperty("ParentBuildingBlock", new JObject { new JProperty("$ref", foundBlockId) }));
-            fileUploadDictionary.Add(new JProperty("EditorValue", GetStringEditorValue(ref maxId, "@@,@@")));
-            fileUploadDictionary.Add(new JProperty("IsMain", true));
-            fileUploadDictionary.Add(new JProperty("Id", Guid.NewGuid()));
-            return fileUploadDictionary;
+            separatorProperty.Add(new JProperty("$id", id));
+            separatorProperty.Add(new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.TokenizedCharFlowProperty, PrineRo.Models"));
+            separatorProperty.Add(new JProperty("Key", "CSVSeparator"));
+            separatorProperty.Add(new JProperty("ParentBuildingBlock", new JObject { new JProperty("$ref", foundBlockId) }));
+            separatorProperty.Add(new JProperty("EditorValue", GetStringEditorValue(ref maxId, "@@,@@")));
+            separatorProperty.Add(new JProperty("IsMain", true));
+            separatorProperty.Add(new JProperty("Id", Guid.NewGuid()));
+            return separatorProperty;
         }
 
         /// <summary>
@@ -242,15 +241,15 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                 column["ParentFlowProperty"] = new JObject {new JProperty("$ref", id)};
             }
 
-            var tabularBlock = new JObject();
-            tabularBlock.Add(new JProperty("$id", id));
-            tabularBlock.Add(new JProperty("$type", "PrineRo.Models.Models.FlowProperties.BlockFlowProperties.TabularColumnsBlockFlowProperty, PrineRo.Models"));
-            tabularBlock.Add(new JProperty("Key", "TabularDataRangedBlock"));
-            tabularBlock.Add(new JProperty("ParentBuildingBlock", new JObject { new JProperty("$ref", foundBlockId) }));
-            tabularBlock.Add(new JProperty("FlowProperties", columns));
-            tabularBlock.Add(new JProperty("IsMain", true));
-            tabularBlock.Add(new JProperty("Id", Guid.NewGuid()));
-            return tabularBlock;
+            var columnsBlock = new JObject();
+            columnsBlock.Add(new JProperty("$id", id));
+            columnsBlock.Add(new JProperty("$type", "PrineRo.Models.Models.FlowProperties.BlockFlowProperties.TabularColumnsBlockFlowProperty, PrineRo.Models"));
+            columnsBlock.Add(new JProperty("Key", "TabularDataRangedBlock"));
+            columnsBlock.Add(new JProperty("ParentBuildingBlock", new JObject { new JProperty("$ref", foundBlockId) }));
+            columnsBlock.Add(new JProperty("FlowProperties", columns));
+            columnsBlock.Add(new JProperty("IsMain", true));
+            columnsBlock.Add(new JProperty("Id", Guid.NewGuid()));
+            return columnsBlock;
         }
 
         private JToken GetFolderBlockFlowProperty(ref long maxId, string foundBlockId, string parentFlowPropertyId)
@@ -281,17 +280,17 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             maxId++;
             var id = maxId.ToString();
 
-            var folderBlock = new JObject();
-            folderBlock.Add(new JProperty("$id", id));
-            folderBlock.Add(new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.FolderTextFlowProperty, PrineRo.Models"));
-            folderBlock.Add(new JProperty("Key", "TokenizedText"));
-            folderBlock.Add(new JProperty("InputConnector", GetInputConnectorValue(ref maxId, id)));
-            folderBlock.Add(new JProperty("OutputConnector", GetOutputConnectorValue(ref maxId, id)));
-            folderBlock.Add(new JProperty("IsMain", true));
-            folderBlock.Add(new JProperty("ParentBuildingBlock", new JObject { new JProperty("$ref", foundBlockId) }));
-            folderBlock.Add(new JProperty("ParentFlowProperty", new JObject { new JProperty("$ref", parentFlowPropertyId) }));
-            folderBlock.Add(new JProperty("Id", Guid.NewGuid()));
-            return folderBlock;
+            var folderTextProperty = new JObject();
+            folderTextProperty.Add(new JProperty("$id", id));
+            folderTextProperty.Add(new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.FolderTextFlowProperty, PrineRo.Models"));
+            folderTextProperty.Add(new JProperty("Key", "TokenizedText"));
+            folderTextProperty.Add(new JProperty("InputConnector", GetInputConnectorValue(ref maxId, id)));
+            folderTextProperty.Add(new JProperty("OutputConnector", GetOutputConnectorValue(ref maxId, id)));
+            folderTextProperty.Add(new JProperty("IsMain", true));
+            folderTextProperty.Add(new JProperty("ParentBuildingBlock", new JObject { new JProperty("$ref", foundBlockId) }));
+            folderTextProperty.Add(new JProperty("ParentFlowProperty", new JObject { new JProperty("$ref", parentFlowPropertyId) }));
+            folderTextProperty.Add(new JProperty("Id", Guid.NewGuid()));
+            return folderTextProperty;
         }
 
         private JObject GetStringEditorValue(ref long maxId, string value)

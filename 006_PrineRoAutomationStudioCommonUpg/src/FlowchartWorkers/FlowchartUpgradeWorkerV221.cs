@@ -69,7 +69,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 			// When the anchor property is missing, nothing is inserted, so a block can end up with
 			// only one of the two new properties.
 			if (property == null) return;
-			var properties = new JObject
+			var textValue = new JObject
 			{
 				new JProperty("$type", "PrineRo.Models.Models.LDataTypes.LText, PrineRo.Models"),
 				new JProperty("Value", "English")
@@ -82,8 +82,8 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 				new JProperty("Key","OcrLanguage"),
 				new JProperty("Id",Guid.NewGuid()),
 				new JProperty("ParentBuildingBlock", property["ParentBuildingBlock"]),
-				new JProperty("EditorValue", properties),
-				new JProperty("DefaultValue", properties),
+				new JProperty("EditorValue", textValue),
+				new JProperty("DefaultValue", textValue),
 				new JProperty("IsVertical", true)
 			};
 			// Placed directly after the anchor in the same array, so the new setting sits next to
@@ -96,7 +96,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 			// Same rule as for the language property: without the IsDirtyEdgeMode flag, no
 			// concurrency setting is added.
 			if (property == null) return;
-			var properties = new JObject
+			var textValue = new JObject
 			{
 				new JProperty("$type", "PrineRo.Models.Models.LDataTypes.LText, PrineRo.Models"),
 				new JProperty("Value", "Regular")
@@ -109,8 +109,8 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
 				new JProperty("Key","OcrConcurrency"),
 				new JProperty("Id",Guid.NewGuid()),
 				new JProperty("ParentBuildingBlock", property["ParentBuildingBlock"]),
-				new JProperty("EditorValue", properties),
-				new JProperty("DefaultValue", properties),
+				new JProperty("EditorValue", textValue),
+				new JProperty("DefaultValue", textValue),
 			};
 			property.AddAfterSelf(parameter);
 		}

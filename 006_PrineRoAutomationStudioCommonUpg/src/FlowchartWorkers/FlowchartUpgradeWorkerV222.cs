@@ -53,26 +53,26 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             if (flowPropertiesToken == null)
                 return;
 
-            var folderProperty = GetFolderFlowProperty(ref maxId, foundBlockId);
+            var failedProperty = GetFailedFlowProperty(ref maxId, foundBlockId);
 
-            flowPropertiesToken.Add(folderProperty);
+            flowPropertiesToken.Add(failedProperty);
         }
 
-        private JToken GetFolderFlowProperty(ref long maxId, string foundBlockId)
+        private JToken GetFailedFlowProperty(ref long maxId, string foundBlockId)
         {
             // Incremented before use, so with a largest existing id of 40 the new signal property
             // gets "41".
             maxId++;
 
-            string maxIdString = maxId.ToString();
+            string propertyId = maxId.ToString();
 
             return new JObject
             {
-                new JProperty("$id", maxIdString),
+                new JProperty("$id", propertyId),
                 new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.SignalFlowProperty, PrineRo.Models"),
                 new JProperty("Key", "Failed"),
                 new JProperty("PropertyType", "Execution"),
-                new JProperty("OutputConnector", GetOutputConnectorValue(ref maxId, maxIdString)),
+                new JProperty("OutputConnector", GetOutputConnectorValue(ref maxId, propertyId)),
                 new JProperty("ParentBuildingBlock", new JObject
                 {
                     new JProperty("$ref", foundBlockId)

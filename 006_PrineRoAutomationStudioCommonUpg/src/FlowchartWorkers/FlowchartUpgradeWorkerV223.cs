@@ -76,7 +76,7 @@ internal class FlowchartUpgradeWorkerV223: FlowchartUpgradeWorkerBase, IUpgradeW
 	private static void RemoveRawFromCollection(JToken collection)
 	{
 		// Expects each image collection to hold its items in a "Value" array.
-		var value = ((JToken)collection["Value"] as JArray)!;
+		var value = (collection["Value"] as JArray)!;
 		foreach (var item in value.Children())
 		{
 			(item as JObject)?.Remove("Raw");

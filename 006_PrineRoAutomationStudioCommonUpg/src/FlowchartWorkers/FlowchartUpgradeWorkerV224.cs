@@ -51,7 +51,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         {
             // maxId is the counter for every "$id" created in this pass. Each helper raises it
             // before using it, so new ids never collide with ids already in the document.
-            var maxId = (long)0;
+            long maxId = 0;
             var foundDesktopUiBlocks = this.desktopUiBlocks.SelectMany(c => GetTokenObjectByPropertyValue(rootToken, "$type", c, true)).ToList();
             // The full document is scanned for its highest id only when there is something to add.
             // With no matching blocks the token is left untouched.
@@ -165,7 +165,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         {
             maxId = maxId + 1;
             string id = maxId.ToString();
-            var signalExecutionFlowProperty = new JObject
+            var booleanNumberBlockFlowProperty = new JObject
                                                   {
                                                       new JProperty("$id", id),
                                                       new JProperty("$type","PrineRo.Models.Models.FlowProperties.BlockFlowProperties.BooleanNumberBlockFlowProperty, PrineRo.Models"),
@@ -190,7 +190,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                                                           "Id",
                                                           Guid.NewGuid())
                                                   };
-            return signalExecutionFlowProperty;
+            return booleanNumberBlockFlowProperty;
         }
 
         /// <summary>

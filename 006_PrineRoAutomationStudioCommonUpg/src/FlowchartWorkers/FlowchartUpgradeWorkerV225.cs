@@ -40,13 +40,13 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                     var blockId = startWebBrowserToken["$id"].ToString();
                     // A block without a FlowProperties array gets a detached empty array, so
                     // nothing is written back for that block.
-                    var flowPropertes = startWebBrowserToken["FlowProperties"] as JArray ?? new JArray();
+                    var flowProperties = startWebBrowserToken["FlowProperties"] as JArray ?? new JArray();
 
-                    if (FindFlowProperty(flowPropertes, flowPropertyType, flowPropertyKey) == null)
+                    if (FindFlowProperty(flowProperties, flowPropertyType, flowPropertyKey) == null)
                     {
                         // Inserting at index 4 needs at least four existing properties; a shorter
                         // array throws ArgumentOutOfRangeException.
-                        flowPropertes.Insert(4, GetTypeTextBlockFlowProperty(ref maxId, blockId, flowPropertyKey, true));
+                        flowProperties.Insert(4, GetTypeTextBlockFlowProperty(ref maxId, blockId, flowPropertyKey, true));
                     }
                 }
             }

@@ -39,18 +39,18 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         private void Update(JToken block, ref long maxId)
         {
             var blockId = block["$id"].ToString();
-            var flowPropertes = block["FlowProperties"] as JArray;
+            var flowProperties = block["FlowProperties"] as JArray;
             // Blocks without a FlowProperties array are skipped, and maxId is not advanced for
             // them.
-            if (flowPropertes == null)
+            if (flowProperties == null)
             {
                 return;
             }
             // There is no check for existing keys here, so running this step twice on one document
             // adds the three properties again.
-            flowPropertes.Add(GetSignalExecutionFlowProperty(ref maxId, blockId, "NotFound"));
-            flowPropertes.Add(GetNumberFlowProperty(ref maxId, blockId, "Timeout"));
-            flowPropertes.Add(GetBooleanNumberBlockFlowProperty(ref maxId, blockId, "NoChanges", "NoChangesTimeout", "WaitNoChanges"));
+            flowProperties.Add(GetSignalExecutionFlowProperty(ref maxId, blockId, "NotFound"));
+            flowProperties.Add(GetNumberFlowProperty(ref maxId, blockId, "Timeout"));
+            flowProperties.Add(GetBooleanNumberBlockFlowProperty(ref maxId, blockId, "NoChanges", "NoChangesTimeout", "WaitNoChanges"));
         }
 
         /// <summary>

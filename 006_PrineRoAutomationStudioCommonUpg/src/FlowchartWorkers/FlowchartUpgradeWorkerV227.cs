@@ -37,14 +37,14 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
           var parentId = token["$id"].ToString();
           // A step without a "FlowProperties" array gets a detached empty array, so anything
           // inserted there is not written back to the document.
-          var contentBlockidProperties = token["FlowProperties"] as JArray ?? new JArray();
-          var flowPropertyObj = this.FindFlowProperty(contentBlockidProperties, this.flowPropertyType, this.flowPropertyKey);
+          var flowProperties = token["FlowProperties"] as JArray ?? new JArray();
+          var flowPropertyObj = this.FindFlowProperty(flowProperties, this.flowPropertyType, this.flowPropertyKey);
           if (flowPropertyObj == null)
           {
             flowPropertyObj = this.GetDictionaryContentBlockFlowProperty(ref maxId, parentId, flowPropertyKey, dictionaryKey, false);
             // Inserts at index 5, which needs at least five existing flow properties; a shorter
             // array makes Insert throw.
-            contentBlockidProperties.Insert(5, flowPropertyObj);
+            flowProperties.Insert(5, flowPropertyObj);
           }
         }
       }
@@ -58,7 +58,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
     {
       maxId += 1;
       var id = maxId.ToString();
-      var obj = new JObject
+      var contentBlock = new JObject
       {
         new JProperty("$id", id),
         new JProperty("$type", "PrineRo.Models.Models.FlowProperties.BlockFlowProperties.DictionaryContentBlockFlowProperty, PrineRo.Models"),
@@ -70,7 +70,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
           new JProperty("$ref",parentBlockId) }),
         new JProperty("Id", Guid.NewGuid())
       };
-      return obj;
+      return contentBlock;
     }
     private JArray GetDictionaryContentFlowProperties(ref long maxId, string parentBlockId, string parentFlowPropertyId)
     {
@@ -90,7 +90,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
       maxId += 1;
       var id = maxId.ToString();
 
-      var obj = new JObject
+      var browserModeProperty = new JObject
       {
         new JProperty("$id", id),
         new JProperty("$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.GroupedDictionaryFlowProperty, PrineRo.Models"),
@@ -115,7 +115,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         new JProperty("Id", Guid.NewGuid())
       };
 
-      return obj;
+      return browserModeProperty;
     }
     private JObject GetTextEditorValue(ref long maxId, string value)
     {

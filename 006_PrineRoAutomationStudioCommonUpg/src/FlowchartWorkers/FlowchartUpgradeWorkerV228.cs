@@ -111,8 +111,8 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
           flowPropertyObj.Add(new JProperty("DictionaryKey", ocrRunModeDictionaryKey));
           flowPropertyObj.Remove("Direction");
 
-          // Sets the dictionary property type; this string is the same one used for run mode.
-          flowPropertyObj["$type"] = ocrConcurrencyFlowPropertyType;
+          // Sets the run-mode dictionary property type.
+          flowPropertyObj["$type"] = ocrRunModeFlowPropertyType;
 
           var inputConnectorObj = flowPropertyObj["InputConnector"];
 
@@ -271,15 +271,15 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
               }
             }
 
-            if (flowPropertyObj["DefaultValue"] is JObject edfaultValueObj)
+            if (flowPropertyObj["DefaultValue"] is JObject defaultValueObj)
             {
-              if (edfaultValueObj.GetValue("Value")?.ToString() == ocrLanguageRemovable)
+              if (defaultValueObj.GetValue("Value")?.ToString() == ocrLanguageRemovable)
               {
-                var id = edfaultValueObj["$id"];
+                var id = defaultValueObj["$id"];
                 // A default value with no "$id" of its own is left as it is.
                 if (id != null)
                 {
-                  var editorValue = new JObject
+                  var defaultValue = new JObject
                   {
                     new JProperty("$id", id),
                     new JProperty("$type", "PrineRo.Models.Models.LDataTypes.LText, PrineRo.Models"),
@@ -287,7 +287,7 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                   };
 
                   flowPropertyObj.Remove("DefaultValue");
-                  flowPropertyObj.Add("DefaultValue", editorValue);
+                  flowPropertyObj.Add("DefaultValue", defaultValue);
                 }
               }
             }

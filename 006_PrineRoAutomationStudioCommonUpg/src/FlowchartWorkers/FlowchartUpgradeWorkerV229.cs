@@ -125,13 +125,13 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
             // nested builders take the next ones, e.g. max 40 gives the property 41 and its editor
             // value 42.
             maxId++;
-            string thisBlockId = maxId.ToString();
+            string mouseSpeedPropertyId = maxId.ToString();
             JObject editorValue = GetTextEditorValue(ref maxId, "Medium");
             JToken idOfDefaultValue = editorValue.GetValue("$id");
 
             JObject result = new JObject
             {
-                {"$id", thisBlockId},
+                {"$id", mouseSpeedPropertyId},
                 {"$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.DictionaryFlowProperty, PrineRo.Models"},
                 {"DictionaryKey", "MouseSpeed"},
                 {"Key", "MouseSpeed"},
@@ -176,15 +176,15 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         private JToken GetCleanHistoryBooleanProperty(ref long maxId, string foundBlockId)
         {
             maxId++;
-            string signalFlowPropertyId = maxId.ToString();
+            string booleanFlowPropertyId = maxId.ToString();
             JObject result = new JObject
             {
-                {"$id", signalFlowPropertyId},
+                {"$id", booleanFlowPropertyId},
                 {"$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.BooleanFlowProperty, PrineRo.Models"},
                 {"Key", "CheckBox"},
                 {"ParentBuildingBlock", new JObject {new JProperty("$ref", foundBlockId)}},
-                {"InputConnector", GetInputConnector(ref maxId, signalFlowPropertyId)},
-                {"OutputConnector", GetOutputConnector(ref maxId, signalFlowPropertyId)},
+                {"InputConnector", GetInputConnector(ref maxId, booleanFlowPropertyId)},
+                {"OutputConnector", GetOutputConnector(ref maxId, booleanFlowPropertyId)},
                 {"EditorValue", GetBooleanEditorValue(ref maxId, true)},
                 {"Id", Guid.NewGuid()}
             };
@@ -195,16 +195,16 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
         private JToken GetFolderTextFlowProperties(ref long maxId, string foundBlockId, string parentFlowProperty)
         {
             maxId++;
-            string thisBlockId = maxId.ToString();
+            string folderTextPropertyId = maxId.ToString();
             JObject result = new JObject
             {
-                {"$id", thisBlockId},
+                {"$id", folderTextPropertyId},
                 {"$type", "PrineRo.Models.Models.FlowProperties.DataTypeFlowProperties.FolderTextFlowProperty, PrineRo.Models"},
                 {"Key", "TokenizedText"},
                 {"ParentBuildingBlock", new JObject {new JProperty("$ref", foundBlockId)}},
                 {"ParentFlowProperty", new JObject {new JProperty("$ref", parentFlowProperty)}},
-                {"InputConnector", GetInputConnector(ref maxId, thisBlockId)},
-                {"OutputConnector", GetOutputConnector(ref maxId, thisBlockId)},
+                {"InputConnector", GetInputConnector(ref maxId, folderTextPropertyId)},
+                {"OutputConnector", GetOutputConnector(ref maxId, folderTextPropertyId)},
                 {"EditorValue", GetTextEditorValue(ref maxId, string.Empty)},
                 {"Id", Guid.NewGuid()}
             };
