@@ -81,7 +81,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
                 // Keeps only the files whose path exactly matches an entry in filteredFiles, using
                 // an ordinal, case-sensitive comparison. A null filter keeps everything, while an
                 // empty filter removes everything.
-                result.RemoveAll(_ => filteredFiles.All(__ => String.CompareOrdinal(__, _) != 0));
+                result.RemoveAll(file => filteredFiles.All(filteredFile => String.CompareOrdinal(filteredFile, file) != 0));
             }
 
             return result;

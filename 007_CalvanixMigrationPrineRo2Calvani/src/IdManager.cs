@@ -85,7 +85,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
             var result = this.AddIdInternal(mainIds, containerId, oldId, newId);
             if (!result.isAdd)
             {
-                newId = result.oldId;
+                newId = result.newId;
             }
             return this.TryAddToIds(containerId, oldId, newId);
         }
@@ -99,7 +99,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
             var result = this.AddIdInternal(templateIds, containerId, oldId, newId);
             if (!result.isAdd)
             {
-                newId = result.oldId;
+                newId = result.newId;
             }
             return (newId, result.isAdd);
         }
@@ -113,7 +113,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
         /// Returns the value held for oldId after the call (existing or just added), not the
         /// argument, together with whether this call added it.
         /// </summary>
-        private (Guid oldId, bool isAdd) AddIdInternal(ConcurrentDictionary<Guid,
+        private (Guid newId, bool isAdd) AddIdInternal(ConcurrentDictionary<Guid,
             ConcurrentDictionary<Guid, Guid>> dictionary, Guid containerId, Guid oldId, Guid newId)
         {
             if(!dictionary.TryGetValue(containerId, out var currentDictionary))

@@ -44,7 +44,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
         /// <summary>
         /// Is used only on import process!
         /// </summary>
-        public static (JObject jsonOBject, object model, (Guid? oldParentId, Guid? newParentId)) PrepareAsset(
+        public static (JObject jsonObject, object model, (Guid? oldId, Guid? newId)) PrepareAsset(
             bool isUpgrade, Type type, string jsonPath, Guid? projectId = null, 
             Dictionary<string, Type> jsonMapTypes = null)
         {
@@ -58,7 +58,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix
             return PrepareAsset(json, type, projectId, jsonMapTypes);
         }
 
-        public static (JObject jsonOBject, object model, (Guid? oldParentId, Guid? newParentId)) PrepareAsset(
+        public static (JObject jsonObject, object model, (Guid? oldId, Guid? newId)) PrepareAsset(
             string json, Type type, Guid? projectId = null, 
             Dictionary<string, Type> jsonMapTypes = null)
         {

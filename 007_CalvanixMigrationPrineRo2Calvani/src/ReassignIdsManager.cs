@@ -137,9 +137,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix
         {
             // Tokens are handled one after another, since neighbouring tokens may share a parent;
             // all reads and writes of Managers happen under managersLock.
-            foreach (var b in tokens)
+            foreach (var token in tokens)
             {
-                ReplaceIdToken(b,
+                ReplaceIdToken(token,
                     projectId,
                     fileId,
                     searchInAllFiles);
@@ -228,9 +228,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix
 
         private static void ReplaceSubFlowPropertyTemplateIds(JToken[] properties, Guid? projectId, Guid subFlowId)
         {
-            foreach (var b in properties)
+            foreach (var property in properties)
             {
-                ReplaceSubFlowPropertyTemplateId(b, projectId, subFlowId);
+                ReplaceSubFlowPropertyTemplateId(property, projectId, subFlowId);
             }
         }
 
@@ -361,9 +361,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix
         {
             // Reads Managers without taking the lock itself, so it relies on callers already
             // holding managersLock, as the replace methods do.
-            foreach (var b in Managers.Values)
+            foreach (var manager in Managers.Values)
             {
-                var parsedId = TryFindId(b, idType, null, oldId);
+                var parsedId = TryFindId(manager, idType, null, oldId);
                 var rId = parsedId.id;
                 var rSuccess = parsedId.success;
 
@@ -438,12 +438,12 @@ namespace Calvanix.Migration.PrineRo2Calvanix
                     {
                         ImportDataTypes.SchedulerType, b =>
                         {
-                            var usedIdList = b.GetCaseIds();
-                            var fileUsedIdList = b.GetVariationIds().Concat(b.GetEnvironmentIds()).Concat(b.GetProjectIds());
+                            var caseIds = b.GetCaseIds();
+                            var variationEnvironmentProjectIds = b.GetVariationIds().Concat(b.GetEnvironmentIds()).Concat(b.GetProjectIds());
 
                             // Case ids are resolved across all files of the project; variation,
                             // environment and project ids are resolved without a project.
-                            return (new JToken[0], usedIdList.ToArray(), fileUsedIdList.ToArray(), new (JToken, JToken[])[0]);
+                            return (new JToken[0], caseIds.ToArray(), variationEnvironmentProjectIds.ToArray(), new (JToken, JToken[])[0]);
                         }
                     },
                     {

@@ -41,7 +41,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Extensions
             // JToken has no == overload, so this exclusion compares by reference: only these exact
             // token instances are dropped, not other tokens with the same value.
             var allIds = jObject.GetTokensSafe("$..Id")
-                .Where(_ => except.All(__ => __ != _))
+                .Where(token => except.All(excluded => excluded != token))
                 .ToArray();
             return (main, allIds, subFlowFlowPropertyIds);
         }
@@ -51,9 +51,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Extensions
             // Each connectedIds entry is an array of serialized tuples with Item1 and Item2
             // fields. Both sides are collected, and a missing side is dropped.
             return jObject.GetTokensSafe("$..connectedIds")
-                .SelectMany(b => b.SelectMany(__ => new[] {__.GetToken(nameof(ValueTuple<JToken, JToken>
-                        .Item1)), __.GetToken(nameof(ValueTuple<JToken, JToken>.Item2))}))
-                .Where(__ => __ != null).ToArray();
+                .SelectMany(b => b.SelectMany(pair => new[] {pair.GetToken(nameof(ValueTuple<JToken, JToken>
+                        .Item1)), pair.GetToken(nameof(ValueTuple<JToken, JToken>.Item2))}))
+                .Where(id => id != null).ToArray();
         }
 
         public static JToken[] GetVariationIds(this JObject jObject)

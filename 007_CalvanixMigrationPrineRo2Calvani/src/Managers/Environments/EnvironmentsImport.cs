@@ -28,7 +28,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Environments
         /// </summary>
         public static List<EnvironmentHierarchyMap> Run()
         {
-            List<((EnvironmentInfo environment, EnvironmentHierarchy hierarchy) importData, EnvironmentM model, (Guid? ownerId, Guid? parentId) baseAsset)> data = BuildImportsData();
+            List<((EnvironmentInfo environment, EnvironmentHierarchy hierarchy) importData, EnvironmentM model, (Guid? oldId, Guid? newId) ids)> data = BuildImportsData();
 
             DBSessionHelper.Main.ExecuteSafe(
                 session =>
@@ -52,9 +52,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Environments
             return result;
         }
 
-        public static List<((EnvironmentInfo environment, EnvironmentHierarchy hierarchy) importData, EnvironmentM model, (Guid? ownerId, Guid? parentId) baseAsset)> BuildImportsData()
+        public static List<((EnvironmentInfo environment, EnvironmentHierarchy hierarchy) importData, EnvironmentM model, (Guid? oldId, Guid? newId) ids)> BuildImportsData()
         {
-            var datas = new List<((EnvironmentInfo, EnvironmentHierarchy), EnvironmentM, (Guid? ownerId, Guid? parentId))>();
+            var datas = new List<((EnvironmentInfo, EnvironmentHierarchy), EnvironmentM, (Guid? oldId, Guid? newId))>();
 
             // A file that fails to load or map is logged and skipped, so one bad file does not
             // stop the rest.
@@ -63,9 +63,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Environments
                 try
                 {
                     var data = BuildImportsData(path);
-                    // Local or unreadable environments come back with a null ownerId and are left
+                    // Local or unreadable environments come back with a null oldId and are left
                     // out here.
-                    if (data.baseAsset.ownerId != null)
+                    if (data.ids.oldId != null)
                     {
                         datas.Add(data);
                     }
@@ -80,7 +80,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Environments
             return datas;
         }
 
-        private static ((EnvironmentInfo environment, EnvironmentHierarchy hierarchy) importData, EnvironmentM model, (Guid? ownerId, Guid? parentId) baseAsset)
+        private static ((EnvironmentInfo environment, EnvironmentHierarchy hierarchy) importData, EnvironmentM model, (Guid? oldId, Guid? newId) ids)
         BuildImportsData(string filepath)
         {
             var importData = ImportDataLoader.PrepareAsset(true, ImportDataTypes.EnvironmentType, filepath);

@@ -525,9 +525,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                         }
                         break;
                     }
-                case List<FlowInfo> subFlowInfos:
+                case List<FlowInfo> flowInfos:
                     {
-                        foreach (var flowInfo in subFlowInfos)
+                        foreach (var flowInfo in flowInfos)
                         {
                             // Same pairing as for subflows, but against the flow map. A repeated
                             // FlowchartId that is still waiting makes Add throw, which rolls back

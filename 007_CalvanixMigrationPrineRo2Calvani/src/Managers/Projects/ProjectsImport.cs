@@ -138,7 +138,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
         {
             // Only the parsed JSON and the model are kept. The id mapping returned with them is
             // not used here.
-            var (jObject, model, projectAndImportProjectIds) = ImportDataLoader.PrepareAsset(true, type, jsonPath, projectId, null);
+            var (jObject, model, _) = ImportDataLoader.PrepareAsset(true, type, jsonPath, projectId, null);
             return new JsonImportData()
             {
                 JsonPath = jsonPath,
@@ -318,14 +318,14 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                 // first pass and A in the second. Duplicate Ids across files make ToDictionary
                 // throw.
                 var dic = flowFiles.Select(GetInnerIds).AsParallel().ToDictionary(b => b.Id, b => b);
-                Parallel.ForEach(dic.Values, _ =>
+                Parallel.ForEach(dic.Values, entry =>
                 {
                     // Only references to ids loaded from this same folder are kept, and
                     // self-references are dropped. References to anything else cannot block
                     // ordering.
-                    var ids = _.InnerIds.Where(__ => dic.ContainsKey(__) && __ != _.Id).ToArray();
-                    _.InnerIds.Clear();
-                    _.InnerIds.AddRange(ids);
+                    var ids = entry.InnerIds.Where(innerId => dic.ContainsKey(innerId) && innerId != entry.Id).ToArray();
+                    entry.InnerIds.Clear();
+                    entry.InnerIds.AddRange(ids);
                 });
 
                 while (dic.Any())
@@ -391,7 +391,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
             Guid flowHierarchyId = Guid.Empty;
             var parentFolderPath = filePath.GetDirectoryPathFromFilePath();
             var parentFolderHierarchy = CreateParentFolders(mainFolderPath, unicFolders, projectId, parentId, parenType, parentFolderPath, sortorder, projectImportQueue,
-                fodlerPath => FindFolderHierarchyItem(filePath, fodlerPath, scannedFolderPath, projectFlows, unicFolders), buildImportDataFunc);
+                folderPath => FindFolderHierarchyItem(filePath, folderPath, scannedFolderPath, projectFlows, unicFolders), buildImportDataFunc);
 
             if (parentFolderHierarchy != null)
             {
@@ -430,13 +430,13 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
         /// <summary>
         /// CreateParentFolders recursive function
         /// </summary>
-        static PrineRo.Entities.FlowTreeHierarchyItem CreateParentFolders(Func<bool> IsCompleteFunc, Func<PrineRo.Entities.FlowTreeHierarchyItem> FindFolderHierarchyItemFunc, Func<PrineRo.Entities.FlowTreeHierarchyItem> CreateParentFolders)
+        static PrineRo.Entities.FlowTreeHierarchyItem CreateParentFolders(Func<bool> isCompleteFunc, Func<PrineRo.Entities.FlowTreeHierarchyItem> findFolderHierarchyItemFunc, Func<PrineRo.Entities.FlowTreeHierarchyItem> createParentFoldersFunc)
         {
-            if (IsCompleteFunc())
+            if (isCompleteFunc())
             {
                 return null;
             }
-            var parentFolderHierarchy = FindFolderHierarchyItemFunc();
+            var parentFolderHierarchy = findFolderHierarchyItemFunc();
 
 
             if (parentFolderHierarchy != null)
@@ -444,7 +444,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                 return parentFolderHierarchy;
             }
 
-            return CreateParentFolders();
+            return createParentFoldersFunc();
         }
 
         static bool IsCompleteCreateFolders(string folderPath, string mainFolderPath)

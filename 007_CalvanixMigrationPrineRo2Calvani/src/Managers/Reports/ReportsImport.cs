@@ -34,12 +34,12 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Reports
             {
                 try
                 {
-                    var b = BuildImportData(filepath, mapEnvironments, mapCases, mapProjects, mapRunSchedules);
+                    var reportData = BuildImportData(filepath, mapEnvironments, mapCases, mapProjects, mapRunSchedules);
                     // A file that does not load as a report model returns a null pair and is left
                     // out.
-                    if (b.Item1 != null)
+                    if (reportData.Item1 != null)
                     {
-                        reports.Add(b);
+                        reports.Add(reportData);
                     }
                 }
                 catch (Exception e)
@@ -50,16 +50,11 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Reports
             return reports;
         }
 
-        /// <summary>
-        /// These parameter names are shifted relative to the public overload. By position they
-        /// receive environments, cases, projects and schedules, in the order the caller passes
-        /// them.
-        /// </summary>
         private static (ReportFullInfo, ReportM) BuildImportData(string filepath,
-            List<EnvironmentHierarchyMap> mapCases,
+            List<EnvironmentHierarchyMap> mapEnvironments,
+            List<ProjectHierarchyMap> mapCases,
             List<ProjectHierarchyMap> mapProjects,
-            List<ProjectHierarchyMap> mapRunSchedules,
-            List<ScheduleHierarchyMap> valueTuples)
+            List<ScheduleHierarchyMap> mapRunSchedules)
         {
             var model = ImportDataLoader
                 .PrepareAsset(
@@ -71,7 +66,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Reports
             {
                 return (null, null);
             }
-            return (ReportImport.GetImportData(model, mapCases, mapProjects, mapRunSchedules, valueTuples),
+            return (ReportImport.GetImportData(model, mapEnvironments, mapCases, mapProjects, mapRunSchedules),
                 model);
         }
 

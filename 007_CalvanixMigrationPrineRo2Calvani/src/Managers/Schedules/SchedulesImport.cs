@@ -65,12 +65,12 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Schedules
                         {
                 try
                             {
-                    var b = BuildImportData(filename, mapEnvironments, mapCases, mapProjects);
+                    var scheduleData = BuildImportData(filename, mapEnvironments, mapCases, mapProjects);
                     // A null model marks a file that was invalid or intentionally skipped, not an
                     // error.
-                    if (b.model != null)
+                    if (scheduleData.model != null)
                                     {
-                        data.Add(b);
+                        data.Add(scheduleData);
                                 }
                                 }
                 catch (Exception ex)

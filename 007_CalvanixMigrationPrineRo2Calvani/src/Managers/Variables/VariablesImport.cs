@@ -33,12 +33,12 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Variables
             {
                 try
                 {
-                    var (d, _) = BuildImportsData(path);
+                    var (variables, _) = BuildImportsData(path);
                     // A null list means the file deserialized to something other than a
                     // name-to-signal dictionary and contributes nothing.
-                    if(d != null)
+                    if(variables != null)
                     {
-                        data.AddRange(d);
+                        data.AddRange(variables);
                     }
                 }
                 catch(Exception e)

@@ -50,8 +50,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases
         /// </summary>
         public static void UpgradeFlowProperty(FlowPropertyInfo flowProperty, List<FlowPropertyInfo> flowPropertyInfos)
         {
-            var fpKey = flowProperty.Key;
-            if (fpKey == "DragToDesktopElementBlock")
+            if (flowProperty.Key == "DragToDesktopElementBlock")
             {
                 DragUIElementBlockUpgrader.Upgrade(flowProperty, flowPropertyInfos);
             }

@@ -37,10 +37,10 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.DataFiles
                     // Drops the last 5 characters, the ".json" suffix, to reach the content file,
                     // for example "data.csv.json" → "data.csv". The path must end in ".json"; a
                     // path shorter than 5 characters throws.
-                    var dirName = jsonPath.Substring(0, jsonPath.Length - 5);
-                    if (File.Exists(dirName))
+                    var contentFilePath = jsonPath.Substring(0, jsonPath.Length - 5);
+                    if (File.Exists(contentFilePath))
                     {
-                        raw = File.ReadAllBytes(dirName);
+                        raw = File.ReadAllBytes(contentFilePath);
                     }
                     
                     var dataFileSource = new DataFileSource {Id = dataFile.RawId, Raw = raw};

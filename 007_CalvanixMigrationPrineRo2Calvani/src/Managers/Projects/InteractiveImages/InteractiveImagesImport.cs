@@ -64,21 +64,21 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.InteractiveImage
                     // The picture is expected next to the JSON file under the same name with a
                     // .png extension, e.g. shot.json gives shot.png. Replace changes every ".json"
                     // in the path, including one in a folder name.
-                    var previewImagePath = jsonPath.Replace(".json", ".png");
+                    var imagePath = jsonPath.Replace(".json", ".png");
                     // If the picture is missing, an empty array still goes through, so the preview
                     // and original records are always queued.
-                    var previewData = new byte[0];
-                    if (File.Exists(previewImagePath))
+                    var imageData = new byte[0];
+                    if (File.Exists(imagePath))
                     {
-                        previewData = File.ReadAllBytes(previewImagePath);
+                        imageData = File.ReadAllBytes(imagePath);
                     }
 
                     // The preview and the original both use the image RawId as their key, which
                     // ties them to the image record.
-                    var previewImageSource = PreviewImageSourceHepler.GetPreview(previewData, info.RawId, 126);
+                    var previewImageSource = PreviewImageSourceHepler.GetPreview(imageData, info.RawId, 126);
                     projectImportQueue.PreviewImageSource.Item1.Enqueue(previewImageSource);
 
-                    var originalImageSource = new OriginalImageSource(info.RawId, previewData);
+                    var originalImageSource = new OriginalImageSource(info.RawId, imageData);
                     projectImportQueue.OriginalImageSource.Item1.Enqueue(originalImageSource);
                 }),
             };

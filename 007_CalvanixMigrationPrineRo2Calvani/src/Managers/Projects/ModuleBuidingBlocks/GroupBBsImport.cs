@@ -37,21 +37,21 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.ModuleBuidingBlo
                 }
                 var removeIds = new List<Guid>();
                 b.FlowProperties.ForEach(fp => {
-                    var fpf = flowchart.FlowProperties.FirstOrDefault(p => p.Id.Equals(fp.Id));
-                    if (fpf != null)
+                    var flowchartProperty = flowchart.FlowProperties.FirstOrDefault(p => p.Id.Equals(fp.Id));
+                    if (flowchartProperty != null)
                     {
-                        if (fpf.TemplateId.HasValue)
+                        if (flowchartProperty.TemplateId.HasValue)
                         {
 
                             // The first group to use a template keeps the property, re-keyed to
                             // the template id. Later groups drop it.
-                            Guid tempId = fpf.TemplateId.Value;
-                            if (!TemplateFlowPropertyIds.ContainsKey(tempId))
+                            Guid templateId = flowchartProperty.TemplateId.Value;
+                            if (!TemplateFlowPropertyIds.ContainsKey(templateId))
                             { 
                                 // Changing Id here changes what the RemoveAll below compares
                                 // against. Only ids collected in removeIds are removed.
-                                fp.Id = tempId;
-                                TemplateFlowPropertyIds.TryAdd(tempId, b.Id);
+                                fp.Id = templateId;
+                                TemplateFlowPropertyIds.TryAdd(templateId, b.Id);
                             }
                             else
                                 removeIds.Add(fp.Id);

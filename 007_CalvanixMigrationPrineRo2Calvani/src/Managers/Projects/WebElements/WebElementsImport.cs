@@ -44,8 +44,8 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.WebElements
             {
                 Task.Run(() =>
                 {
-                    var dataFileMetadata = FlowTreeHierarchyItemUnitOfWork.CreateHierarchyItemMetadata(hierarchy);
-                    projectImportQueue.Metadata.Item1.Enqueue(dataFileMetadata);
+                    var metadata = FlowTreeHierarchyItemUnitOfWork.CreateHierarchyItemMetadata(hierarchy);
+                    projectImportQueue.Metadata.Item1.Enqueue(metadata);
                 }),
                 Task.Run(() =>
                 {

@@ -23,22 +23,22 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.BuildingBl
             // A fresh id links the new parent to the existing property as its child.
             Guid parentFlowPropertyId = Guid.NewGuid();
 
-            var entitiDragUIElementIP = new FlowPropertyInfo();
-            entitiDragUIElementIP.Id = parentFlowPropertyId;
-            entitiDragUIElementIP.Type = FlowPropertyEnum.DropDown_AdvancedSingleSelectFlowProperty;
-            entitiDragUIElementIP.Key = DictionaryContentBlockFlowPropertyKeys.DragUIElementDropPositionBlock.Key;
-            entitiDragUIElementIP.ParentBuildingBlockId = flowProperty.ParentBuildingBlockId;
-            entitiDragUIElementIP.LType = LValueEnum.Unknown;
+            var dropPositionProperty = new FlowPropertyInfo();
+            dropPositionProperty.Id = parentFlowPropertyId;
+            dropPositionProperty.Type = FlowPropertyEnum.DropDown_AdvancedSingleSelectFlowProperty;
+            dropPositionProperty.Key = DictionaryContentBlockFlowPropertyKeys.DragUIElementDropPositionBlock.Key;
+            dropPositionProperty.ParentBuildingBlockId = flowProperty.ParentBuildingBlockId;
+            dropPositionProperty.LType = LValueEnum.Unknown;
             // Sort order 2 is fixed, so the new property's place among its siblings does not
             // depend on the list order.
-            entitiDragUIElementIP.SortOrder = 2;
-            entitiDragUIElementIP.IsExpanded = false;
+            dropPositionProperty.SortOrder = 2;
+            dropPositionProperty.IsExpanded = false;
 
             // Re-parenting happens after the id is created, so the child always points at the
             // record added below.
             flowProperty.ParentFlowPropertyId = parentFlowPropertyId;
 
-            flowPropertyInfos.Add(entitiDragUIElementIP);
+            flowPropertyInfos.Add(dropPositionProperty);
         }
     }
 }

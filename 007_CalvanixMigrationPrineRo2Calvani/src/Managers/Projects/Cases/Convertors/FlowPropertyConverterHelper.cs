@@ -73,7 +73,7 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors
                 // conversion, so its stored value differs from the raw editor text.
                 if (model is TabularRangeFlowProperty tabularRangeFlowProperty)
                 {
-                    convertingResult = LSignalEntityConverter.Convert(LSignal.Create(TabularRangeHelper.Convert(((LSignal<string>)model.EditorValue.AsLText).Value, tabularRangeFlowProperty.IsFirstRowHeader)));
+                    convertingResult = LSignalEntityConverter.Convert(LSignal.Create(TabularRangeHelper.Convert(model.EditorValue.AsLText.Value, tabularRangeFlowProperty.IsFirstRowHeader)));
                 }
                 else
                 {

@@ -85,12 +85,12 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors
         {
           // Matches this block's outputs against all input connectors collected so far, including
           // those from the inner flowchart built above.
-          List<ConnectedPropertyInfo> ConnectTo = this.inputConnectors.Where( _ => property.OutputConnector.ConnectedIds.Any( o => o.Item1.Equals( _.Key.Item1 ) && o.Item2.Equals( _.Key.Item2 ) ) )
+          List<ConnectedPropertyInfo> connectedTo = this.inputConnectors.Where( connector => property.OutputConnector.ConnectedIds.Any( o => o.Item1.Equals( connector.Key.Item1 ) && o.Item2.Equals( connector.Key.Item2 ) ) )
                                    .Select( b => new ConnectedPropertyInfo { OutputFlowPropertyId = property.Id, InputFlowPropertyId = b.Value.Id } ).ToList();
 
           // Throws if a property with an output connector was not mapped into
           // blockInfo.FlowProperties.
-          flowPropertyInfoDict[property.Id].ConnectedTo = ConnectTo;
+          flowPropertyInfoDict[property.Id].ConnectedTo = connectedTo;
         }
 
       return ( blockInfo, flowchart );

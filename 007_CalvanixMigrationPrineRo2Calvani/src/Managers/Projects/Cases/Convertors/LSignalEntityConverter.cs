@@ -96,10 +96,10 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors
         /// Each item gets the new entity's own Id as its collection id, so Id must already be set
         /// once the entity is created.
         /// </summary>
-        private static LValueEntity LImageCollectionToEntity(LImageCollection ls)
+        private static LValueEntity LImageCollectionToEntity(LImageCollection lImageCollection)
         {
-            var entity = Create<LImageCollectionEntity>().With(ls.CollectionId);
-            entity.Items = ls.Value.Select(b => ToLImageCollectionItemEntity(entity.Id, b)).ToList();
+            var entity = Create<LImageCollectionEntity>().With(lImageCollection.CollectionId);
+            entity.Items = lImageCollection.Value.Select(b => ToLImageCollectionItemEntity(entity.Id, b)).ToList();
             return entity;
         }
 
@@ -116,36 +116,36 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors
 
         private static LValueEntity LPointToEntity(double lPositionX, double lPositionY)
         {
-            LPositionEntity l = new LPositionEntity();
-            l.X = lPositionX;
-            l.Y = lPositionY;
-            return l;
+            LPositionEntity positionEntity = new LPositionEntity();
+            positionEntity.X = lPositionX;
+            positionEntity.Y = lPositionY;
+            return positionEntity;
         }
 
         /// <summary>
         /// Overload for the target-side position type; the switch above uses the coordinate
         /// overload instead.
         /// </summary>
-        private static LValueEntity LPointToEntity(Calvanix.Models.Models.LDataTypes.LPosition lPosition1)
+        private static LValueEntity LPointToEntity(Calvanix.Models.Models.LDataTypes.LPosition lPosition)
         {
-            LPositionEntity l = new LPositionEntity();
-            l.X = lPosition1.Value.X;
-            l.Y = lPosition1.Value.Y;
-            return l;
+            LPositionEntity positionEntity = new LPositionEntity();
+            positionEntity.X = lPosition.Value.X;
+            positionEntity.Y = lPosition.Value.Y;
+            return positionEntity;
         }
 
-        private static LValueEntity LImageToEntity(LImage lImage1)
+        private static LValueEntity LImageToEntity(LImage lImage)
         {
             LImageEntity imageEntity = new LImageEntity();
-            imageEntity.Value = lImage1.Value;
-            imageEntity.ClickPositionX = lImage1.ClickPoint.X.SkipInfinity();
-            imageEntity.ClickPositionY = lImage1.ClickPoint.Y.SkipInfinity();
+            imageEntity.Value = lImage.Value;
+            imageEntity.ClickPositionX = lImage.ClickPoint.X.SkipInfinity();
+            imageEntity.ClickPositionY = lImage.ClickPoint.Y.SkipInfinity();
             return imageEntity;
         }
 
-        private static LValueEntity LDesktopElementToEntity(LDesktopElement lDesktopElement1)
+        private static LValueEntity LDesktopElementToEntity(LDesktopElement lDesktopElement)
         {
-            var desktopElementInfo = lDesktopElement1.Value;
+            var desktopElementInfo = lDesktopElement.Value;
             var desktopElementEntity = new LDesktopElementEntity();
             desktopElementEntity.Value = desktopElementInfo.Id;
             desktopElementEntity.ClickPositionX = desktopElementInfo.ClickPoint.X.SkipInfinity();
@@ -173,31 +173,30 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects.Cases.Convertors
             return entity;
         }
 
-        private static LValueEntity LAreaToEntity(LArea lArea1)
+        private static LValueEntity LAreaToEntity(LArea lArea)
         {
-            LAreaEntity l = new LAreaEntity();
-            l.Height = lArea1.Value.Height;
-            l.Width = lArea1.Value.Width;
-            l.X = lArea1.Value.X;
-            l.Y = lArea1.Value.Y;
-            return l;
+            LAreaEntity areaEntity = new LAreaEntity();
+            areaEntity.Height = lArea.Value.Height;
+            areaEntity.Width = lArea.Value.Width;
+            areaEntity.X = lArea.Value.X;
+            areaEntity.Y = lArea.Value.Y;
+            return areaEntity;
         }
 
-        private static LValueEntity LCodeToEntityConverter(LCodeCSharp lCodeCSharp1)
+        private static LValueEntity LCodeToEntityConverter(LCodeCSharp lCodeCSharp)
         {
-            var codeBody = lCodeCSharp1.Value.Body;
+            var codeBody = lCodeCSharp.Value.Body;
             var codeEntity = new LCodeCSharpEntity();
             codeEntity.Value = codeBody.SourceCode;
-            LCodeCSharpEntity l = (codeEntity);
             // Each assembly reference points back to the code entity through its Id.
-            l.References = codeBody.AssemblyReferences.Select(b =>
+            codeEntity.References = codeBody.AssemblyReferences.Select(b =>
             {
                 AssemblyReferenceEntity a = new AssemblyReferenceEntity();
                 a.Value = b;
-                a.LCodeId = l.Id;
+                a.LCodeId = codeEntity.Id;
                 return a;
             }).ToList();
-            return l;
+            return codeEntity;
         }
     }
 }
