@@ -74,25 +74,25 @@ namespace PrineRo.DB.Manager.Helpers
 
             if (desktopCollectionNestingItems.NotIsNullOrEmpty())
             {
-                var collecitonIntemsAndElements = GetAllNestingItemsFromAllCollections<DesktopCollectionInfo, DesktopCollectionNestingItem, DesktopElementInfo>(desktopCollectionInfos);
-                desktopCollectionNestingItems.AddRange(collecitonIntemsAndElements.Item1);
-                desktopElementInfos.AddRange(collecitonIntemsAndElements.Item2);
+                var collectionItemsAndElements = GetAllNestingItemsFromAllCollections<DesktopCollectionInfo, DesktopCollectionNestingItem, DesktopElementInfo>(desktopCollectionInfos);
+                desktopCollectionNestingItems.AddRange(collectionItemsAndElements.Item1);
+                desktopElementInfos.AddRange(collectionItemsAndElements.Item2);
             }
 
             if (webCollectionNestingItems.NotIsNullOrEmpty())
             {
-                var collecitonIntemsAndElements = GetAllNestingItemsFromAllCollections<WebCollectionInfo, WebCollectionNestingItem, WebElementInfo>(webCollectionInfos);
-                webCollectionNestingItems.AddRange(collecitonIntemsAndElements.Item1);
-                webElementInfos.AddRange(collecitonIntemsAndElements.Item2);
+                var collectionItemsAndElements = GetAllNestingItemsFromAllCollections<WebCollectionInfo, WebCollectionNestingItem, WebElementInfo>(webCollectionInfos);
+                webCollectionNestingItems.AddRange(collectionItemsAndElements.Item1);
+                webElementInfos.AddRange(collectionItemsAndElements.Item2);
             }
 
             if (imageCollectionNestingItems.NotIsNullOrEmpty())
             {
                 // Loads the images that collection items point to through MetadataId. The nesting
                 // items replace the list gathered above, so each item appears once in the result.
-                var collecitonIntemsAndElements = GetAllNestingItemsFromAllCollections<ImageCollectionInfo, ImageCollectionNestingItem, InteractiveImageInfo>(imagesCollectionsInfos);
-                imageCollectionNestingItems = collecitonIntemsAndElements.Item1;
-                inreractiveImagesInfos.AddRange(collecitonIntemsAndElements.Item2);
+                var collectionItemsAndElements = GetAllNestingItemsFromAllCollections<ImageCollectionInfo, ImageCollectionNestingItem, InteractiveImageInfo>(imagesCollectionsInfos);
+                imageCollectionNestingItems = collectionItemsAndElements.Item1;
+                inreractiveImagesInfos.AddRange(collectionItemsAndElements.Item2);
             }
 
             var result = new ExportFlowchartAssetInfos
@@ -135,9 +135,9 @@ namespace PrineRo.DB.Manager.Helpers
             where TNestingItem : CollectionNestingItem, new()
             where TAssetInfo : Asset, new()
         {
-            var desktopCollectioNestingItems = collections.Where(e => e.Items != null).SelectMany(e => e.Items).ToList();
-            var desktopCollectionAssetInfos = UnitOfWorkFactory.Get<TAssetInfo>(desktopCollectioNestingItems.Select(e => e.MetadataId).ToList()).ToList();
-            return (desktopCollectioNestingItems, desktopCollectionAssetInfos);
+            var nestingItems = collections.Where(e => e.Items != null).SelectMany(e => e.Items).ToList();
+            var assetInfos = UnitOfWorkFactory.Get<TAssetInfo>(nestingItems.Select(e => e.MetadataId).ToList()).ToList();
+            return (nestingItems, assetInfos);
         }
 
         /// <summary>

@@ -13,18 +13,18 @@ namespace PrineRo.DB.Manager.Models
     {
         public NotificationModel()
         {
-            SortOrderUpdatedList = new List<(Guid s, Guid? h)>();
+            SortOrderUpdatedList = new List<(Guid itemId, Guid? previousSiblingId)>();
             DeletedHierarchyItems = new List<T>();
-            DeletedInfos = new List<(Guid flowchartId, EnumAssetHierarchyType type)>();
+            DeletedInfos = new List<(Guid id, EnumAssetHierarchyType type)>();
             Updated = new List<T>();
             AffectedFlowchartIds = new List<Guid>();
             ToNotify = new List<object>();
         }
 
         /// <summary>
-        /// Null parentId refers to items at the top level of the flowchart.
+        /// A null previousSiblingId marks an item that is first among its siblings.
         /// </summary>
-        public List<(Guid flowchartId, Guid? parentId)> SortOrderUpdatedList { get; set; }
+        public List<(Guid itemId, Guid? previousSiblingId)> SortOrderUpdatedList { get; set; }
 
         public List<T> DeletedHierarchyItems { get; set; }
 

@@ -287,22 +287,22 @@ namespace PrineRo.DB.Manager.UnitsOfWork
             item.PreviousSiblingId = lastSortOrder.PreviousSiblingId;
             hierarchyManager.Insert(item);
 
-            var metadata1 = new HierarchyItemMetadata 
+            var collectionMetadata = new HierarchyItemMetadata 
             { 
                 Id = collection.Id,
                 Type = collection.Type,
                 Title = collection.Title,
                 Description = collection.Description
             };
-            metadataManager.Insert(metadata1);
-            var metadata2 = new HierarchyItemMetadata
+            metadataManager.Insert(collectionMetadata);
+            var assetItemMetadata = new HierarchyItemMetadata
             {
                 Id = assetItem.Id,
                 Type = assetItem.Type,
                 Title = assetItem.Title,
                 Description = assetItem.Description
             };
-            metadataManager.Insert(metadata2);
+            metadataManager.Insert(assetItemMetadata);
             var collectionItem = new TItem();
             {
                 collectionItem.MetadataId = assetItem.Id;
@@ -393,13 +393,13 @@ namespace PrineRo.DB.Manager.UnitsOfWork
         /// </summary>
         private static List<TCollection> Get<TCollection, TItem>(
             IDBSession session,
-            Func<IBaseEntityManager<TCollection>, List<TCollection>> getDesktopElement)
+            Func<IBaseEntityManager<TCollection>, List<TCollection>> getCollections)
             where TCollection : CollectionInfo<TItem>, new()
             where TItem : CollectionNestingItem, new()
         {
             var itemManager = DBContainer.GetManager<ICollectionNestingItemManager<TItem>>(session);
-            var collressionManager = DBContainer.GetManager<IBaseEntityManager<TCollection>>(session);
-            var collections = getDesktopElement(collressionManager);
+            var collectionManager = DBContainer.GetManager<IBaseEntityManager<TCollection>>(session);
+            var collections = getCollections(collectionManager);
 
             var allItems = itemManager.Get().GroupBy(e => e.CollectionId).ToDictionary(e => e.Key, e => e.ToList());
             foreach (var entity in collections.Where(e => allItems.ContainsKey(e.Id)))

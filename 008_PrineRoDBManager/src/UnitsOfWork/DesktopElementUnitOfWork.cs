@@ -110,14 +110,14 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 				: new List<DesktopElementInfo>()).FirstOrDefault();
 		}
 
-		public static List<DesktopElementInfo> Get(IDBSession session, List<Guid> flowchartIds)
+		public static List<DesktopElementInfo> Get(IDBSession session, List<Guid> elementIds)
 		{
-			return Get(session, manager => manager.Get(flowchartIds).ToList());
+			return Get(session, manager => manager.Get(elementIds).ToList());
 		}
 
-		public static List<DesktopElementInfo> GetExtended(IDBSession session, List<Guid> flowchartIds)
+		public static List<DesktopElementInfo> GetExtended(IDBSession session, List<Guid> elementIds)
 		{
-			return GetDesktopElementInfos(session, manager => manager.Get(flowchartIds).ToList(), getExtended: true);
+			return GetDesktopElementInfos(session, manager => manager.Get(elementIds).ToList(), getExtended: true);
 		}
 
 		public static List<DesktopElementInfo> Get(IDBSession session)
@@ -144,11 +144,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 
 
 			var dynamicFieldManager = DBContainer.GetManager<IElementItemEntityManager<DesktopDynamicFieldEntity>>(session);
-			var desktopElementPatternMethodEntity =
+			var patternMethodManager =
 				DBContainer.GetManager<IElementItemEntityManager<DesktopElementPatternMethodEntity>>(session);
 
 			var dynamicFieldsDct = dynamicFieldManager.GetByBlockIds(ids).GroupBy(e => e.ElementId).ToDictionary(e => e.Key, e => e.ToList());
-			var desktopElementPatternMethodDct = desktopElementPatternMethodEntity.GetByBlockIds(ids).GroupBy(e => e.ElementId)
+			var desktopElementPatternMethodDct = patternMethodManager.GetByBlockIds(ids).GroupBy(e => e.ElementId)
 					.ToDictionary(e => e.Key, e => e.ToList());
 				
 			// When getExtended is false, the helper returns the plain infos. Otherwise it returns
@@ -222,7 +222,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 
 			var fieldIdList = entity.Fields.Select(e => e.Id).ToList();
 
-			var (addedFields, removedFields, oldFields) = UpdateElementItemEntities(entity.Id, session, entity.Fields);
+			var (addedFields, removedFields, changedFields) = UpdateElementItemEntities(entity.Id, session, entity.Fields);
 
 			var flowPropertyInfoManager = DBContainer.GetManager<IFlowpropertyEntityManager>(session);
 			// Flow properties that point at removed fields are looked up before any deletion. Once
@@ -234,7 +234,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 			UpdateDesktopElementPatternMethodEntity(entity, session);
 
 			var flowpropertyInfos = flowPropertyInfoManager.GetByTemplateIds(
-				oldFields.Select(e => e.Id).ToList());
+				changedFields.Select(e => e.Id).ToList());
 
 			// This builds one new property for each pair of existing block property and added
 			// field. For example, 3 usages of this element in flows and 2 added fields give 6
@@ -264,11 +264,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 			foreach (var flowPropertyInfo in flowpropertyInfos)
 			{
 				// First cannot fail here because flowpropertyInfos was fetched by the Ids of
-				// oldFields.
-				var temp = oldFields.First(e => e.Id == flowPropertyInfo.TemplateId);
-				flowPropertyInfo.Title = temp.Title;
+				// changedFields.
+				var changedField = changedFields.First(e => e.Id == flowPropertyInfo.TemplateId);
+				flowPropertyInfo.Title = changedField.Title;
 				flowPropertyInfo.Key = flowPropertyInfo.Title;
-				flowPropertyInfo.SortOrder = fieldIdList.IndexOf(temp.Id);
+				flowPropertyInfo.SortOrder = fieldIdList.IndexOf(changedField.Id);
 				flowPropertyInfoManager.Update(flowPropertyInfo);
 			}
 
@@ -311,11 +311,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 		private static void UpdateDesktopElementPatternMethodEntity(DesktopElementInfo entity,
 			IDBSession session)
 		{
-			var desktopElementyPatternMethodEntities = DBContainer.GetManager<IElementItemEntityManager<DesktopElementPatternMethodEntity>>(session);
-			var oldItems = desktopElementyPatternMethodEntities.GetByBlockId(entity.Id);
+			var patternMethodManager = DBContainer.GetManager<IElementItemEntityManager<DesktopElementPatternMethodEntity>>(session);
+			var oldItems = patternMethodManager.GetByBlockId(entity.Id);
 
-			desktopElementyPatternMethodEntities.Delete(oldItems);
-			desktopElementyPatternMethodEntities.Insert(entity.SupportedMethods);
+			patternMethodManager.Delete(oldItems);
+			patternMethodManager.Insert(entity.SupportedMethods);
 		}
 
 		/// <summary>

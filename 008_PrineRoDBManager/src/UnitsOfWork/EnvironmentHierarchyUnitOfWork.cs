@@ -130,7 +130,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
             {
                 // Typed entries are environments and are removed through EnvironmentUnitOfWork;
                 // the hierarchy items it updates are reported back.
-                if (mapperEntity.Type != 0)
+                if (mapperEntity.Type != EnumAssetHierarchyType.None)
                 {
                     deletedHierarchies.AddRange(EnvironmentUnitOfWork.Delete(context, mapperEntity.MetadataId).OfType<EnvironmentHierarchy>());
                 }
@@ -144,7 +144,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
             {
                 SortOrderUpdatedList = nextSortOrder == null ? null : new List<(Guid ItemId, Guid? previousSiblingId)> { (nextSortOrder.Id, nextSortOrder.PreviousSiblingId) },
                 Updated = deletedHierarchies,
-                DeletedInfos = mapperEntities.Where(it => it.Type != 0).Select(it => (it.MetadataId, it.Type)).ToList()
+                DeletedInfos = mapperEntities.Where(it => it.Type != EnumAssetHierarchyType.None).Select(it => (it.MetadataId, it.Type)).ToList()
             };
         }
 

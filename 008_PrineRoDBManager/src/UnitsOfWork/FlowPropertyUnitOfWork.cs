@@ -100,28 +100,28 @@ namespace PrineRo.DB.Manager.UnitsOfWork
         public static void DeleteUsageBlockProperties<T>(IDBSession session, List<Guid> assetIds) where T : LInfoValueEntity, new()
         {
             var manager = DBContainer.GetManager<IFlowpropertyEntityManager>(session);
-            var propertyIds = manager.GetBlockPropertyByLValueInfos<T>(assetIds);
+            var properties = manager.GetBlockPropertyByLValueInfos<T>(assetIds);
 
-            if (propertyIds.Any())
+            if (properties.Any())
             {
                 // Child properties are looked up only for the first-level matches, so
                 // grandchildren of a matched property are not collected here.
-                var childProperties = manager.GetByParentFlowPropertyIds(propertyIds.Select(e => e.Id).ToList());
-                propertyIds.AddRange(childProperties);
+                var childProperties = manager.GetByParentFlowPropertyIds(properties.Select(e => e.Id).ToList());
+                properties.AddRange(childProperties);
             }
             // Checked again after the children are added, although the list cannot have become
             // empty; removing this block would skip the whole delete.
-            if (propertyIds.Any())
+            if (properties.Any())
             {
-                var eleted = propertyIds.Select(e => e.Id).ToList();
+                var deletedIds = properties.Select(e => e.Id).ToList();
                 // Links are looked up by output property id, so links where these properties are
                 // only the input side are left in place.
-                DeleteConnectedPropertyIds(session, eleted);
-                manager.Delete(propertyIds);
+                DeleteConnectedPropertyIds(session, deletedIds);
+                manager.Delete(properties);
                 // Runs after the properties are deleted, using the ValueId still held in memory;
                 // the value rows are read through the asset type T, not through each property's
                 // LType.
-                DeleteLValuesByProperties<T>(session, propertyIds);
+                DeleteLValuesByProperties<T>(session, properties);
             }
         }
 
@@ -151,15 +151,15 @@ namespace PrineRo.DB.Manager.UnitsOfWork
         public static List<FlowPropertyInfo> DeleteUsageProperties<T>(IDBSession session, List<Guid> assetIds) where T : LInfoValueEntity, new()
         {
             var manager = DBContainer.GetManager<IFlowpropertyEntityManager>(session);
-            var propertyIds = manager.GetPropertyByLValueInfos<T>(assetIds);
-            if (propertyIds.Any())
+            var properties = manager.GetPropertyByLValueInfos<T>(assetIds);
+            if (properties.Any())
             {
-                var eleted = propertyIds.Select(e => e.Id).ToList();
-                DeleteConnectedPropertyIds(session, eleted);
-                manager.Delete(propertyIds);
-                DeleteLValuesByProperties<T>(session, propertyIds);
+                var deletedIds = properties.Select(e => e.Id).ToList();
+                DeleteConnectedPropertyIds(session, deletedIds);
+                manager.Delete(properties);
+                DeleteLValuesByProperties<T>(session, properties);
             }
-            return propertyIds;
+            return properties;
         }
 
         public static List<FlowPropertyInfo> GetProperties(IDBSession session, List<Guid> blockIds)

@@ -593,7 +593,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 throw new ControllerDbException(ControllerErrorCode.AccessDeniedErrorCode);
             }
 
-            var resultDictionary = new List<BaseAsset>();
+            var createdFolders = new List<BaseAsset>();
             var parentId = targetAssetId;
             var skip = true;
 
@@ -631,11 +631,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 // Insert can change the title if it duplicates a sibling. The returned item
                 // carries the final title.
                 Insert(context, newFolder);
-                resultDictionary.Add(newFolder);
+                createdFolders.Add(newFolder);
                 parentId = newFolder.Id;
             }
 
-            return resultDictionary.ToArray();
+            return createdFolders.ToArray();
         }
 
         /// <summary>

@@ -325,26 +325,26 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 var flowChartIds = flowInfoManager.Get(flowIds.ToList())?.Select(e => e.FlowchartId)
                                                   .ToList();
 
-                var subflowIds2 = subflowManager.Get(subflowIds.ToList())?.Select(e => e.FlowchartId)
+                var subflowFlowchartIds = subflowManager.Get(subflowIds.ToList())?.Select(e => e.FlowchartId)
                                                 .ToList();
 
-                var infoTreeItems1 = GetUsage<FlowInfo>(flowchartManager, flowChartIds);
-                var infoTreeItems2 = GetUsage<SubFlowInfo>(flowchartManager, subflowIds2);
+                var flowInfoTreeItems = GetUsage<FlowInfo>(flowchartManager, flowChartIds);
+                var subflowInfoTreeItems = GetUsage<SubFlowInfo>(flowchartManager, subflowFlowchartIds);
 
-                var infoTreeItems3 = infoTreeItems1.Concat(infoTreeItems2).ToList();
+                var infoTreeItems = flowInfoTreeItems.Concat(subflowInfoTreeItems).ToList();
 
-                var subflows = infoTreeItems3.Where(e => e.Type == EnumAssetHierarchyType.Subflow).ToList()
+                var subflows = infoTreeItems.Where(e => e.Type == EnumAssetHierarchyType.Subflow).ToList()
                                              .DistinctBy(e => e.Id)
                                              .Where(e => visitedSubflowIds.Add(e.Id)).ToList();
 
                 if (subflows.NotIsNullOrEmpty())
                 {
-                    var infoTreeItems4 = GetInfoTreeItems(subflows, visitedSubflowIds);
-                    infoTreeItems3 = infoTreeItems3.Concat(infoTreeItems4).ToList();
+                    var nestedInfoTreeItems = GetInfoTreeItems(subflows, visitedSubflowIds);
+                    infoTreeItems = infoTreeItems.Concat(nestedInfoTreeItems).ToList();
                 }
 
                 // Items reached through more than one path are deduplicated by Id.
-                return infoTreeItems3.DistinctBy(e => e.Id).ToList();
+                return infoTreeItems.DistinctBy(e => e.Id).ToList();
             });
         }
 
@@ -402,7 +402,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                                                Dictionary<Guid, FlowTreeHierarchyItem> assetHierarchyById, FlowTreeHierarchyItem flowOrSubFlowTreeHierarchyItem,
                                                IMainDBSession session)
         {
-            var infoTreeHierarchyItems = (List<FlowTreeHierarchyItem>)null;
+            List<FlowTreeHierarchyItem> infoTreeHierarchyItems = null;
 
             if (flowOrSubFlowTreeHierarchyItem.Type == EnumAssetHierarchyType.WindowsFlow)
             {

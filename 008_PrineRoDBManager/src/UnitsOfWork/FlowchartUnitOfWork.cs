@@ -150,12 +150,12 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 
         public static List<object> Update(List<Flowchart> entities, IDBWorkContext context)
         {
-            var removedEntities = new List<object>();
+            var updatedEntities = new List<object>();
             foreach (var item in entities)
             {
-                removedEntities.AddRange(Update(item, context));
+                updatedEntities.AddRange(Update(item, context));
             }
-            return removedEntities;
+            return updatedEntities;
         }
 
         public static List<object> Insert(Flowchart entity, IDBWorkContext context)
@@ -226,8 +226,8 @@ namespace PrineRo.DB.Manager.UnitsOfWork
         /// </summary>
         public static void Delete(IDBSession session, List<Guid> flowchartsIds)
         {
-            var dbfc2 = Get(session, flowchartsIds);
-            DeleteFlowchart(session, dbfc2);
+            var flowcharts = Get(session, flowchartsIds);
+            DeleteFlowchart(session, flowcharts);
         }
 
         /// <summary>

@@ -311,13 +311,11 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 List<FlowTreeHierarchyItem> itemAndAllItsDescendents = new List<FlowTreeHierarchyItem>();
                 DBSessionHelper.Main.Execute(session =>
                 {
-                    itemAndAllItsDescendents = FlowTreeItemUsageUnitOfWork.GetItemAndAllItsDescendents(hierarchyItemId, session).Item2;
+                    itemAndAllItsDescendents = FlowTreeItemUsageUnitOfWork.GetItemAndAllItsDescendents(hierarchyItemId, session).descendants;
                 });
 
 
-                var flowTreeItemUsageExportValueObject = itemAndAllItsDescendents;
-
-                foreach (var flowTreeHierarchyItem in flowTreeItemUsageExportValueObject)
+                foreach (var flowTreeHierarchyItem in itemAndAllItsDescendents)
                 {
                     if (flowTreeHierarchyItem == null)
                     {
@@ -416,28 +414,28 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                 manager.Insert(assets);
                 // Image collection nesting items are not stored on their own, so they are inserted
                 // from each collection's Items after the collections themselves.
-                if (assets is List<ImageCollectionInfo> p2)
+                if (assets is List<ImageCollectionInfo> imageCollections)
                 {
                     var imageCollectionNestingItemEntityManager = DBContainer.GetManager<IBaseEntityManager<ImageCollectionNestingItem>>(session);
-                    var imageCollectionNestingItems = p2.SelectMany(e => e.Items).ToList();
+                    var imageCollectionNestingItems = imageCollections.SelectMany(e => e.Items).ToList();
                     imageCollectionNestingItemEntityManager.Insert(imageCollectionNestingItems);
                 }
 
             }
-            else if (assets is List<OriginalImageSource> list2)
+            else if (assets is List<OriginalImageSource> originalImages)
             {
                 var manager = DBContainer.GetManager<MediaDBEntityManager<OriginalImageSource>>(session);
-                manager.Insert(list2);
+                manager.Insert(originalImages);
             }
-            else if (assets is List<PreviewImageSource> list3)
+            else if (assets is List<PreviewImageSource> previewImages)
             {
                 var manager = DBContainer.GetManager<MediaDBEntityManager<PreviewImageSource>>(session);
-                manager.Insert(list3);
+                manager.Insert(previewImages);
             }
-            else if (assets is List<DataFileSource> list4)
+            else if (assets is List<DataFileSource> dataFileSources)
             {
                 var manager = DBContainer.GetManager<MediaDBEntityManager<DataFileSource>>(session);
-                manager.Insert(list4);
+                manager.Insert(dataFileSources);
             }
 
         }

@@ -103,7 +103,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
         /// together. Otherwise returns the re-inserted items, the ids of the deleted originals and
         /// the sort-order changes produced by that delete.
         /// </summary>
-        public static (FlowTreeHierarchyItem[] Hierarchy, List<Guid> RemoveMetadh, List<(Guid Id, Guid? PreviousSiblingId)> SortOrderUpdatedList) MoveUsedItems(
+        public static (FlowTreeHierarchyItem[] Hierarchy, List<Guid> RemovedIds, List<(Guid Id, Guid? PreviousSiblingId)> SortOrderUpdatedList) MoveUsedItems(
             IDBWorkContext context,
             FlowTreeHierarchyItem subFlow,
             Flowchart flowchart
@@ -122,11 +122,9 @@ namespace PrineRo.DB.Manager.UnitsOfWork
             if(usedItemIds == null || !usedItemIds.Any())
                 return (null, null, null);
 
-            IFlowTreeHierarchyEntityManager hierarchyEntityManager = hierarchyManager;
-
             // Assumes the sub-flow has a parent; ParentId.Value throws for a root-level item. The
             // parent itself is removed from the list so only its descendants are considered.
-            List<FlowTreeHierarchyItem> branchWithRoot = hierarchyEntityManager.GetItemAndHisDescendants(subFlow.ParentId.Value);
+            List<FlowTreeHierarchyItem> branchWithRoot = hierarchyManager.GetItemAndHisDescendants(subFlow.ParentId.Value);
             FlowTreeHierarchyItem branchRoot = branchWithRoot.FirstOrDefault(e => e.Id == subFlow.ParentId);
             branchWithRoot.Remove(branchRoot);
 
@@ -169,12 +167,12 @@ namespace PrineRo.DB.Manager.UnitsOfWork
             hierarchyManager.Insert(result);
             // Sort-order rows mirror the PreviousSiblingId chain just built, so each sibling list
             // starts with a null predecessor.
-            List<FlowTreeHierarchyItemSortOrder> sortOrderList1 = result.Select(e => new FlowTreeHierarchyItemSortOrder 
+            List<FlowTreeHierarchyItemSortOrder> insertedSortOrders = result.Select(e => new FlowTreeHierarchyItemSortOrder 
             { 
                 Id = e.Id,
                 PreviousSiblingId = e.PreviousSiblingId
             }).ToList();
-            sortOrderManager.Insert(sortOrderList1);
+            sortOrderManager.Insert(insertedSortOrders);
 
             return (result.ToArray(), removedIds, sortOrderList);
         }
@@ -490,7 +488,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
         {
             // These are the instance copies made from this template property, which are renamed
             // along with it.
-            List<FlowPropertyInfo> ids = FlowPropertyUnitOfWork.GetPropertiesByTemplateId(context.DBSession, new List<Guid> { templateId });
+            List<FlowPropertyInfo> instanceProperties = FlowPropertyUnitOfWork.GetPropertiesByTemplateId(context.DBSession, new List<Guid> { templateId });
 
             FlowPropertyInfo currentFlowProperty = CommonUnitOfWork.Get<FlowPropertyInfo>(templateId);
             var input = new List<Guid> { currentFlowProperty.Id };
@@ -528,7 +526,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
             block.Title = newTitle;
             UnitOfWorkFactory.Update(block, context);
 
-            foreach(var flowProperty in ids) // rename template building block flow properties
+            foreach(var flowProperty in instanceProperties) // rename template building block flow properties
             {
                 flowProperty.Title = newTitle;
                 CommonUnitOfWork.Update(flowProperty, context.DBSession);

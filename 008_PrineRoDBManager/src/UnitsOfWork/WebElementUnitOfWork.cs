@@ -115,14 +115,14 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 				.FirstOrDefault();
 		}
 
-		public static List<WebElementInfo> GetExtended(IDBSession session, List<Guid> flowchartIds)
+		public static List<WebElementInfo> GetExtended(IDBSession session, List<Guid> elementIds)
 		{
-			return Get(session, manager => manager.Get(flowchartIds).ToList(), true);
+			return Get(session, manager => manager.Get(elementIds).ToList(), true);
 		}
 
-		public static List<WebElementInfo> Get(IDBSession session, List<Guid> flowchartIds, bool getExtended = false)
+		public static List<WebElementInfo> Get(IDBSession session, List<Guid> elementIds, bool getExtended = false)
 		{
-			return Get(session, manager => manager.Get(flowchartIds).ToList(), getExtended);
+			return Get(session, manager => manager.Get(elementIds).ToList(), getExtended);
 		}
 
 		public static List<WebElementInfo> Get(IDBSession session)
@@ -130,16 +130,16 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 			return Get(session, manager => manager.Get().ToList());
 		}
 
-		private static List<WebElementInfo> Get(IDBSession session, Func<IBaseEntityManager<WebElementInfo>, List<WebElementInfo>> getDesktopElement, bool getExtended = false)
+		private static List<WebElementInfo> Get(IDBSession session, Func<IBaseEntityManager<WebElementInfo>, List<WebElementInfo>> getWebElements, bool getExtended = false)
 		{
-			return GetWebElementInfos(session, getDesktopElement, getExtended);
+			return GetWebElementInfos(session, getWebElements, getExtended);
 		}
 
-		private static List<WebElementInfo> GetWebElementInfos(IDBSession session, Func<IBaseEntityManager<WebElementInfo>, List<WebElementInfo>> getDesktopElement, bool getExtended = false)
+		private static List<WebElementInfo> GetWebElementInfos(IDBSession session, Func<IBaseEntityManager<WebElementInfo>, List<WebElementInfo>> getWebElements, bool getExtended = false)
 		{
 			var elementInfoManager = DBContainer.GetManager<IBaseEntityManager<WebElementInfo>>(session);
 
-			var webElements = getDesktopElement(elementInfoManager);
+			var webElements = getWebElements(elementInfoManager);
 
 			// With no elements there is nothing to enrich, and the return is a fresh empty list.
 			if (!webElements.Any())
@@ -156,14 +156,14 @@ namespace PrineRo.DB.Manager.UnitsOfWork
 
 			// Returns the elements to fill, cast to the extended type when getExtended is set,
 			// plus a callback that attaches each one's strategy holders.
-			var valueTuple = StrategyOwnerUnitOfWorkHelper.GetCastEntitiesAndStrategySelector<WebElementInfo, WebElementInfoExtended, WebStrategyHolder>(
+			var entitiesAndSelector = StrategyOwnerUnitOfWorkHelper.GetCastEntitiesAndStrategySelector<WebElementInfo, WebElementInfoExtended, WebStrategyHolder>(
 				DBContainer.GetManager<IWebElementStrategyHolderManager>(session),
 				getExtended, 
 				blockIds, 
 				webElements);
 
-			var completeWithFields = valueTuple.Item1;
-			var setElement = valueTuple.Item2;
+			var completeWithFields = entitiesAndSelector.castedEntities;
+			var setElement = entitiesAndSelector.strategySelector;
 
 			foreach (var element in completeWithFields)
 			{

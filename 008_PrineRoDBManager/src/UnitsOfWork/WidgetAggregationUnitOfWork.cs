@@ -262,7 +262,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork
                     result.InconclusiveCases.Add(new ChartPoint(timestamp, format, periodRuns.Count(run => run.Status.ToAggregationStatus() == AggregationStatusEnum.Inconclusive)));
                     // Duration is the sum of the runs' TotalSeconds in the bucket, rounded to
                     // whole seconds, e.g. 12.4 and 30.3 give 43.
-                    result.Timetaken.Add(new ChartPoint(timestamp, format, Math.Round(periodRuns.Sum(run => (double)run.TotalSeconds))));
+                    result.Timetaken.Add(new ChartPoint(timestamp, format, Math.Round(periodRuns.Sum(run => run.TotalSeconds))));
                 }
             }
 

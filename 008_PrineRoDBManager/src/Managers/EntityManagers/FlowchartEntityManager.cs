@@ -46,7 +46,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         private static string BuildingBlockTable = nameof(BuildingBlockInfo);
         private static string BuildingBlockId = nameof(BuildingBlockInfo.Id);
         private static string BuildingBlockFlowchartId = nameof(BuildingBlockInfo.FlowchartId);
-        private static string BuildingBlockTemplateIdId = nameof(BuildingBlockInfo.TemplateId);
+        private static string BuildingBlockTemplateId = nameof(BuildingBlockInfo.TemplateId);
 
         private static string LInfoEntityId = nameof(LInfoValueEntity.Id);
         private static string LInfoEntityValue = nameof(LInfoValueEntity.Value);
@@ -108,7 +108,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
             where T : LInfoValueEntity
             where TFlowchartHandler : IFlowchartHandler
         {
-            var flowchartTable = typeof(TFlowchartHandler).Name;
+            var handlerTable = typeof(TFlowchartHandler).Name;
             var lInfoTable = typeof(T).Name;
             // Column aliases match FlowItemDependency property names so the query layer can map
             // rows by name.
@@ -123,7 +123,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
                     From {lInfoTable} as lv 
                     join {FlowPropertyTable} as fpi 
                     join {BuildingBlockTable} as bbi 
-                    join { flowchartTable } as fl
+                    join { handlerTable } as fl
                     join {HierarchyItemMetadataTable} as flmd 
                     join {HierarchyItemMetadataTable} as elmd
 
@@ -144,7 +144,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         private string GetSelectQueryBySubflow<TFlowchartHandler>(List<Guid> ids)
             where TFlowchartHandler : IFlowchartHandler
         {
-            var flowchartTable = typeof(TFlowchartHandler).Name;
+            var handlerTable = typeof(TFlowchartHandler).Name;
             return $@"Select sfmd.{ HierarchyItemMetadataId } as { nameof(FlowItemDependency.TreeItemId) } ,
                              sfmd.{ HierarchyItemMetadataTitle } as { nameof(FlowItemDependency.TreeItemTitle) }, 
                              sfmd.{ HierarchyItemMetadataType } as { nameof(FlowItemDependency.Type) } ,
@@ -154,15 +154,15 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
                              flmd.{ HierarchyItemMetadataType } as { nameof(FlowItemDependency.UserType) } 
 
                     From {BuildingBlockTable} as bbi 
-                    join {flowchartTable} as fl
+                    join {handlerTable} as fl
                     join {HierarchyItemMetadataTable} as flmd 
                     join {HierarchyItemMetadataTable} as sfmd
 
                     on  bbi.{ BuildingBlockFlowchartId } = fl.{ FlowchartHandlerFlowchartId } 
-                    and bbi.{ BuildingBlockTemplateIdId } = sfmd.{ HierarchyItemMetadataId }                  
+                    and bbi.{ BuildingBlockTemplateId } = sfmd.{ HierarchyItemMetadataId }                  
                     and fl.{ FlowchartHandlerId }  = flmd.{ HierarchyItemMetadataId }    
 
-                    where bbi.{ BuildingBlockTemplateIdId } in ({string.Join(",", ids.Select(e => $"'{e}'"))})";
+                    where bbi.{ BuildingBlockTemplateId } in ({string.Join(",", ids.Select(e => $"'{e}'"))})";
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
             where T : LInfoValueEntity
             where TFlowchartHandler : IFlowchartHandler
         {
-            var flowchartTable = typeof(TFlowchartHandler).Name;
+            var handlerTable = typeof(TFlowchartHandler).Name;
             var lInfoTable = typeof(T).Name;
             // The WHERE clause names the Flowchart table by its plain name, not by the "Flowchart"
             // alias. A change to FlowchartTable must keep that name valid in this query.
@@ -209,7 +209,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
                 FROM [{FlowTreeHierarchyTable}]
 
                 JOIN {FlowTreeHierarchyItemSortOrderTable} ON {FlowTreeHierarchyTable}.{FlowTreeHierarchyItemId} = {FlowTreeHierarchyItemSortOrderTable}.{FlowTreeHierarchyItemSortOrderId}
-	            JOIN {flowchartTable} AS FlowInfo
+	            JOIN {handlerTable} AS FlowInfo
 	            JOIN {FlowchartTable} AS Flowchart
 	            JOIN {BuildingBlockTable} AS Block
                 JOIN {FlowPropertyTable} AS FlowProperty
@@ -238,7 +238,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         private string GetSelectQuerySubflowsByByFlowchartIds<TFlowchartHandler>(List<Guid> flowchartIds)
             where TFlowchartHandler : IFlowchartHandler
         {
-            var flowchartTable = typeof(TFlowchartHandler).Name;
+            var handlerTable = typeof(TFlowchartHandler).Name;
             return $@"SELECT {FlowTreeHierarchyTable}.{FlowTreeHierarchyItemId} AS hierarchyId, {FlowTreeHierarchyTable}.*, 
                 {FlowTreeHierarchyItemSortOrderTable}.{PreviousSiblingId},
                 ElementMetadata.{HierarchyItemMetadataTitle}, 
@@ -246,7 +246,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
                 FROM [{FlowTreeHierarchyTable}]
 
                 JOIN {FlowTreeHierarchyItemSortOrderTable} ON {FlowTreeHierarchyTable}.{FlowTreeHierarchyItemId} = {FlowTreeHierarchyItemSortOrderTable}.{FlowTreeHierarchyItemSortOrderId}
-	            JOIN {flowchartTable} AS FlowInfo
+	            JOIN {handlerTable} AS FlowInfo
                 JOIN {SubflowTable} AS SubflowInfo
 	            JOIN {FlowchartTable} AS Flowchart
 	            JOIN {BuildingBlockTable} AS Block
@@ -258,7 +258,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
                 FlowInfo.{ FlowchartHandlerId } = FlowMetadata.{ HierarchyItemMetadataId } AND
                 FlowInfo.{ FlowchartHandlerFlowchartId } = Flowchart.{ FlowchartId } AND
                 Flowchart.{ FlowchartId } = Block.{ BuildingBlockFlowchartId } AND
-                SubflowInfo.{ SubflowId } = Block.{ BuildingBlockTemplateIdId } AND
+                SubflowInfo.{ SubflowId } = Block.{ BuildingBlockTemplateId } AND
                 ElementMetadata.{ HierarchyItemMetadataId } = SubflowInfo.{ SubflowId } AND
                 {FlowTreeHierarchyTable}.{FlowTreeHierarchyItemMetadataId} = ElementMetadata.{ HierarchyItemMetadataId }
                 

@@ -49,7 +49,7 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
 			string query = @"DELETE FROM " + typeof(T).Name + @"
                             WHERE " + idPropertyName + @" IN 
                                 (SELECT Id FROM " + keyframeTableName + @"
-                                 WHERE " + keyframeIdPropertyName + " = " + runItemId.ToRowValue() + ")";
+                                 WHERE " + runItemIdPropertyName + " = " + runItemId.ToRowValue() + ")";
 			this.Session.Query.Execute(this.Session.Connection, query, transaction: this.Session.Transaction);
 		}
 
@@ -59,6 +59,6 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
 		/// </summary>
 		private static readonly string idPropertyName = nameof(BaseAssetWithKeyframeId.AutomationRunItemKeyframeId);
 		private static readonly string keyframeTableName = nameof(AutomationRunItemKeyframe);
-		private static readonly string keyframeIdPropertyName = nameof(AutomationRunItemKeyframe.AutomationRunItemId);
+		private static readonly string runItemIdPropertyName = nameof(AutomationRunItemKeyframe.AutomationRunItemId);
 	}
 }

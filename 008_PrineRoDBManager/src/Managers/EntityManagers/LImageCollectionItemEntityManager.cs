@@ -22,8 +22,8 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
 
         public List<LImageCollectionItemEntity> GetByCollectionIds(List<System.Guid> collectionIds)
         {
-            var imagesPath = Session.Query.Get<LImageCollectionItemEntity>(Session.Connection, GetSelectByCollectionIdsQuery(collectionIds));
-            return imagesPath?.ToList();
+            var result = Session.Query.Get<LImageCollectionItemEntity>(Session.Connection, GetSelectByCollectionIdsQuery(collectionIds));
+            return result?.ToList();
         }
 
         /// <summary>
@@ -35,8 +35,8 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
         }
         public List<LImageCollectionItemEntity> GetByImageIds(List<Guid> imageIds)
         {
-            var imagesPath = Session.Query.Get<LImageCollectionItemEntity>(Session.Connection, GetSelectByImageIdsQuery(imageIds));
-            return imagesPath?.ToList();
+            var result = Session.Query.Get<LImageCollectionItemEntity>(Session.Connection, GetSelectByImageIdsQuery(imageIds));
+            return result?.ToList();
         }
 
         /// <summary>

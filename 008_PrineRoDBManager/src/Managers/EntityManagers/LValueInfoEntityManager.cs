@@ -22,8 +22,8 @@ namespace PrineRo.DB.Manager.Managers.EntityManagers
 
 		public List<T> GetByValueInfoIds(List<Guid> ids)
 		{
-			var imagesPath = Session.Query.Get<T>(Session.Connection, GetSelectByInfoIdsQuery(ids));
-			return imagesPath?.ToList();
+			var result = Session.Query.Get<T>(Session.Connection, GetSelectByInfoIdsQuery(ids));
+			return result?.ToList();
 		}
 
 		/// <summary>

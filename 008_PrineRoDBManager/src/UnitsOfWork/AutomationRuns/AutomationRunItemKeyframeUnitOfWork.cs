@@ -25,12 +25,12 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
 
                 var runItemEntity = automationRunItemKeyframeManager.Get(id);
 
-                var metaDataList1 = pointKeyframeMetaDataManager.GetByAutomationRunKeyframeId(id);
-                var metaDataList2 = rectKeyFrameMetaDataManager.GetByAutomationRunKeyframeId(id);
+                var pointMetaData = pointKeyframeMetaDataManager.GetByAutomationRunKeyframeId(id);
+                var rectMetaData = rectKeyFrameMetaDataManager.GetByAutomationRunKeyframeId(id);
 
                 // Union drops duplicate markers by equality, so a marker equal to one already
                 // listed appears only once in the combined list.
-                return new AutomationRunItemKeyframeModel(runItemEntity, metaDataList1.Cast<Entities.Abstraction.IKeyframeMetaData>().Union(metaDataList2.Cast<Entities.Abstraction.IKeyframeMetaData>()).ToList());
+                return new AutomationRunItemKeyframeModel(runItemEntity, pointMetaData.Cast<Entities.Abstraction.IKeyframeMetaData>().Union(rectMetaData.Cast<Entities.Abstraction.IKeyframeMetaData>()).ToList());
             });
         }
         #endregion

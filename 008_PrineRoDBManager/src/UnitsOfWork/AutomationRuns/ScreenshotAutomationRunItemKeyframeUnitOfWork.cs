@@ -27,15 +27,15 @@ namespace PrineRo.DB.Manager.UnitsOfWork.AutomationRuns
                 var itemModel = itemManager.Get(id);
                 // Both marker lists are cast to the shared interface so they can be merged into
                 // one collection.
-                var pointKeyframeMetaDataManagerKeyframeMetaDataModels = pointKeyframeMetaDataManager.GetByAutomationRunKeyframeId(id).Cast<IKeyframeMetaData>();
-                var automationRunItemRectKeyframeMetaDataKeyframeMetaDataModels = rectKeyframeMetaDataManager
+                var pointMetaData = pointKeyframeMetaDataManager.GetByAutomationRunKeyframeId(id).Cast<IKeyframeMetaData>();
+                var rectMetaData = rectKeyframeMetaDataManager
                     .GetByAutomationRunKeyframeId(id).Cast<IKeyframeMetaData>();
 
                 // Union also removes duplicates using the default equality of the marker objects,
                 // so two markers that compare equal appear once; Concat would keep every one.
                 return new ScreenshotAutomationRunItemKeyframeModel(screenshotModel, itemModel,
-                    pointKeyframeMetaDataManagerKeyframeMetaDataModels
-                        .Union(automationRunItemRectKeyframeMetaDataKeyframeMetaDataModels)
+                    pointMetaData
+                        .Union(rectMetaData)
                         .ToList());
             });
         }

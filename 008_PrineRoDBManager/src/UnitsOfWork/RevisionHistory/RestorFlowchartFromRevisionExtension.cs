@@ -221,13 +221,13 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
         {
             return values?.Select(e =>
             {
-                var lBooleanEntity = new TEntity
+                var entity = new TEntity
                 {
                     Id = e.EntityId,
                     Value = e.Value
                 };
 
-                return lBooleanEntity;
+                return entity;
             }).ToList() ?? new List<TEntity>();
         }
 
@@ -238,7 +238,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
         {
             return values?.Select(e =>
             {
-                var lBooleanEntity = new LImageEntity
+                var entity = new LImageEntity
                 {
                     Id = e.EntityId,
                     Value = e.Value,
@@ -246,7 +246,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
                     ClickPositionY = e.ClickPositionY
                 };
 
-                return lBooleanEntity;
+                return entity;
             }).ToList() ?? new List<LImageEntity>();
         }
 
@@ -258,7 +258,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
         {
             return values?.Select(e =>
             {
-                var lBooleanEntity = new LDesktopElementEntity
+                var entity = new LDesktopElementEntity
                 {
                     Id = e.EntityId,
                     Value = e.Value,
@@ -266,7 +266,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
                     ClickPositionY = e.ClickPositionY
                 };
 
-                return lBooleanEntity;
+                return entity;
             }).ToList() ?? new List<LDesktopElementEntity>();
         }
 
@@ -277,14 +277,14 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
         {
             return values?.Select(e =>
             {
-                var lBooleanEntity = new LPositionEntity
+                var entity = new LPositionEntity
                 {
                     Id = e.EntityId,
                     X = e.X,
                     Y = e.Y,
                 };
 
-                return lBooleanEntity;
+                return entity;
             }).ToList() ?? new List<LPositionEntity>();
         }
 
@@ -295,7 +295,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
         {
             return values?.Select(e =>
             {
-                var lBooleanEntity = new LAreaEntity
+                var entity = new LAreaEntity
                 {
                     Id = e.EntityId,
                     X = e.X,
@@ -304,7 +304,7 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
                     Height = e.Height
                 };
 
-                return lBooleanEntity;
+                return entity;
             }).ToList() ?? new List<LAreaEntity>();
         }
 

@@ -113,32 +113,31 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
 
         private static List<Flowchart> GetFullFlowchartsSnapshot(IDBSession session, RevisionInfoSnapshot snapshot)
         {
-            var infoTypes = snapshot.FlowInfos.Select(e => e.FlowchartId).Concat(snapshot.SubflowInfos.Select(e => e.FlowchartId)).ToList();
-            var result = FlowchartUnitOfWork.Get(session, infoTypes);
+            var flowchartIds = snapshot.FlowInfos.Select(e => e.FlowchartId).Concat(snapshot.SubflowInfos.Select(e => e.FlowchartId)).ToList();
+            var result = FlowchartUnitOfWork.Get(session, flowchartIds);
             return result;
         }
 
         private static List<FlowInfo> GetFlowsSnapshot(IDBSession session, IRevisionHistoryInfo revisionInfo, List<Guid> flowchartIds, CreateRevisionSnapshotMode mode)
         {
             var manager = DBContainer.GetManager<IFlowInfoEntityManager>(session);
-            var idsFromFlowchart = manager.GetByFlowchartId(flowchartIds).Select(e => e.Id).ToList();
-            var infoTypes = idsFromFlowchart;
+            var flowIds = manager.GetByFlowchartId(flowchartIds).Select(e => e.Id).ToList();
             // In Import mode only flows found through the flowcharts are taken; otherwise the task
             // ids recorded in the revision are added too.
             if (mode != CreateRevisionSnapshotMode.Import)
             {
                 // Union drops duplicates, so a flow both recorded and found through its flowchart
                 // is loaded once.
-                infoTypes = infoTypes.Union(revisionInfo.Get(RevisionHistoryInfoType.TaskInfo)).ToList();
+                flowIds = flowIds.Union(revisionInfo.Get(RevisionHistoryInfoType.TaskInfo)).ToList();
             }
 
             // Returns early so the manager is never queried with an empty id list.
-            if (infoTypes.Any() == false)
+            if (flowIds.Any() == false)
             {
                 return new List<FlowInfo>();
             }
 
-            var result = manager.Get(infoTypes).ToList();
+            var result = manager.Get(flowIds).ToList();
 
             return result;
         }
@@ -146,21 +145,20 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
         private static List<SubFlowInfo> GetSubFlowsSnapshot(IDBSession session, IRevisionHistoryInfo revisionInfo, List<Guid> flowchartIds, CreateRevisionSnapshotMode mode)
         {
             var manager = DBContainer.GetManager<ISubflowEntityEntityManager>(session);
-            var idsFromFlowchart = manager.GetByFlowchartId(flowchartIds).Select(e => e.Id).ToList();
-            var infoTypes = idsFromFlowchart;
+            var subFlowIds = manager.GetByFlowchartId(flowchartIds).Select(e => e.Id).ToList();
             // Same rule as for flows: Import mode ignores the subflow ids recorded in the
             // revision.
             if (mode != CreateRevisionSnapshotMode.Import)
             {
-                infoTypes = infoTypes.Union(revisionInfo.Get(RevisionHistoryInfoType.SubflowInfo)).ToList();
+                subFlowIds = subFlowIds.Union(revisionInfo.Get(RevisionHistoryInfoType.SubflowInfo)).ToList();
             }
 
-            if (infoTypes.Any() == false)
+            if (subFlowIds.Any() == false)
             {
                 return new List<SubFlowInfo>();
             }
 
-            var result = SubFlowUnitOfWork.GetWithProperty(infoTypes, session);
+            var result = SubFlowUnitOfWork.GetWithProperty(subFlowIds, session);
 
             return result;
         }
@@ -211,15 +209,13 @@ namespace PrineRo.DB.Manager.UnitsOfWork.RevisionHistory
         private static List<DesktopElementInfo> GetDesktopElementsSnapshot(IDBSession session, IRevisionHistoryInfo revisionInfo)
         {
             var desktopIds = revisionInfo.Get(RevisionHistoryInfoType.DesktopElementInfo);
-            var extendleWebElements = DesktopElementUnitOfWork.GetExtended(session, desktopIds);
-            return extendleWebElements;
+            return DesktopElementUnitOfWork.GetExtended(session, desktopIds);
         }
 
         private static List<WebElementInfo> GetWebElementsSnapshot(IDBSession session, IRevisionHistoryInfo revisionInfo)
         {
             var webIds = revisionInfo.Get(RevisionHistoryInfoType.WebElementInfo);
-            var extendleWebElements = WebElementUnitOfWork.GetExtended(session, webIds);
-            return extendleWebElements;
+            return WebElementUnitOfWork.GetExtended(session, webIds);
         }
 
         private static List<DataFileInfo> GetDatafileSnapshot(IDBSession session, IRevisionHistoryInfo revisionInfo)

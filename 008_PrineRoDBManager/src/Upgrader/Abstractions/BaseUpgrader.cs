@@ -18,7 +18,7 @@ namespace PrineRo.DB.Manager.Upgrader.Abstractions
         {
             get
             {
-                return 19;
+                return PrineRo.DB.SQLite.SQLiteContext.DB_VERSION;
             }
         }
         private List<IDbUpgrader> upgraders;

@@ -26,8 +26,8 @@ namespace PrineRo.DB.Manager.BusinessEntities.CloneHierarchy.FlowRevision
                 ids.Remove(hierarchyItem.MetadataId);
             }
 
-            var metadataIds = DBContainer.GetManager<IFlowTreeHierarchyEntityManager>(session).GetByMetadataIds(ids);
-            var exists = metadataIds.Select(e => e.MetadataId).ToList();
+            var existingItems = DBContainer.GetManager<IFlowTreeHierarchyEntityManager>(session).GetByMetadataIds(ids);
+            var exists = existingItems.Select(e => e.MetadataId).ToList();
 
             // A Flow root is added back after the difference, so it is always restored even when
             // its metadata still exists.
