@@ -40,7 +40,7 @@ namespace PrineRo.OSX.Adapter.Infrastructure
 		/// <summary>
 		/// Returns normal automatic computer sleep behavior
 		/// </summary>
-		public const string EnableeSleep = "pmset sleep";
+		public const string EnableSleep = "pmset sleep";
 
 		/// <summary>
 		/// Returns screensavers behavior to normal timing
