@@ -70,6 +70,33 @@ namespace PrineRo.Tests
         }
 
         [Fact]
+        public void UpgradeKeepsTheTextOfANavigateBlockThatAlreadyHasItsNavigationMode()
+        {
+            const string properties = "PrineRo.Models.Models.FlowProperties.BlockFlowProperties.";
+            var file = CopyCase(root =>
+            {
+                root["Flowchart"]["Version"] = "2.10";
+                ((JArray)root["Flowchart"]["BuildingBlockMs"]).Add(new JObject
+                {
+                    ["$id"] = "100",
+                    ["$type"] = "PrineRo.Models.Models.BuildingBlocks.Web.NavigateWebBuildingBlockModel, PrineRo.Models",
+                    ["FlowProperties"] = new JArray
+                    {
+                        new JObject { ["$type"] = properties + "DictionaryContentBlockFlowProperty, PrineRo.Models", ["DictionaryKey"] = "NavigationMode", ["Key"] = "WebNavigationTypeBlock", ["FlowProperties"] = new JArray(), ["ParentBuildingBlock"] = new JObject { ["$ref"] = "100" } },
+                        new JObject { ["$type"] = properties + "TypeTextBlockFlowProperty, PrineRo.Models", ["Key"] = "Url", ["ParentBuildingBlock"] = new JObject { ["$ref"] = "100" } }
+                    }
+                });
+            });
+
+            new FlowchartUpgradeTool().Upgrade<FlowchartM>(file);
+
+            var flowchart = JObject.Parse(File.ReadAllText(file))["Flowchart"];
+            Assert.Equal(FlowchartVersion.CurrentString, (string)flowchart["Version"]);
+            // 2.11: the block holds its NavigationMode already, so its text stays where it is.
+            Assert.Equal(new[] { "WebNavigationTypeBlock", "Url" }, flowchart["BuildingBlockMs"][1]["FlowProperties"].Select(p => (string)p["Key"]));
+        }
+
+        [Fact]
         public void UpgradeOfACaseAtTheCurrentVersionLeavesTheFileUntouched()
         {
             var file = CopyCase(root => root["Flowchart"]["Version"] = FlowchartVersion.CurrentString);

@@ -4,11 +4,13 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using Akka.Actor;
 using Akka.TestKit.Xunit2;
 using Calvanix.Migration;
 using Calvanix.Migration.PrineRo2Calvanix;
 using Dapper;
+using Newtonsoft.Json.Linq;
 using PrineRo.AutomationController;
 using PrineRo.AutomationController.Repositories;
 using PrineRo.Entities.Enums;
@@ -133,8 +135,10 @@ namespace PrineRo.Tests
         [Fact]
         public void MigratesProjectsWithFlowsSubFlowsElementsImagesDataFilesAndRevisions()
         {
+            // Both Archive/folder.ltf files and Archive/Broken/project.json are damaged: the project
+            // is skipped, and the elements of WebElements/Archive go to their project.
             Assert.Superset(new HashSet<string> { "Team", "Billing", "Demo", "Smoke", "Login", "Old smoke", "Login Sub-flow", "Greeting group",
-                "Login button", "OK button", "Logo", "Icons", "Star", "users.csv" },
+                "Login button", "Old login button", "Old logout button", "OK button", "Logo", "Icons", "Star", "users.csv" },
                 new HashSet<string>(run.Query<string>(Main, "SELECT m.Title FROM FlowTreeHierarchyItem h JOIN HierarchyItemMetadata m ON m.Id = h.MetadataId")));
             // The items of each folder form one chain of siblings.
             Assert.All(run.Query<long>(Main, "SELECT COUNT(*) FROM FlowTreeHierarchyItem h JOIN FlowTreeHierarchyItemSortOrder s ON s.Id = h.Id "
@@ -158,6 +162,34 @@ namespace PrineRo.Tests
             var logo = run.Query<Guid>(Main, "SELECT i.RawId FROM InteractiveImageInfo i JOIN HierarchyItemMetadata m ON m.Id = i.Id WHERE m.Title = 'Logo'").Single();
             using (var preview = new System.Drawing.Bitmap(new MemoryStream(run.Query<byte[]>("CALVANIX.DB.Media.sqlite", "SELECT Raw FROM PreviewImageSource WHERE Id = @logo", new { logo }).Single())))
                 Assert.Equal(new System.Drawing.Size(126, 126), preview.Size);
+        }
+
+        [Fact]
+        public void ImportOfAProjectEndsWhenItsSubFlowsReferenceEachOther()
+        {
+            var project = Path.Combine(run.Root, "Cycle");
+            Directory.CreateDirectory(Path.Combine(project, "CustomBuildingBlocks"));
+            // Each of the two sub-flows holds a custom block of the other.
+            var ids = new[] { "00000000-0000-4000-8000-0000000000c1", "00000000-0000-4000-8000-0000000000c2" };
+            for (var i = 0; i < 2; i++)
+            {
+                var block = JObject.Parse(File.ReadAllText(Path.Combine(run.Assets, "Projects", "Demo", "CustomBuildingBlocks", "Login Block.json")));
+                block["Id"] = block["TemplateId"] = ids[i];
+                block["Flowchart"]["Id"] = Guid.NewGuid();
+                ((JArray)block["Flowchart"]["BuildingBlockMs"]).Add(new JObject
+                {
+                    ["$type"] = "PrineRo.Models.Models.BuildingBlocks.Module.CustomBuildingBlockM, PrineRo.Models",
+                    ["Id"] = Guid.NewGuid(),
+                    ["FlowProperties"] = new JArray(),
+                    ["TemplateId"] = ids[1 - i]
+                });
+                File.WriteAllText(Path.Combine(project, "CustomBuildingBlocks", i + ".json"), block.ToString());
+            }
+
+            var import = Task.Run(() => PrineRo2CalvanixDataMigrate.GetProjectAssetsFromZip(project, null, null));
+
+            Assert.True(import.Wait(TimeSpan.FromMinutes(1)));
+            Assert.Equal(2, import.Result.OfType<PrineRo.Entities.CustomBlocks.SubFlowInfo>().Count());
         }
 
         [Fact]

@@ -121,7 +121,7 @@ namespace PrineRo.Common.Constants
 
         #region RangeValuePattern
 
-        [Id( UIAConstants.UIA_MultipleViewPatternId )]
+        [Id( UIAConstants.UIA_RangeValuePatternId )]
         [Description( "Set Range Value" )]
         [GroupDescription( "Range Value" )]
         [Arguments( AutomationPatternMethodArgument.Double, "Value" )]
@@ -328,7 +328,7 @@ namespace PrineRo.Common.Constants
         [Arguments( AutomationPatternMethodArgument.String, "Value" )]
         SetValue = ValuePattern_SetValue,
 
-        [Id( UIAConstants.UIA_MultipleViewPatternId )]
+        [Id( UIAConstants.UIA_RangeValuePatternId )]
         [Description( "Set Range Value" )]
         [GroupDescription( "Range Value" )]
         [Arguments( AutomationPatternMethodArgument.Double, "Value" )]

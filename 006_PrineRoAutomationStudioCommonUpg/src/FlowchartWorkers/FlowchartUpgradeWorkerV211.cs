@@ -49,16 +49,15 @@ namespace PrineRo.AutomationStudio.Common.UpgradeTools.FlowchartWorkers
                             }
                             if (oldUrlProperty != null)
                             {
-                                // The URL property is taken out of the block's list because it is
-                                // re-parented inside the new dictionary property below.
-                                flowProperties.Remove(oldUrlProperty);
                                 // Skips blocks that already hold a NavigationMode dictionary, so a
-                                // repeat run does not add it twice. The URL property has already
-                                // been removed at this point, though, and is not put back in that
-                                // case.
+                                // repeat run does not add it twice; the text property then stays
+                                // where it is.
                                 if (!flowProperties.Any(fp => 
                                     GetTokenObjectByPropertyValue(fp, "$type", _newPropertyType, true).Any(p => p["DictionaryKey"] is JValue value && value.Value != null && value.Value.Equals("NavigationMode"))))
                                 {
+                                    // The URL property is taken out of the block's list because it is
+                                    // re-parented inside the new dictionary property below.
+                                    flowProperties.Remove(oldUrlProperty);
                                     var dictionaryCollection = GetWebNavigationModeFlowProperty(navigateBlock, oldUrlProperty, ref maxId);
                                     // Placed at index 1; an array left empty after the removal
                                     // makes JArray.Insert throw.

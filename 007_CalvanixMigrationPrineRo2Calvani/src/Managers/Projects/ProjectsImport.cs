@@ -266,6 +266,8 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                     // Projects carry no owning project id yet. Their own MetadataId becomes the
                     // project id for everything loaded beneath them.
                     var projectHierarchyItem = buildImportDataFunc.Invoke(ImportDataTypes.ProjectType, Guid.Empty, parentId, parentType, projectJson, sortorder, projectImportQueue);
+                    // A project that failed to build is skipped with its content.
+                    if (projectHierarchyItem == null) continue;
 
                     var projectMainFolderPath = projectJson.GetDirectoryPathFromFilePath();
 
@@ -276,7 +278,8 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                     var folderJson = systemFiles?.FirstOrDefault(b => b.EndsWith("folder.ltf"));
                     var folderHierarchyItem = buildImportDataFunc.Invoke(ImportDataTypes.FolderType, Guid.Empty, parentId, parentType, folderJson ?? projectPath, sortorder, projectImportQueue);
 
-                    LoadProjectsImportData(projectPath, folderHierarchyItem.Id, parentType, sortorder, projectImportQueue, buildImportDataFunc);
+                    // The content of a folder that failed to build goes to its parent instead.
+                    LoadProjectsImportData(projectPath, folderHierarchyItem?.Id ?? parentId, parentType, sortorder, projectImportQueue, buildImportDataFunc);
                 }
             }
         }
@@ -331,8 +334,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                 while (dic.Any())
                 {
                     // Each pass takes every entry whose remaining references are all built
-                    // already.
-                    var noDependence = dic.Values.Where(b => !b.InnerIds.Any()).ToArray();
+                    // already. When the rest only reference each other, the first of them is
+                    // taken, which breaks the cycle.
+                    var noDependence = dic.Values.Where(b => !b.InnerIds.Any()).DefaultIfEmpty(dic.Values.First()).ToArray();
                     var toProcessIds = noDependence.Select(b => b.Id).ToArray();
                     foreach (var id in toProcessIds) dic.Remove(id);
                     // The built ids are struck from the remaining entries' reference lists, which
@@ -490,8 +494,9 @@ namespace Calvanix.Migration.PrineRo2Calvanix.Managers.Projects
                 buildImportDataFunc(ImportDataTypes.FolderType, projectId, parentId, parenType, folderItemPath, sortorder, projectImportQueue);
 
             // The folder is recorded under its path so later files in the same folder reuse it.
-            // The lookup always runs before creation within one scan, so each path is added once.
-            unicFolders.Add(folderPath, currentFolderHierarchy);
+            // The lookup always runs before creation within one scan, so each path is added once;
+            // a folder that failed to build (null) is built again for the next file and replaced.
+            unicFolders[folderPath] = currentFolderHierarchy;
             return currentFolderHierarchy;
         }
 

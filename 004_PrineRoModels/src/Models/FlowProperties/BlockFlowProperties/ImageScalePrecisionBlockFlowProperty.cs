@@ -34,7 +34,7 @@ namespace PrineRo.Models.Models.FlowProperties.BlockFlowProperties
             // The child dictionary defaults to "PixelPerfect" and has connector direction None, so
             // it cannot be wired to other blocks.
             FlowProperties.AddFlowProperty(this,
-                                          new DictionaryFlowProperty(parentBlock, "ImageRecognitionPixelPrecisions", new LText("PixelPerfect"), DictionaryFlowPropertyKeys.ImageScalePrecision, false, false, ConnectorDirectionEnum.None));
+                                          new DictionaryFlowProperty(parentBlock, "ImageRecognitionScalePrecisions", new LText("PixelPerfect"), DictionaryFlowPropertyKeys.ImageScalePrecision, false, false, ConnectorDirectionEnum.None));
         }
 
         [DefaultValue(false)]

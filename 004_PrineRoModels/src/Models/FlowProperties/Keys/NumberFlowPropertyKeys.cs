@@ -37,12 +37,11 @@ namespace PrineRo.Models.Models.FlowProperties.Keys
         public static NumberFlowPropertyKeys Max = new NumberFlowPropertyKeys("Max", true, false);
         /// <summary>
         /// Shares the string "Min" with Min but is marked integer. Lookups by string cannot tell
-        /// the two apart, so IsIntegerValue("Min") returns true because of this entry.
+        /// the two apart and all answer with Min, the first key registered under that string.
         /// </summary>
         public static NumberFlowPropertyKeys MinInt = new NumberFlowPropertyKeys("Min", true, true);
         /// <summary>
-        /// Shares the string "Max" with Max in the same way, so IsIntegerValue("Max") also returns
-        /// true.
+        /// Shares the string "Max" with Max in the same way, so lookups of "Max" answer with Max.
         /// </summary>
         public static NumberFlowPropertyKeys MaxInt = new NumberFlowPropertyKeys("Max", true, true);
         public static NumberFlowPropertyKeys StepInt = new NumberFlowPropertyKeys("Step", true, true);
@@ -127,7 +126,7 @@ namespace PrineRo.Models.Models.FlowProperties.Keys
         /// </summary>
         public static bool IsIntegerValue(string key)
         {
-            return KeyList.Any(c => c.Key == key && c.IsInteger);
+            return KeyList.FirstOrDefault(c => c.Key == key)?.IsInteger == true;
         }
         /// <summary>
         /// Unknown strings count as fractional, so an unregistered key gives false from
