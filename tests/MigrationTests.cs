@@ -165,7 +165,7 @@ namespace PrineRo.Tests
         }
 
         [Fact]
-        public void ImportOfAProjectEndsWhenItsSubFlowsReferenceEachOther()
+        public async Task ImportOfAProjectEndsWhenItsSubFlowsReferenceEachOther()
         {
             var project = Path.Combine(run.Root, "Cycle");
             Directory.CreateDirectory(Path.Combine(project, "CustomBuildingBlocks"));
@@ -188,8 +188,8 @@ namespace PrineRo.Tests
 
             var import = Task.Run(() => PrineRo2CalvanixDataMigrate.GetProjectAssetsFromZip(project, null, null));
 
-            Assert.True(import.Wait(TimeSpan.FromMinutes(1)));
-            Assert.Equal(2, import.Result.OfType<PrineRo.Entities.CustomBlocks.SubFlowInfo>().Count());
+            Assert.Same(import, await Task.WhenAny(import, Task.Delay(TimeSpan.FromMinutes(1))));
+            Assert.Equal(2, (await import).OfType<PrineRo.Entities.CustomBlocks.SubFlowInfo>().Count());
         }
 
         [Fact]
